@@ -1,0 +1,80 @@
+namespace Common.Modals
+{
+    /// <summary>
+    /// Paths and keys for the script host. Every member is a string that stays null until assigned,
+    /// and nothing here checks that a path exists or that a key is present.
+    /// </summary>
+    public class NodeConfig
+    {
+        /// <summary>
+        /// Gets or sets the library path.
+        /// </summary>
+        /// <value>
+        /// The library path.
+        /// </value>
+        public string LibraryPath { get; set; }
+        /// <summary>
+        /// Gets or sets the default lib key.
+        /// </summary>
+        /// <value>
+        /// The default lib key.
+        /// </value>
+        public string DefaultLibKey { get; set; }
+
+        /// <summary>
+        /// Gets or sets the default index file name.
+        /// </summary>
+        /// <value>
+        /// The default index file name.
+        /// </value>
+        public string DefaultIndexFileName { get; set; }
+
+        /// <summary>
+        /// Gets or sets the application claims json path.
+        /// </summary>
+        /// <value>
+        /// The application claims json path.
+        /// </value>
+        public string AppClaimsJsonPath { get; set; }
+
+        /// <summary>
+        /// Gets or sets the database path.
+        /// </summary>
+        /// <value>
+        /// The database path.
+        /// </value>
+        public string DatabasePath { get; set; }
+
+        /// <summary>
+        /// Gets or sets the application configuration path.
+        /// </summary>
+        /// <value>
+        /// The application configuration path.
+        /// </value>
+        public string ConfigFilePath { get; set; }
+
+        /// <summary>
+        /// Gets or sets the RSA configuration path.
+        /// </summary>
+        /// <value>
+        /// The RSA configuration path.
+        /// </value>
+        public string RsaConfigPath { get; set; }
+
+        /// <summary>
+        /// Gets or sets the global admin role.
+        /// </summary>
+        /// <value>
+        /// The global admin role.
+        /// </value>
+        public string GlobalAdminRole { get; set; }
+
+        /// <summary>
+        /// Gets or sets the authentication key.
+        /// </summary>
+        /// <value>
+        /// The authentication key.
+        /// </value>
+        public string AuthKey { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.Modals
+{
+    public enum TokenType
+    {
+        Planner,
+        Desk
+    }
+}

@@ -1,0 +1,162 @@
+using Common.Modals;
+using Common.Models.TableStorage;
+using Common.Storage;
+using log4net;
+using System;
+using System.Threading.Tasks;
+namespace Common.Service
+{
+    public class TableStorageService
+    {
+        ILog _log;
+
+        public TableStorageService(ILog log)
+        {
+            _log = log;
+        }
+
+        public void CreateTablesInTableStorage()
+        {
+            CloudStorage.CreateCloudTable("UserTokenEntity");
+            CloudStorage.CreateCloudTable("RunningKeyEntity");
+        }
+
+        public async Task<UserTokenEntity> CreateOrUpdateUserInfoInTableStorage(UserTokenEntity userEntity)
+        {
+            try
+            {
+                UserTokenEntity userToken = UserTokenEntity.Create(userEntity);
+                await GingerTableExtension.InsertOrMerge(userToken, "UserTokenEntity");
+                return userToken;
+            }
+            catch (Exception ex)
+            {
+                return null;
+            }
+        }
+        public async Task<UserTokenEntity> GetUserInfoFromTableStorage(string username)
+        {
+            try
+            {
+                UserTokenEntity runKeyEntity = new UserTokenEntity();
+                var IsExists = await GingerTable.IsExists<UserTokenEntity>("UserTokenEntity", "UserTokenEntity", username);
+                if (IsExists)
+                {
+                    runKeyEntity = await GingerTable.Get<UserTokenEntity>("UserTokenEntity", "UserTokenEntity", username);
+                }
+                else
+                {
+                    runKeyEntity = null;
+                }
+                return runKeyEntity;
+            }
+            catch (Exception ex)
+            {
+                return null;
+            }
+        }
+        public async Task<string> DeleteUserInfoFromTableStorage(string username)
+        {
+            try
+            {
+                await GingerTable.Delete<UserTokenEntity>("UserTokenEntity", "UserTokenEntity", username);
+                return "Deleted";
+            }
+            catch (Exception ex)
+            {
+                return null;
+            }
+        }
+
+        public async Task<RunningKeyEntity> CreateOrUpdateRunningKeyInTableStorage(RunningKeyEntity RunningKeyEntity)
+        {
+            try
+            {
+                RunningKeyEntity keyInfo = RunningKeyEntity.Create(RunningKeyEntity);
+                await GingerTableExtension.InsertOrMerge(keyInfo, "RunningKeyEntity");
+                return keyInfo;
+            }
+            catch (Exception ex)
+            {
+                return null;
+            }
+        }
+        public async Task<RunningKeyEntity> GetRunningKeyFromTableStorage(string key)
+        {
+            try
+            {
+                RunningKeyEntity runKeyEntity = new RunningKeyEntity();
+                var IsExists = await GingerTable.IsExists<RunningKeyEntity>("RunningKeyEntity", "RunningKeyEntity", key);
+                if (IsExists)
+                {
+                    runKeyEntity = await GingerTable.Get<RunningKeyEntity>("RunningKeyEntity", "RunningKeyEntity", key);
+                }
+                else
+                {
+                    runKeyEntity = null;
+                }
+                return runKeyEntity;
+            }
+            catch (Exception ex)
+            {
+                return null;
+            }
+        }
+        public async Task<string> DeleteRunningKeyInfoInfoFromTableStorage(string key)
+        {
+            try
+            {
+                await GingerTable.Delete<RunningKeyEntity>("RunningKeyEntity", "RunningKeyEntity", key);
+                return "Deleted";
+            }
+            catch (Exception ex)
+            {
+                return null;
+            }
+        }
+
+        public async Task<bool> CheckRunStatusForkey(string key, string type)
+        {
+            var runningKeyEntity = await GetRunningKeyFromTableStorage(key);
+            if (runningKeyEntity == null)
+            {
+                RunningKeyEntity RunningKeyEntity = new RunningKeyEntity();
+                RunningKeyEntity.Key = key;
+                RunningKeyEntity.Status = Constant.RunStatus;
+                RunningKeyEntity.Type = type;
+                RunningKeyEntity = await CreateOrUpdateRunningKeyInTableStorage(RunningKeyEntity);
+                return true;
+            }
+            else
+            {
+                if (!runningKeyEntity.Status.ToString().Equals(Constant.RunStatus))
+                {
+                    runningKeyEntity.Status = Constant.RunStatus;
+                    await CreateOrUpdateRunningKeyInTableStorage(runningKeyEntity);
+                    return true;
+                }
+                else
+                {
+                    if (runningKeyEntity.Status.ToString().Equals(Constant.RunStatus))
+                    {
+                        if (runningKeyEntity.LastUpdatedTime == null)
+                        {
+                            runningKeyEntity.Status = Constant.UnknownStatus;
+                            await CreateOrUpdateRunningKeyInTableStorage(runningKeyEntity);
+                            return true;
+                        }
+                        DateTime dt = DateTime.Parse(runningKeyEntity.LastUpdatedTime);
+                        if ((DateTime.Now - dt).TotalMinutes >= 60)
+                        {
+                            runningKeyEntity.Status = Constant.UnknownStatus;
+                            await CreateOrUpdateRunningKeyInTableStorage(runningKeyEntity);
+                            return true;
+                        }
+                        return false;
+                    }
+                    return false;
+                }
+            }
+        }
+    }
+}

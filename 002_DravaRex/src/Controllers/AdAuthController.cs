@@ -1,0 +1,65 @@
+using System;
+using Common.Security.Authentication.Token;
+using Microsoft.AspNetCore.Mvc;
+using Common.Modals;
+using Microsoft.Extensions.Configuration;
+using Newtonsoft.Json;
+
+namespace DravaRex.Controllers
+{
+    [Route("api/[controller]")]
+    public class AdAuthController : ControllerBase
+    {
+        private readonly TokenAuthOptions _tokenOptions;
+        private string _userGuid;
+        private string _domainName;
+
+        public NodeConfig _nodeConfig;  
+        public readonly CommonDBSettings _SqlSettings;
+        public readonly IConfiguration _configuration;
+
+        public AdAuthController(TokenAuthOptions tokenOptions, NodeConfig nodeConfig, IConfiguration configuration, CommonDBSettings sqlSettings)
+        {
+            _tokenOptions = tokenOptions;
+            _nodeConfig = nodeConfig;
+            _configuration = configuration;
+            _SqlSettings = sqlSettings; 
+        }
+
+        [HttpPost]
+        public object GenerateToken([FromBody] AdUser json)
+        {
+            var data = JsonConvert.SerializeObject(ActionExecutor.ExecuteCommand("AdAudit_GetAuthenticateAdUser", JsonConvert.SerializeObject(json)));
+            dynamic d = JsonConvert.DeserializeObject(data);
+            _domainName = d.Result.domainName.ToString();
+            _userGuid = d.Result.userGuid.ToString();
+            var userName = d.Result.userName.ToString();
+
+            var expiry = DateTime.UtcNow.AddDays(10);
+
+            var isAuthenticated = Boolean.Parse(d.Result.isAuthenticated.ToString());
+            string message = d.Result.message.ToString();
+
+
+            if (isAuthenticated)
+                {
+                    var TokenObj = TokenManager.GetToken(
+                    _domainName,
+                    _userGuid,
+                    expiry,
+                    _tokenOptions,
+                    _configuration["CommonProps:DBSettings:UserTableName"],
+                    userName,
+                    _nodeConfig,
+                    _SqlSettings,
+                    json.isAddScope
+                    );
+                    return new { isAuthenticated = d.isAuthenticated, userGuid = _userGuid, token = TokenObj.token, expiry = expiry, userName = userName, roleName= TokenObj.roleName };
+                }
+            else
+            {
+                return message;
+            }
+        }
+    }
+}

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+using Microsoft.AspNetCore.Mvc;
+using Common;
+using System.Web;
+using Newtonsoft.Json;
+using PowerBiCoreSvc.Code;
+using Newtonsoft.Json.Linq;
+using log4net;
+using System.IO;
+using Microsoft.Extensions.Configuration;
+using Common.Modals;
+using Jering.Javascript.NodeJS;
+using Microsoft.AspNetCore.Http;
+
+namespace PowerBiCoreSvc.Controllers
+{
+    public partial class PowerBiSyncV2Controller : ControllerBase
+    {
+        [HttpGet]
+        public async Task<dynamic> GetScheduleStatus()
+        {
+            log.Info("GetScheduleStatus function initiated");
+            JObject scheduleStatus = new JObject();
+            if (_configuration["JalviMexAutomate:VelsatoSyncEnabled"] != null && _configuration["JalviMexAutomate:VelsatoSyncEnabled"] == "true") {
+                string libraryPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.powerbiSyncLib, "index.js"));
+                dynamic result1 = await new NodeService("GetScheduleStatus", _nodeServices, libraryPath).DoExecute();
+                log.Info("GetScheduleStatus function completed");
+                scheduleStatus = JsonConvert.DeserializeObject<JObject>(result1);
+            }
+            
+            string libraryPath2 = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.plannerSyncLib, "nodeSync.js"));
+            dynamic result2 = await new NodeService("GetScheduleStatus", _nodeServices, libraryPath2).DoExecute();
+            JObject result = JsonConvert.DeserializeObject<JObject>(result2);
+            scheduleStatus.Merge(result);
+            List<Common.Modals.PowerBiSyncModel.ScheduleDetails> scheduleDetailsList = DBManagerV2.GetAllScheduleInfos();
+            List<dynamic> listOfStatus = new List<dynamic>();
+            foreach (Common.Modals.PowerBiSyncModel.ScheduleDetails schedule in scheduleDetailsList)
+            {
+                if (scheduleStatus[schedule.Schedule.ScheduleId] != null)
+                {
+                    listOfStatus.Add(new { scheduleId = schedule.Schedule.ScheduleId, progressMsg = scheduleStatus[schedule.Schedule.ScheduleId] });
+                }
+            }
+            
+            return listOfStatus;
+        }
+        [HttpGet]
+        public async Task<dynamic> GetProgressMessage([FromQuery] string scheduleId, [FromQuery] string lib)
+        {
+            string libraryPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.powerbiSyncLib, "index.js"));
+            if(lib != null)
+            {
+                libraryPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.plannerSyncLib, "nodeSync.js"));
+
+            }
+            return await new NodeService("GetProgressMessage", _nodeServices, libraryPath, scheduleId).DoExecute();
+        }
+        [HttpGet]
+        public async Task<dynamic> TestApi([FromQuery] string scheduleId)
+        {
+            log.Info("TestApi function initiated");
+            string libraryPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.powerbiSyncLib, "index.js"));
+            var hostValue = new { Host = _configuration["JalviMexAutomate:ServiceHost"] };
+            await new NodeService("configureInsights", _nodeServices, libraryPath, JsonConvert.SerializeObject(hostValue)).DoExecute();
+            dynamic result = await new NodeService("TestApi", _nodeServices, libraryPath, scheduleId).DoExecute();
+            log.Info("TestApi function completed");
+            return result;
+        }
+        [HttpGet]
+        public async Task<dynamic> GetyammerTokensTestApi([FromBody] dynamic Data)
+        {
+            string isAdmin = _configuration["JalviMexAutomate:IsAdmin"];
+            if (isAdmin == "true")
+            {
+                string libraryPath2 = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.plannerSyncLib, "index.js"));
+                dynamic plannerExecutionResult = await new NodeService("getSavedConfigFromRemote", _nodeServices, libraryPath2, Data.input.Main_Heading).DoExecute();
+
+                string libraryPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.powerbiSyncLib, "index.js"));
+                var hostValue = new { Host = _configuration["JalviMexAutomate:ServiceHost"], MainHeading = Data.input.Main_Heading };
+                await new NodeService("configureInsights", _nodeServices, libraryPath, JsonConvert.SerializeObject(hostValue)).DoExecute();
+                dynamic powerbiExecutionResult = await new NodeService("GetTenantDetails", _nodeServices, libraryPath).DoExecute();
+
+                string libraryPath1 = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.yammerSyncthLib, "index.js"));
+                dynamic yammerExecutionResult = await new NodeService("getNetworksIdAndTokens", _nodeServices, libraryPath1, JsonConvert.SerializeObject(new { relevantNetworks = plannerExecutionResult["WUNDER_SYNC"]["YAMMER"], currentNetwork = powerbiExecutionResult["@iot.id"] })).DoExecute();
+                return yammerExecutionResult;
+            }
+            else
+            {
+                return Ok();
+            }
+        }
+        [HttpPost]
+        public async Task<dynamic> ExecuteLibFunction([FromBody] dynamic data)
+        {
+            try
+            {
+                string actionName = data.actionName.ToString();
+                string jsonInput = data.input.ToString();
+                string libkey = _nodeConfig.DefaultLibKey;
+                string indexfileName = _nodeConfig.DefaultIndexFileName;
+                if (data.libKey != null)
+                {
+                    libkey = data.libKey.ToString();
+                }
+                if (data.indexFileName != null)
+                {
+                    indexfileName = data.indexFileName.ToString();
+                }
+                string libraryPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, libkey, indexfileName));
+                if (!IsInsideLibraryRoot(libraryPath))
+                {
+                    return BadRequest();
+                }
+                return await new NodeService(actionName, _nodeServices, libraryPath, jsonInput, null, _adalConfig.clientId, new { jalvimexLicenseHostHomeURL  = _configuration["JalviMexAutomate:LicenseInfo:JalvimexLicenseHost"], velsatoLicenseHostHomeURL = _configuration["JalviMexAutomate:LicenseInfo:VelsatoLicenseHost"], jalviMexProductId = _configuration["JalviMexAutomate:LicenseInfo:VelsatoBoardsProLicenseId"] }, _adalConfigForW365.clientId).DoExecute();
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+           
+        }
+
+        private bool IsInsideLibraryRoot(string fullPath)
+        {
+            string format = _nodeConfig.LibraryPath;
+            int placeholder = format.IndexOf('{');
+            string prefix = placeholder >= 0 ? format.Substring(0, placeholder) : format;
+            string root = Path.GetDirectoryName(Path.GetFullPath(prefix + "x"));
+            if (!root.EndsWith(Path.DirectorySeparatorChar.ToString(), StringComparison.Ordinal))
+            {
+                root += Path.DirectorySeparatorChar;
+            }
+            return fullPath.StartsWith(root, StringComparison.Ordinal);
+        }
+    }
+}

@@ -1,0 +1,82 @@
+using System;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Mvc;
+using Common;
+
+namespace PowerBiCoreSvc.Controllers
+{
+    public partial class PowerBiSyncV2Controller : ControllerBase
+    {
+
+      private async Task<dynamic> GetTargetSiteDetails (dynamic Data) { 
+
+        string refreshToken = Data.refreshToken.ToString();
+        string targetRefreshToken = Data.targetRefreshToken.ToString();
+
+        var DeviceCodeTokenManager = new DeviceCodeTokenManager (log);
+
+        string sourceSharepointToken = await DeviceCodeTokenManager.GetAccessTokenFromDeviceCode(
+          refreshToken,
+          _adalConfig.yammerResource,
+          _adalConfig.clientId,
+          _adalConfig.scopeForYammer,
+          _adalConfig.authority);
+
+        string targetSharepointToken = await DeviceCodeTokenManager.GetAccessTokenFromDeviceCode(
+          targetRefreshToken,
+          _adalConfig.yammerResource,
+          _adalConfig.clientId,
+          _adalConfig.scopeForYammer,
+          _adalConfig.authority);
+
+        string sourceGraphToken = await DeviceCodeTokenManager.GetAccessTokenFromDeviceCode(
+          refreshToken,
+          _adalConfig.resource,
+          _adalConfig.clientId,
+          _adalConfig.scopeForYammer,
+          _adalConfig.authority);
+
+        string targetGraphToken = await DeviceCodeTokenManager.GetAccessTokenFromDeviceCode(
+          targetRefreshToken,
+          _adalConfig.resource,
+          _adalConfig.clientId,
+          _adalConfig.scopeForYammer,
+          _adalConfig.authority);
+
+        dynamic sourceSiteUrl = ApiClient.Get<dynamic>(sourceGraphToken, "https://graph.microsoft.com/v1.0/sites/root").webUrl.ToString();
+        dynamic sourceDriveUrl = ApiClient.Get<dynamic>(sourceGraphToken, "https://graph.microsoft.com/v1.0/me/drive").webUrl.ToString();
+        dynamic targetSiteUrl = ApiClient.Get<dynamic>(targetGraphToken, "https://graph.microsoft.com/v1.0/sites/root").webUrl.ToString();
+        dynamic targetDriveUrl = ApiClient.Get<dynamic>(targetGraphToken, "https://graph.microsoft.com/v1.0/me/drive").webUrl.ToString();
+
+        string sourceSiteToken = await DeviceCodeTokenManager.GetAccessTokenFromDeviceCode(
+          refreshToken,
+          sourceSiteUrl,
+          _adalConfig.clientId,
+          _adalConfig.scopeForYammer,
+          _adalConfig.authority);
+
+        dynamic driveUrlParts = sourceDriveUrl.Split('/');
+        dynamic driveHostUrl = driveUrlParts[0] + "//" + driveUrlParts[2];
+
+        string sourceDriveToken = await DeviceCodeTokenManager.GetAccessTokenFromDeviceCode(
+          refreshToken,
+          driveHostUrl,
+          _adalConfig.clientId,
+          _adalConfig.scopeForYammer,
+          _adalConfig.authority);
+
+        return new {
+          sourceSharepointToken = sourceSharepointToken,
+          targetSharepointToken = targetSharepointToken,
+          sourceGraphToken = sourceGraphToken,
+          sourceSiteToken = sourceSiteToken,
+          sourceSiteUrl = sourceSiteUrl,
+          targetSiteUrl = targetSiteUrl,
+          sourceDriveUrl = sourceDriveUrl,
+          targetDriveUrl = targetDriveUrl,
+          sourceDriveToken = sourceDriveToken
+        };
+      }
+
+    }
+}

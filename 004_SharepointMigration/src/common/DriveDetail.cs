@@ -1,0 +1,8 @@
+namespace SharepointMigration.common
+{
+    public class DriveDetail
+    {
+        public string id { get; set; }
+        public string name { get; set; }
+    }
+}

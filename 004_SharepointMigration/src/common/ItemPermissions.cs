@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace SharepointMigration.common
+{
+    public class ItemPermissions
+    {
+        public string SourceUser { get; set; }
+        public string TargetUser { get; set; }
+        public string SourceUserMail { get; set; }
+        public string TargetUserMail { get; set; }
+        public string GroupName { get; set; }
+        public string Status { get; set; }
+        public string StatusCode { get; set; }
+        public List<string> Roles { get; set; }
+    }
+}

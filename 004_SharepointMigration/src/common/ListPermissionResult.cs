@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+
+namespace SharepointMigration.common
+{
+    public class ListPermissionResult
+    {
+        public string JobId { get; set; }
+        public string SourceSiteName { get; set; }
+        public Guid SourceSiteId { get; set; }
+        public string TargetSiteName { get; set; }
+        public Guid TargetSiteId { get; set; }
+        public Guid SourceListId { get; set; }
+        public Guid TargetListId { get; set; }
+        public string SourceListName { get; set; }
+        public string TargetListName { get; set; }
+        public string Type { get; set; }
+        public string SourceUser { get; set; }
+        public string TargetUser { get; set; }
+        public string SourceUserMail { get; set; }
+        public string TargetUserMail { get; set; }
+        public int SourceUserId { get; set; }
+        public int TargetUserId { get; set; }
+        public string GroupName { get; set; }
+        public List<string> Roles { get; set; }
+        public string Status { get; set; }
+        public string StatusCode { get; set; }
+    }
+}
