@@ -1,4 +1,4 @@
-namespace Common
+namespace Common.Modals
 {
     public static class Constant
     {

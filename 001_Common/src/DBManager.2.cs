@@ -1,6 +1,4 @@
 using Common;
-using Common.CommonFunction;
-using Common.Daos;
 using Common.Modals;
 using Jering.Javascript.NodeJS;
 using log4net;
@@ -18,7 +16,7 @@ namespace Common
 {
     public partial class DBManager
     {
-        public async Task UpdateSPDataInTable(string tableName, dynamic data, SQLiteDBManager DbPath)
+        public async Task UpdateSPDataInTable(string tableName, dynamic data, string DbPath)
         {
             try
             {

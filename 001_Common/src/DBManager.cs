@@ -37,7 +37,7 @@ namespace Common
                             {
                                 string query = scripts[i].Scripts;
 
-                                DBManager.RunQuery(query, this.DBPath);
+                                await DBManager.RunQuery(query, this.DBPath);
                                 await Task.Yield();
                             }
                         }
@@ -84,14 +84,14 @@ namespace Common
                         if (settingValue != null)
                         {
                             ColumnsList.Add(cs.ColumnName);
-                            dynamic ColValue = await this.GetValue(settingValue);
+                            dynamic ColValue = await GetValue(settingValue);
                             RowValuesList.Add(ColValue);
                         }
                     }
                 }
                 string columnList = string.Join(",", ColumnsList);
                 string values = string.Join(",", RowValuesList);
-                DBManager.RunQuery("INSERT INTO " + tableName + "(" + columnList + ") VALUES(" + values + ")", dbPath);
+                await DBManager.RunQuery("INSERT INTO " + tableName + "(" + columnList + ") VALUES(" + values + ")", dbPath);
             }
             catch(Exception ex)
             {
@@ -123,13 +123,13 @@ namespace Common
                                     if (cs.ColumnName == "Details")
                                     {
                                         ColumnsList.Add(cs.ColumnName);
-                                        dynamic ColValue = await this.GetValue(JsonConvert.SerializeObject(row,Formatting.None));
+                                        dynamic ColValue = await GetValue(JsonConvert.SerializeObject(row,Formatting.None));
                                         RowValuesList.Add(ColValue);
                                     }
                                     else
                                     {
                                         ColumnsList.Add(cs.ColumnName);
-                                        dynamic ColValue = await this.GetValue(row.GetType().GetProperty(cs.ColumnName).GetValue(row, null));
+                                        dynamic ColValue = await GetValue(row.GetType().GetProperty(cs.ColumnName).GetValue(row, null));
                                         RowValuesList.Add(ColValue);
                                     }
                                 }

@@ -5,8 +5,6 @@ using System.Xml;
 using DravaRex.Controllers;
 using Common;
 using Common.CSharpTimer;
-using Common.POModals;
-using Common.SchedulerModals;
 using Common.Security.Authentication.Token;
 using Common.Modals;
 using Jering.Javascript.NodeJS;

@@ -1,5 +1,5 @@
 using Common.Modals;
-using Common.Models.TableStorage;
+using static Common.Models.TableStorage;
 using Common.Storage;
 using log4net;
 using System;

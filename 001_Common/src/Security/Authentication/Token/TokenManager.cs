@@ -1,4 +1,3 @@
-using Common.Constants;
 using Common.Modals;
 using log4net;
 using Microsoft.IdentityModel.Tokens;

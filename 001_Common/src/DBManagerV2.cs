@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using Common.Modals;
+
+namespace Common
+{
+    /// <summary>
+    /// The store of DBManager under its second name: the static members hand on to DBManager's.
+    /// </summary>
+    public class DBManagerV2 : DBManager
+    {
+        private DBManagerV2() : base(null, null)
+        {
+        }
+
+        public static void init(CommonDBSettings sqlSettings, NodeConfig nodeConfig, JalviMexAutomateDBSettings automateDBSettings,
+            MailBoxMigrationSettings mailBoxMigrationSettings, SharepointMigrationSettings sharepointMigrationSettings)
+        {
+            new DBManager(sqlSettings, nodeConfig, automateDBSettings, mailBoxMigrationSettings, sharepointMigrationSettings);
+        }
+
+        /// <summary>
+        /// Creates the database file with the user and schedule tables.
+        /// </summary>
+        public static void InitDbSetting()
+        {
+            CreateDatabaseAndTable(_sqlSettings.DBPath, _sqlSettings.UserTableName, null);
+            CreateDatabaseAndTable(_sqlSettings.DBPath, _sqlSettings.ScheduleTableName, null);
+        }
+
+        public static new string CreateDatabaseAndTable(string dbPath, string tableName, List<CreateTableScripts> scripts)
+        {
+            return new DBManager(null, null).CreateDatabaseAndTable(dbPath, tableName, scripts);
+        }
+
+        public static new void RemoveDataFromDB(string tableName, string columnName, string value)
+        {
+            new DBManager(null, null).RemoveDataFromDB(tableName, columnName, value);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Service
+{
+    /// <summary>
+    /// Subscription records over the cosmosDb settings.
+    /// </summary>
+    public class SubscriptionService
+    {
+    }
+}
