@@ -32,6 +32,16 @@ namespace Common
             return new DBManager(null, null).CreateDatabaseAndTable(dbPath, tableName, scripts);
         }
 
+        /// <summary>
+        /// Reads the stored SharePoint credentials of a key from the general table of the given
+        /// database file.
+        /// </summary>
+        public static SPUserInfo GetSharepointUserDetail(string key, string dbPath)
+        {
+            var rows = Query(dbPath, "SELECT * FROM " + _sharepointMigrationSettings.SpMigrationGeneralTableName + " WHERE key_Setting = @p0", key);
+            return rows.Count == 0 ? null : rows[0].ToObject<SPUserInfo>();
+        }
+
         public static new void RemoveDataFromDB(string tableName, string columnName, string value)
         {
             new DBManager(null, null).RemoveDataFromDB(tableName, columnName, value);

@@ -93,10 +93,10 @@ namespace Common.Scheduler
                         string path = null;
                         // Swaps the placeholder for the configured DLL path; any type other than
                         // FsAudit or LogonAudit is run as an AD audit.
-                        if (applicationType == "FsAudit") { path = taskToBeExecuted.Command.Replace("[~EXECUTINGDIR]/FsAuditor.dll", _configuration["FsAuditDllPath"]); }
+                        if (applicationType == "FsAudit") { path = taskToBeExecuted.Command.Replace("[~EXECUTINGDIR]/FsAuditor.dll", _configuration["GingerExAuditor:FsAuditDllPath"]); }
                         else if (applicationType == "LogonAudit") 
-                        { path = taskToBeExecuted.Command.Replace("[~EXECUTINGDIR]/LogonAuditor.dll", _configuration["LogonAuditDllPath"]); }
-                        else { path = taskToBeExecuted.Command.Replace("[~EXECUTINGDIR]/AdAuditor.dll", _configuration["AdAuditDllPath"]); }
+                        { path = taskToBeExecuted.Command.Replace("[~EXECUTINGDIR]/LogonAuditor.dll", _configuration["GingerExAuditor:LogonAuditDllPath"]); }
+                        else { path = taskToBeExecuted.Command.Replace("[~EXECUTINGDIR]/AdAuditor.dll", _configuration["GingerExAuditor:AdAuditDllPath"]); }
                         var powerShellExecutor = new GingerExAuditEngine.PowerShellExecutor(path, Schedule.Input, "");
                         result = powerShellExecutor.DoExecute();
                     }

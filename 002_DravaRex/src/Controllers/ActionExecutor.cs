@@ -149,7 +149,7 @@ namespace DravaRex.Controllers
                 String PSCommand = actionClaim.Command.Replace("[~EXECUTINGDIR]/" + appName + ".dll", dllPath);
                 PowerShellExecutor psEngine = new PowerShellExecutor(PSCommand, input, "");
                 PowerShellExecutor psEngine1 = new PowerShellExecutor(PSCommand, input, "");
-                dynamic obj = await psEngine1.DoExecute();
+                dynamic obj = psEngine1.DoExecute();
                 return obj;
             }
             return null;
