@@ -14,7 +14,18 @@ namespace Common
         /// This must be set before any call. Every call rereads the file, so edits apply on the
         /// next call.
         /// </summary>
-        public static string claimFilePath;
+        public static string claimFilePath
+        {
+            get { return currentClaimFilePath.Value ?? defaultClaimFilePath; }
+            set { defaultClaimFilePath = defaultClaimFilePath ?? value; currentClaimFilePath.Value = value; }
+        }
+
+        /// <summary>
+        /// The first path set (the configured one) serves every call flow that has not set its
+        /// own; a request's or schedule's own path stays within its flow.
+        /// </summary>
+        private static string defaultClaimFilePath;
+        private static readonly System.Threading.AsyncLocal<string> currentClaimFilePath = new System.Threading.AsyncLocal<string>();
 
         public static ActionClaim GetActionClaim(string action)
         {

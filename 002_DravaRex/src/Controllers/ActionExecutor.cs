@@ -125,11 +125,7 @@ namespace DravaRex.Controllers
 
         public static async Task<dynamic> ExecuteCommand(string action, string input)
         {
-            var adActionClaim = RoleManager.GetActionClaim(action);
-            String AdCommand = adActionClaim.Command.Replace("[~EXECUTINGDIR]/AdAuditor.dll", AdAuditDllPath);
-            PowerShellExecutor adPSEngine = new PowerShellExecutor(AdCommand, input, "");
-            PowerShellExecutor psEngine = new PowerShellExecutor(AdCommand, input, "");
-            return psEngine.DoExecute();
+            return await ExecuteCommand(action, input, null, null);
         }
 
         public static async Task<dynamic> DllExecuteCommand(string appName, string dllPath, string actionName, string input)

@@ -54,7 +54,7 @@ namespace DravaRex.Controllers
                     _SqlSettings,
                     json.isAddScope
                     );
-                    return new { isAuthenticated = d.isAuthenticated, userGuid = _userGuid, token = TokenObj.token, expiry = expiry, userName = userName, roleName= TokenObj.roleName };
+                    return new { isAuthenticated = isAuthenticated, userGuid = _userGuid, token = TokenObj.token, expiry = expiry, userName = userName, roleName= TokenObj.roleName };
                 }
             else
             {
