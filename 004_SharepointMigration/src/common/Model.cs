@@ -4,7 +4,6 @@ using System.Runtime.Serialization.Json;
 using Microsoft.SharePoint.Client;
 using System.Security;
 using log4net;
-using SharepointMigration.Migrate;
 using Newtonsoft.Json;
 using System.Management.Automation;
 using Microsoft.SharePoint.Client.Taxonomy;
