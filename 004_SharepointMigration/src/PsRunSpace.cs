@@ -451,7 +451,7 @@ namespace SharepointMigration
                 Collection<PSObject> powerShellScript = ExecuteScript(script);
                 if (powerShellScript != null && powerShellScript.Count > 0)
                 {
-                    return powerShellScript[0].Properties["DenyAddAndCustomizePages"].ToString();
+                    return powerShellScript[0].Properties["DenyAddAndCustomizePages"].Value?.ToString();
                 }
                 return null;
             }
@@ -925,7 +925,7 @@ namespace SharepointMigration
         {
             try
             {
-                var powerShellScript = ExecuteScript("Add-PnPListItem -List \"list1\" -Values @{ \"Title\" = \"Report \"; \"Person\" = \"admin@tenant.example\"; \"Order\" = \"300\"; \"FileLeafRef\" = \"4.000\"}");
+                var powerShellScript = ExecuteCommand("Add-PnPListItem", new CommandParameter("List", listTitle), new CommandParameter("Values", values));
                 if (powerShellScript.Count > 0)
                 {
                     return powerShellScript[0].BaseObject;
@@ -1101,7 +1101,8 @@ namespace SharepointMigration
         {
             try
             {
-                var script = "Get-PnPFile -Url " + QuoteForScript(url) + " -Path c:\\Temp -FileName test2.xlsx -AsFile";
+                Directory.CreateDirectory(common.Constant.DocumentDownloadPath);
+                var script = "Get-PnPFile -Url " + QuoteForScript(url) + " -Path " + QuoteForScript(common.Constant.DocumentDownloadPath) + " -FileName " + QuoteForScript(Path.GetFileName(url)) + " -AsFile";
                 return ExecuteScript(script);
             }
             catch(Exception ex)

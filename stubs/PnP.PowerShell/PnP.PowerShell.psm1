@@ -9,6 +9,11 @@ if (-not ('Microsoft.SharePoint.Client.Web' -as [type])) {
     Add-Type -Path (Join-Path (Split-Path $sm.Location) 'SharePointClient.dll')
 }
 
+# Objects of PnP.PowerShell / PnP.Framework types that SharepointMigration reads by member name.
+class PnPConnection { [string]$Url; [string]$User; [string]$ConnectionType }
+class ThemeEntity { [string]$Theme; [string]$BackgroundImage; [string]$Font }
+class PnPBatch { [System.Collections.Generic.List[scriptblock]]$Requests = [System.Collections.Generic.List[scriptblock]]::new(); [bool]$Executed }
+
 function script:TenantPath { if ($env:PNP_TENANT_FILE) { $env:PNP_TENANT_FILE } else { Join-Path $PSScriptRoot 'tenant.json' } }
 function script:Read-Tenant { Get-Content -Raw (TenantPath) | ConvertFrom-Json -AsHashtable }
 function script:Save-Tenant($t) { ConvertTo-Json $t -Depth 32 | Set-Content -Path (TenantPath) }
@@ -92,7 +97,7 @@ function Connect-PnPOnline { [CmdletBinding()] param([string]$Url, [pscredential
     [AppDomain]::CurrentDomain.SetData('PnPStub.Connection', @{ Url = $Url.TrimEnd('/'); User = $u.LoginName })
 }
 function Register-PnPManagementShellAccess { [CmdletBinding()] param() $t = Read-Tenant; $t.ManagementShellAccess = $true; Save-Tenant $t }
-function Get-PnPConnection { [CmdletBinding()] param() $c = Conn; [pscustomobject]@{ Url = $c.Url; User = $c.User; ConnectionType = 'O365' } }
+function Get-PnPConnection { [CmdletBinding()] param() $c = Conn; [PnPConnection]@{ Url = $c.Url; User = $c.User; ConnectionType = 'O365' } }
 function Get-PnPContext { [CmdletBinding()] param() [Microsoft.SharePoint.Client.ClientContext]::new((Conn).Url) }
 function Get-PnPUser { [CmdletBinding()] param([switch]$WithRightsAssignedDetailed)
     $null = Conn
@@ -184,7 +189,7 @@ function Add-PnPSiteCollectionAppCatalog { [CmdletBinding()] param([string]$Site
 function Get-PnPTenantAppCatalogUrl { [CmdletBinding()] param() $null = Conn; (Read-Tenant).AppCatalogUrl }
 
 # Theme
-function Get-PnPTheme { [CmdletBinding()] param() $w = (CurrentWeb (Read-Tenant)).Web; if ($w.Theme) { [pscustomobject]$w.Theme } }
+function Get-PnPTheme { [CmdletBinding()] param() $w = (CurrentWeb (Read-Tenant)).Web; if ($w.Theme) { [ThemeEntity]$w.Theme } }
 function Set-PnPTheme { [CmdletBinding()] param([string]$ColorPaletteUrl, [string]$BackgroundImageUrl, [string]$FontSchemeUrl)
     $t = Read-Tenant; (CurrentWeb $t).Web.Theme = @{ Theme = $ColorPaletteUrl; BackgroundImage = $BackgroundImageUrl; Font = $FontSchemeUrl }; Save-Tenant $t
 }
@@ -236,7 +241,7 @@ function Set-PnPListItem { [CmdletBinding()] param([string]$List, [int]$Identity
     $t = Read-Tenant; $w = (CurrentWeb $t).Web; $l = GetList $w $List; $i = GetItem $l $Identity
     foreach ($k in $Values.Keys) { $i.Fields[$k] = $Values[$k] }; Save-Tenant $t; ToItem $w $l $i
 }
-function New-PnPBatch { [CmdletBinding()] param() [pscustomobject]@{ Requests = [System.Collections.Generic.List[scriptblock]]::new(); Executed = $false } }
+function New-PnPBatch { [CmdletBinding()] param() [PnPBatch]::new() }
 function Invoke-PnPBatch { [CmdletBinding()] param($Batch) foreach ($r in $Batch.Requests) { $null = & $r }; $Batch.Requests.Clear(); $Batch.Executed = $true }
 function Add-PnPAlert { [CmdletBinding()] param([string]$Title, [string]$List, $Frequency, $ChangeType, $DeliveryMethod, [string]$User, [string]$Filter, $Time)
     $t = Read-Tenant; $l = GetList (CurrentWeb $t).Web $List
