@@ -19,12 +19,17 @@ namespace Common
         }
 
         /// <summary>
-        /// Creates the database file with the user and schedule tables.
+        /// Creates the database file with the user and schedule tables (and the schedule info
+        /// table of JalviMexAutomate).
         /// </summary>
         public static void InitDbSetting()
         {
             CreateDatabaseAndTable(_sqlSettings.DBPath, _sqlSettings.UserTableName, null);
             CreateDatabaseAndTable(_sqlSettings.DBPath, _sqlSettings.ScheduleTableName, null);
+            if (_automateDBSettings != null)
+            {
+                CreateDatabaseAndTable(_sqlSettings.DBPath, _automateDBSettings.ScheduleInfoTableName, null);
+            }
         }
 
         public static new string CreateDatabaseAndTable(string dbPath, string tableName, List<CreateTableScripts> scripts)

@@ -28,4 +28,11 @@ function Get-UserGuid([string] $UserName) {
     @{ userId = $user.userGuid; tenantId = $directory.domainName }
 }
 
-Export-ModuleMember -Function Get-AuthenticateAdUser, Get-UserGuid
+function Get-AdUsers([string] $InputJson) {
+    $filter = [string]($InputJson | ConvertFrom-Json).filter
+    $directory = Get-Directory
+    $users = @($directory.users | Where-Object { $_.userName -like "*$filter*" } | ForEach-Object { @{ userName = $_.userName; userGuid = $_.userGuid } })
+    @{ domainName = $directory.domainName; count = $users.Count; users = $users } | ConvertTo-Json -Compress -Depth 4
+}
+
+Export-ModuleMember -Function Get-AuthenticateAdUser, Get-UserGuid, Get-AdUsers
