@@ -43,6 +43,8 @@ namespace Common.Modals
 
         public static string plannerSyncLib = "PlannerSync";
 
+        public static string yammerSyncthLib = "YammerMigration";
+
         #region 设置界面
         //设置界面节点Title值
         public static string saveSettings = "saveSettings";

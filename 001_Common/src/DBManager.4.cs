@@ -175,7 +175,9 @@ namespace Common
         protected static List<ColumnSettings> GetColumns(string tableName)
         {
             ConfigDetails config = JsonConvert.DeserializeObject<ConfigDetails>(File.ReadAllText(Path.GetFullPath(_nodeConfig.ConfigFilePath)));
-            return JObject.FromObject(config)[tableName + "Columns"].ToObject<List<ColumnSettings>>();
+            JObject layouts = JObject.FromObject(config);
+            // The account tables (VelsatoAccount, OneDriveAccount, ...) share one layout.
+            return (layouts[tableName + "Columns"] ?? (tableName.EndsWith("Account") ? layouts["AccountTableColumns"] : null)).ToObject<List<ColumnSettings>>();
         }
 
         protected static List<T> ReadDetails<T>(string tableName)

@@ -25,6 +25,10 @@ namespace Common
         {
             CreateDatabaseAndTable(_sqlSettings.DBPath, _sqlSettings.UserTableName, null);
             CreateDatabaseAndTable(_sqlSettings.DBPath, _sqlSettings.ScheduleTableName, null);
+            if (_automateDBSettings != null)
+            {
+                CreateDatabaseAndTable(_sqlSettings.DBPath, _automateDBSettings.ScheduleInfoTableName, null);
+            }
         }
 
         public static new string CreateDatabaseAndTable(string dbPath, string tableName, List<CreateTableScripts> scripts)

@@ -138,6 +138,7 @@ namespace PowerBiCoreSvc.Controllers
             "filter[filters][0][filters][1][value]":"sample task"
         }
         */
+        [NonAction]
         public async Task<List<Object>> MatrixReportFilterLogic(IQueryCollection queryCollection)
         {
             FilterObj filterObj = new FilterObj();
@@ -197,6 +198,7 @@ namespace PowerBiCoreSvc.Controllers
             "sort[0][field]" :  "description",
             "sort[0][dir]":  "desc"
         }*/
+        [NonAction]
         public async Task<List<Object>> MatrixSortLogic(IQueryCollection queryCollection)
         {
             List<Object> sortList = new List<object>();
@@ -289,6 +291,7 @@ namespace PowerBiCoreSvc.Controllers
             return libPath;
         }
 
+        [NonAction]
         public string GetAccessToken(string authorizationHeader)
         {
             string m_Oauth = string.Empty;

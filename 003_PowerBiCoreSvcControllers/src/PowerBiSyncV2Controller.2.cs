@@ -1,6 +1,6 @@
 using Common;
 using Common.Modals;
-using Common.Modals.PowerBiSyncModel;
+using static Common.Modals.PowerBiSyncModel;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
@@ -18,7 +18,8 @@ namespace PowerBiCoreSvc.Controllers
         /// <summary>
         /// To get App tokens
         /// </summary>
-        public async Task<Object> GetAppToken(string appName, string refreshToken)
+        [NonAction]
+        public async Task<AppTokens> GetAppToken(string appName, string refreshToken)
         {
             log.Info("GetAppToken function initiated " + appName);
             AppTokens appTokens = new AppTokens();

@@ -18,13 +18,14 @@ using Microsoft.Extensions.Primitives;
 using Microsoft.AspNetCore.Mvc.Abstractions;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Microsoft.Extensions.Logging;
-using Common.Modals.PowerBiSyncModel;
+using static Common.Modals.PowerBiSyncModel;
 using System.Security.Cryptography.X509Certificates;
 
 namespace PowerBiCoreSvc.Controllers
 {
     public partial class PowerBiSyncV2Controller : ControllerBase
     {
+        [NonAction]
         public async Task<object> GetAppTokens(string refreshToken, string refreshTokenForW365)
         {
             try
@@ -67,7 +68,7 @@ namespace PowerBiCoreSvc.Controllers
             try
             {
                 log.Info("Get User Account function initiated ");
-                var response = DBManagerV2.GetAllAccountData();
+                var response = await GetAccountList();
                 log.Info("Get User Account function completed ");
                 return response;
             }
@@ -88,19 +89,19 @@ namespace PowerBiCoreSvc.Controllers
                 switch (accountType)
                 {
                     case "OneDriveAccount":
-                        DBManagerV2.RemoveDataFromDB(_JalviMexAutomateDBSettings.OneDriveAccountTableName, nameof(UserAccount.userId), userId);
+                        DBManagerV2.RemoveDataFromDB(_JalviMexAutomateDBSettings.OneDriveAccountTableName, nameof(AccountInfo.userId), userId);
                         break;
 
                     case "VelsatoAccount":
-                        DBManagerV2.RemoveDataFromDB(_JalviMexAutomateDBSettings.VelsatoAccountTableName, nameof(UserAccount.userId), userId);
+                        DBManagerV2.RemoveDataFromDB(_JalviMexAutomateDBSettings.VelsatoAccountTableName, nameof(AccountInfo.userId), userId);
                         break;
 
                     case "PowerBiAccount":
-                        DBManagerV2.RemoveDataFromDB(_JalviMexAutomateDBSettings.PowerBiAccountTableName, nameof(UserAccount.userId), userId);
+                        DBManagerV2.RemoveDataFromDB(_JalviMexAutomateDBSettings.PowerBiAccountTableName, nameof(AccountInfo.userId), userId);
                         break;
 
                     case "PlannerAccount":
-                        DBManagerV2.RemoveDataFromDB(_JalviMexAutomateDBSettings.PlannerAccountTableName, nameof(UserAccount.userId), userId);
+                        DBManagerV2.RemoveDataFromDB(_JalviMexAutomateDBSettings.PlannerAccountTableName, nameof(AccountInfo.userId), userId);
                         break;
                 }
                 log.Info("Delete account function completed " + userId);
@@ -145,14 +146,6 @@ namespace PowerBiCoreSvc.Controllers
                 log.Info($"Error in AddHistory function {history.ScheduleId}");
                 throw ex;
             }
-        }
-
-        [HttpGet]
-        public async Task<List<HistoryData>> GetHistory([FromQuery] string ScheduleId, [FromQuery] int limit, [FromQuery] int offset)
-        {
-            string q = $"where {nameof(UserSchedules.scheduleId)} = '{ScheduleId?.Replace("'", "''")}'";
-            var result = DBManagerV2.GetRecords(_JalviMexAutomateDBSettings.HistoryTableName, $"order by {nameof(LoginDetails.createdDateTime)} DESC", _JalviMexAutomateDBSettings.HistoryTableQueryMap, query: q, limit: limit, offset: offset);
-            return result;
         }
 
         [HttpGet]

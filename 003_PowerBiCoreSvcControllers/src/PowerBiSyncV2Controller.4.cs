@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Mvc;
 using Common;
 using System.Web;
 using Newtonsoft.Json;
-using PowerBiCoreSvc.Code;
 using Newtonsoft.Json.Linq;
 using log4net;
 using System.IO;

@@ -71,6 +71,7 @@ namespace PowerBiCoreSvc.Controllers
             return res;
         }
 
+        [NonAction]
         public async Task<object> LicenseCheck(string type, string upn)
         {
             string action = "licenseCheck";
@@ -142,7 +143,8 @@ namespace PowerBiCoreSvc.Controllers
                 throw ex;
             }
         }
-        async Task<AppTokens> GetTokenInfo(string scheduleId)
+        [HttpGet]
+        public async Task<AppTokens> GetTokenInfo([FromQuery] string scheduleId)
         {
             try
             {

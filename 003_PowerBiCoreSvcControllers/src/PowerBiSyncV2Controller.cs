@@ -1,6 +1,6 @@
 using Common;
 using Common.Modals;
-using Common.Modals.PowerBiSyncModel;
+using static Common.Modals.PowerBiSyncModel;
 using Common.Scheduler;
 using Jering.Javascript.NodeJS;
 using log4net;
@@ -71,6 +71,7 @@ namespace PowerBiCoreSvc.Controllers
         /// </summary>
         /// <param name="authorizationHeader"></param>
         /// <returns></returns>
+        [NonAction]
         public string GetAccessToken(string authorizationHeader)
         {
             string token = string.Empty;
@@ -81,6 +82,7 @@ namespace PowerBiCoreSvc.Controllers
             }
             return token;
         }
+        [NonAction]
         public object TokenParser(string token, bool IsAuthenticationCheck)
         {
             var jwtToken = new JwtSecurityToken(token);
@@ -111,6 +113,7 @@ namespace PowerBiCoreSvc.Controllers
         /// </summary>
         /// <param name="data"></param>
         /// <returns></returns>
+        [NonAction]
         public async Task<ScheduleWrapper> AddBackupSchedule(Common.Modals.PowerBiSyncModel.ScheduleData data)
         {
             try
@@ -146,6 +149,7 @@ namespace PowerBiCoreSvc.Controllers
         /// <param name="data"></param>
         /// <param name="FromLib"></param>
         /// <returns></returns>
+        [NonAction]
         public async Task<ScheduleWrapper> UpdateBackupSchedule(ScheduleWrapper data, bool FromLib = false)
         {
             try
@@ -193,6 +197,7 @@ namespace PowerBiCoreSvc.Controllers
                 throw ex;
             }
         }
+        [NonAction]
         public async Task<object> RunNow(string action, string key, SyncTimeInterval syncTimeInterval = null)
         {
             try
@@ -457,7 +462,7 @@ namespace PowerBiCoreSvc.Controllers
                             tenantId = userInfoFromAccessToken.TenantId,
                             userId = userInfoFromAccessToken.ObjectId,
                             refreshToken = result.refresh_token,
-                            ValidTo = string.Format("{0:yyyy-MM-ddTHH:mm:ss.FFFZ}", new DateTime(result.expires_in)),
+                            ValidTo = string.Format("{0:yyyy-MM-ddTHH:mm:ss.FFFZ}", DateTime.UtcNow.AddSeconds(result.expires_in)),
                             isInvalidGrant = false
                         };
                     }
@@ -539,23 +544,6 @@ namespace PowerBiCoreSvc.Controllers
         }
 
         #endregion
-        [HttpGet]
-        public async Task<AppTokens> GetTokenInfo([FromQuery] string scheduleId)
-        {
-            log.Info("Get Info from schedule function initiated " + scheduleId);
-            var results = DBManagerV2.ReadEntityInDB(scheduleId, "ScheduleId", _SqlSettings.ScheduleTableName);
-            Reminder reminder = results.ToObject<Schedule>().ActionArguments.ToObject<Reminder>();
-            ScheduleInfo settings = await DBManagerV2.GetScheduleInfo(scheduleId);
-            var tablename = $"TokenInfo/{reminder.providerId}";
-            log.Info("Get Info from schedule function executed successfully" + scheduleId);
-            return new AppTokens
-            {
-                refresh_token = reminder.userId,
-                client_id = (string)JObject.Parse(settings.value)["aadClientId"],
-                tablename = tablename,
-                ValidTo = reminder.ValidTo
-            };
-        }
 
     }
 

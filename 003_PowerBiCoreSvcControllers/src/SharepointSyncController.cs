@@ -19,9 +19,9 @@ using Common.Modals;
 using Common.Utilities;
 using Jering.Javascript.NodeJS;
 using PowerBiCoreSvc.Controllers.IntegrationHandler;
-using Common.Models.TableStorage;
+using static Common.Models.TableStorage;
 using Microsoft.AspNetCore.Authorization;
-using Common.utils;
+using Common.Utils;
 
 namespace PowerBiCoreSvc.Controllers
 {

@@ -41,9 +41,11 @@ namespace Common.Modals
             public ScheduleWrapper Schedule { get; set; }
         }
 
-        public class ScheduleDetails
+        /// <summary>
+        /// A schedule info row with its schedule.
+        /// </summary>
+        public class ScheduleDetails : ScheduleInfo
         {
-            public ScheduleWrapper Schedule { get; set; }
         }
 
         public class AppTokens : TokenInfo
