@@ -128,6 +128,7 @@ namespace DravaRex
                         },
                     };
                     services.AddSingleton<JalviMexAutomateSettings>(automationSetting);
+                    DeviceCodeTokenManager.Authority = automationSetting.adalConfigForVelsato.authority ?? DeviceCodeTokenManager.Authority;
                 }
                 if (Configuration["CommonProps:AppName"] == "GingerExAuditor")
                 {
@@ -356,7 +357,8 @@ namespace DravaRex
                     {
                         jwtOptions.Authority = Configuration["Matrix:W365Authentication:Authority"];
                         jwtOptions.Audience = Configuration["Matrix:W365Authentication:clientId"];
-                        jwtOptions.MetadataAddress = "https://login.microsoftonline.com/common/v2.0/.well-known/openid-configuration";
+                        jwtOptions.MetadataAddress = Configuration["Matrix:W365Authentication:MetadataAddress"] ?? "https://login.microsoftonline.com/common/v2.0/.well-known/openid-configuration";
+                        jwtOptions.RequireHttpsMetadata = Configuration.GetValue("Matrix:W365Authentication:RequireHttpsMetadata", true);
                         jwtOptions.TokenValidationParameters = new TokenValidationParameters
                         {
                             ValidateIssuer = false,

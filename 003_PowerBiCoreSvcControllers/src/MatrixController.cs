@@ -164,7 +164,7 @@ namespace PowerBiCoreSvc.Controllers
                         if (row.Key != "filter[logic]")
                         {
                             string key = row.Key.Split("[logic]")[0].Split("filter[filters]")[1];
-                            var field = queryCollection["filter[filters]" + key + "[filters]" + key + "[field]"];
+                            var field = queryCollection["filter[filters]" + key + "[filters][0][field]"];
                             if (!string.IsNullOrEmpty(field.ToString()))
                             {
                                 JObject logicObj = new JObject();

@@ -13,6 +13,11 @@ namespace PowerBiCoreSvc.Controllers
     public partial class PowerBiSyncV2Controller : ControllerBase
     {
         #region Public Methods
+        /// <summary>
+        /// Address of Microsoft Graph (setting JalviMexAutomate:GraphHost).
+        /// </summary>
+        private string GraphHost => _configuration["JalviMexAutomate:GraphHost"] ?? "https://graph.microsoft.com";
+
         #region Get Method for access Token
 
         /// <summary>
@@ -32,9 +37,9 @@ namespace PowerBiCoreSvc.Controllers
                 {
                     appTokens.PlannerToken = await tokenManager.GetAccessTokenFromDeviceCode(refreshToken, graphResource, _adalConfigForW365.clientId, _adalConfigForW365.scope, _adalConfigForW365.authority);
                     appTokens.DeskAppToken = appTokens.PlannerToken;
-                    appTokens.RootSiteName = ApiClient.Get<dynamic>(appTokens.PlannerToken, "https://graph.microsoft.com/v1.0/sites/root").webUrl.ToString();
+                    appTokens.RootSiteName = ApiClient.Get<dynamic>(appTokens.PlannerToken, GraphHost + "/v1.0/sites/root").webUrl.ToString();
                     appTokens.SpRestToken = await tokenManager.GetAccessTokenFromDeviceCode(refreshToken, appTokens.RootSiteName, _adalConfigForW365.clientId, _adalConfigForW365.scope, _adalConfigForW365.authority);
-                    var oneDriveUrl = ApiClient.Get<dynamic>(appTokens.PlannerToken, "https://graph.microsoft.com/v1.0/me/drive").webUrl.ToString();
+                    var oneDriveUrl = ApiClient.Get<dynamic>(appTokens.PlannerToken, GraphHost + "/v1.0/me/drive").webUrl.ToString();
                     appTokens.OneDriveUrl = oneDriveUrl.Substring(0, oneDriveUrl.LastIndexOf('/'));
                     var split = oneDriveUrl.Split('/');
                     appTokens.PersonalRootSiteName = split[0] + "//" + split[2];

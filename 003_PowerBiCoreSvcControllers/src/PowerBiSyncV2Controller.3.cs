@@ -43,9 +43,9 @@ namespace PowerBiCoreSvc.Controllers
                 {
                     appTokens.PlannerToken = await tokenManager.GetAccessTokenFromDeviceCode(refreshTokenForW365, resource, _adalConfigForW365.clientId, _adalConfigForW365.scope, _adalConfigForW365.authority);
                     appTokens.DeskAppToken = appTokens.PlannerToken;
-                    appTokens.RootSiteName = ApiClient.Get<dynamic>(appTokens.PlannerToken, "https://graph.microsoft.com/v1.0/sites/root").webUrl.ToString();
+                    appTokens.RootSiteName = ApiClient.Get<dynamic>(appTokens.PlannerToken, GraphHost + "/v1.0/sites/root").webUrl.ToString();
                     appTokens.SpRestToken = await tokenManager.GetAccessTokenFromDeviceCode(refreshTokenForW365, appTokens.RootSiteName, _adalConfigForW365.clientId, _adalConfigForW365.scope, _adalConfigForW365.authority);
-                    var oneDriveteamSiteObj = ApiClient.Get<dynamic>(appTokens.PlannerToken, "https://graph.microsoft.com/v1.0/me/drive").webUrl.ToString();
+                    var oneDriveteamSiteObj = ApiClient.Get<dynamic>(appTokens.PlannerToken, GraphHost + "/v1.0/me/drive").webUrl.ToString();
                     appTokens.OneDriveUrl = oneDriveteamSiteObj.Substring(0, oneDriveteamSiteObj.LastIndexOf('/'));
                     var one = oneDriveteamSiteObj.Split('/');
                     appTokens.PersonalRootSiteName = one[0] + "//" + one[2];

@@ -75,7 +75,7 @@ namespace PowerBiCoreSvc.Controllers
             if (isAdmin == "true")
             {
                 string libraryPath2 = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.plannerSyncLib, "index.js"));
-                dynamic plannerExecutionResult = await new NodeService("getSavedConfigFromRemote", _nodeServices, libraryPath2, Data.input.Main_Heading).DoExecute();
+                dynamic plannerExecutionResult = await new NodeService("getSavedConfigFromRemote", _nodeServices, libraryPath2, (string)Data.input.Main_Heading).DoExecute();
 
                 string libraryPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.powerbiSyncLib, "index.js"));
                 var hostValue = new { Host = _configuration["JalviMexAutomate:ServiceHost"], MainHeading = Data.input.Main_Heading };
@@ -83,7 +83,7 @@ namespace PowerBiCoreSvc.Controllers
                 dynamic powerbiExecutionResult = await new NodeService("GetTenantDetails", _nodeServices, libraryPath).DoExecute();
 
                 string libraryPath1 = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.yammerSyncthLib, "index.js"));
-                dynamic yammerExecutionResult = await new NodeService("getNetworksIdAndTokens", _nodeServices, libraryPath1, JsonConvert.SerializeObject(new { relevantNetworks = plannerExecutionResult["WUNDER_SYNC"]["YAMMER"], currentNetwork = powerbiExecutionResult["@iot.id"] })).DoExecute();
+                dynamic yammerExecutionResult = await new NodeService("getNetworksIdAndTokens", _nodeServices, libraryPath1, JsonConvert.SerializeObject(new { relevantNetworks = JObject.Parse(plannerExecutionResult)["WUNDER_SYNC"]["YAMMER"], currentNetwork = JObject.Parse(powerbiExecutionResult)["@iot.id"] })).DoExecute();
                 return yammerExecutionResult;
             }
             else

@@ -79,7 +79,7 @@ namespace PowerBiCoreSvc.Controllers
             {
                 string path = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.plannerSyncLib, "nodeSync.js"));
                 NodeService nodeService = new NodeService(action, _nodeServices, path, upn, null, _adalConfig.clientId, new LicenseHostSettings<string, string, string, string>(_configuration["JalviMexAutomate:LicenseInfo:JalvimexLicenseHost"], _configuration["JalviMexAutomate:LicenseInfo:VelsatoLicenseHost"], _configuration["JalviMexAutomate:LicenseInfo:VelsatoBoardsProLicenseId"], _configuration["JalviMexAutomate:LicenseInfo:PlannerProComponent"]), _adalConfigForW365.clientId);
-                return await nodeService.DoExecute(false);
+                return await nodeService.DoExecute(true);
             }
             else if (type == _JalviMexAutomateDBSettings.VelsatoAccountTableName)
             {
@@ -88,7 +88,7 @@ namespace PowerBiCoreSvc.Controllers
                     action = "licenseCheckForVelsato";
                     string path = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.powerbiSyncLib, "index.js"));
                     NodeService nodeService = new NodeService(action, _nodeServices, path, upn, null, _adalConfig.clientId, new LicenseHostSettings<string, string, string, string>(_configuration["JalviMexAutomate:LicenseInfo:JalvimexLicenseHost"], _configuration["JalviMexAutomate:LicenseInfo:VelsatoLicenseHost"], _configuration["JalviMexAutomate:LicenseInfo:VelsatoBoardsProLicenseId"], _configuration["JalviMexAutomate:LicenseInfo:PlannerProComponent"]), _adalConfigForW365.clientId);
-                    return await nodeService.DoExecute(false);
+                    return await nodeService.DoExecute(true);
                 }
             }
             return null;

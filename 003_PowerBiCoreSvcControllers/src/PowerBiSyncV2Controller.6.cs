@@ -43,10 +43,10 @@ namespace PowerBiCoreSvc.Controllers
           _adalConfig.scopeForYammer,
           _adalConfig.authority);
 
-        dynamic sourceSiteUrl = ApiClient.Get<dynamic>(sourceGraphToken, "https://graph.microsoft.com/v1.0/sites/root").webUrl.ToString();
-        dynamic sourceDriveUrl = ApiClient.Get<dynamic>(sourceGraphToken, "https://graph.microsoft.com/v1.0/me/drive").webUrl.ToString();
-        dynamic targetSiteUrl = ApiClient.Get<dynamic>(targetGraphToken, "https://graph.microsoft.com/v1.0/sites/root").webUrl.ToString();
-        dynamic targetDriveUrl = ApiClient.Get<dynamic>(targetGraphToken, "https://graph.microsoft.com/v1.0/me/drive").webUrl.ToString();
+        dynamic sourceSiteUrl = ApiClient.Get<dynamic>(sourceGraphToken, GraphHost + "/v1.0/sites/root").webUrl.ToString();
+        dynamic sourceDriveUrl = ApiClient.Get<dynamic>(sourceGraphToken, GraphHost + "/v1.0/me/drive").webUrl.ToString();
+        dynamic targetSiteUrl = ApiClient.Get<dynamic>(targetGraphToken, GraphHost + "/v1.0/sites/root").webUrl.ToString();
+        dynamic targetDriveUrl = ApiClient.Get<dynamic>(targetGraphToken, GraphHost + "/v1.0/me/drive").webUrl.ToString();
 
         string sourceSiteToken = await DeviceCodeTokenManager.GetAccessTokenFromDeviceCode(
           refreshToken,

@@ -50,7 +50,7 @@ namespace Common.Scheduler
         public async Task<object> ExecuteAsync(string ScheduleId, DateTime NextRunTime, SyncTimeInterval syncTimeInterval, bool RunNow = false)
         {
             _log.Info("Initiate Schedule " + ScheduleId);
-            object result = string.Empty;
+            dynamic result = string.Empty;
             dynamic payload = new Newtonsoft.Json.Linq.JObject();
             // Fetched before the try, so a failure here saves no status.
             var Schedule = DBManagerV2.GetSchedule(ScheduleId);

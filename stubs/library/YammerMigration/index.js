@@ -1,5 +1,6 @@
 // Stand-in for the Yammer migration script library (outside code): exports the networks it
-// keeps in network.json (external ones only when asked) as a zip of one JSON file per network.
+// keeps in network.json (external ones only when asked) as a zip of one JSON file per network;
+// getNetworksIdAndTokens pairs the saved networks with the ones it keeps.
 const fs = require('fs');
 const path = require('path');
 const zlib = require('zlib');
@@ -34,5 +35,12 @@ module.exports = {
             files[network.name + '.json'] = JSON.stringify(network, null, 2);
         }
         return JSON.stringify({ type: 'application/zip', data: zip(files).toString('base64') });
+    },
+    // input: {relevantNetworks: [{id, token}], currentNetwork}
+    getNetworksIdAndTokens: async (input) => {
+        const { relevantNetworks = [], currentNetwork } = JSON.parse(input);
+        const { networks } = JSON.parse(fs.readFileSync(path.join(__dirname, 'network.json'), 'utf8'));
+        const found = relevantNetworks.map(r => ({ r, n: networks.find(n => n.id === Number(r.id)) })).filter(x => x.n);
+        return JSON.stringify({ currentNetwork, networks: found.map(({ r, n }) => ({ id: n.id, name: n.name, token: r.token || null })) });
     }
 };
