@@ -22,29 +22,27 @@ namespace Common
         /// <summary>
         /// Stores the schedule and hands it to the scheduler.
         /// </summary>
-        public static async Task<ScheduleWrapper> AddScheduleInDB(ScheduleWrapper schedule, SchedulerHostedService scheduler, INodeJSService nodeServices,
+        public static Task<ScheduleWrapper> AddScheduleInDB(ScheduleWrapper schedule, SchedulerHostedService scheduler, INodeJSService nodeServices,
             IConfiguration configuration, ILog log)
         {
-            await Task.Yield();
             AddSchedule(schedule);
             scheduler.AddScheduleTask(new TaskScheduling(nodeServices, _nodeConfig, schedule.ScheduleId, configuration, log, _sqlSettings));
-            return schedule;
+            return Task.FromResult(schedule);
         }
 
         /// <summary>
-        /// Writes the schedule back; unless the library reports a run, the scheduler takes its
-        /// cron expression afresh.
+        /// Writes the schedule back (done when this returns, as callers don't wait); unless the
+        /// library reports a run, the scheduler takes its cron expression afresh.
         /// </summary>
-        public static async Task<ScheduleWrapper> UpdateScheduleInDB(ScheduleWrapper schedule, SchedulerHostedService scheduler, INodeJSService nodeServices,
+        public static Task<ScheduleWrapper> UpdateScheduleInDB(ScheduleWrapper schedule, SchedulerHostedService scheduler, INodeJSService nodeServices,
             IConfiguration configuration, ILog log, bool fromLib)
         {
-            await Task.Yield();
             UpdateSchedule(schedule.ScheduleId, schedule);
             if (!fromLib)
             {
                 scheduler.AddScheduleTask(new TaskScheduling(nodeServices, _nodeConfig, schedule.ScheduleId, configuration, log, _sqlSettings));
             }
-            return schedule;
+            return Task.FromResult(schedule);
         }
 
         public static ScheduleWrapper GetScheduleByKey(string key)

@@ -28,7 +28,7 @@ public class ServiceFixture : IDisposable
         string dll = Path.Combine(Path.GetDirectoryName(typeof(ServiceFixture).Assembly.Location)!, "DravaRex.dll");
         var start = new ProcessStartInfo("dotnet") { WorkingDirectory = ProjectDir, RedirectStandardOutput = true, RedirectStandardError = true };
         foreach (var arg in new[] { dll, "--console", "--urls", $"http://127.0.0.1:{port}", $"--CommonProps:AppName={appName}",
-                     $"--CommonProps:NodeConfig:DatabasePath={DataDir}" }.Concat(settings))
+                     $"--CommonProps:NodeConfig:DatabasePath={DataDir}" }.Concat(settings.Select(s => s.Replace("{port}", port.ToString()))))
         {
             start.ArgumentList.Add(arg);
         }

@@ -43,9 +43,9 @@ module.exports = (libName, indexFileName) => {
             })().catch(e => { progress[scheduleId] = 'Failed: ' + e.message; }).finally(() => { delete running[scheduleId]; });
             return JSON.stringify({ scheduleId, status: 'Started' });
         },
-        // licenseInfo comes as a Tuple (Item1..Item4) or as {jalvimexLicenseHostHomeURL, velsatoLicenseHostHomeURL, jalviMexProductId}.
+        // licenseInfo comes as a Tuple (item1..item4) or as {jalvimexLicenseHostHomeURL, velsatoLicenseHostHomeURL, jalviMexProductId}.
         licence: async (upn, clientId, licenseInfo, velsato) => {
-            const info = licenseInfo || {};
+            const info = Object.fromEntries(Object.entries(licenseInfo || {}).map(([k, v]) => [k.replace(/^item/, 'Item'), v]));
             const licenceHost = velsato ? (info.Item2 || info.velsatoLicenseHostHomeURL) : (info.Item1 || info.jalvimexLicenseHostHomeURL);
             const request = { upn, clientId, productId: info.Item3 || info.jalviMexProductId || null, component: velsato ? null : info.Item4 || null };
             try {
