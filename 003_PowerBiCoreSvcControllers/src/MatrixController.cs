@@ -138,6 +138,7 @@ namespace PowerBiCoreSvc.Controllers
             "filter[filters][0][filters][1][value]":"sample task"
         }
         */
+        [NonAction]
         public async Task<List<Object>> MatrixReportFilterLogic(IQueryCollection queryCollection)
         {
             FilterObj filterObj = new FilterObj();
@@ -163,7 +164,7 @@ namespace PowerBiCoreSvc.Controllers
                         if (row.Key != "filter[logic]")
                         {
                             string key = row.Key.Split("[logic]")[0].Split("filter[filters]")[1];
-                            var field = queryCollection["filter[filters]" + key + "[filters]" + key + "[field]"];
+                            var field = queryCollection["filter[filters]" + key + "[filters][0][field]"];
                             if (!string.IsNullOrEmpty(field.ToString()))
                             {
                                 JObject logicObj = new JObject();
@@ -197,6 +198,7 @@ namespace PowerBiCoreSvc.Controllers
             "sort[0][field]" :  "description",
             "sort[0][dir]":  "desc"
         }*/
+        [NonAction]
         public async Task<List<Object>> MatrixSortLogic(IQueryCollection queryCollection)
         {
             List<Object> sortList = new List<object>();
@@ -289,6 +291,7 @@ namespace PowerBiCoreSvc.Controllers
             return libPath;
         }
 
+        [NonAction]
         public string GetAccessToken(string authorizationHeader)
         {
             string m_Oauth = string.Empty;

@@ -18,13 +18,14 @@ using Microsoft.Extensions.Primitives;
 using Microsoft.AspNetCore.Mvc.Abstractions;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Microsoft.Extensions.Logging;
-using Common.Modals.PowerBiSyncModel;
+using static Common.Modals.PowerBiSyncModel;
 using System.Security.Cryptography.X509Certificates;
 
 namespace PowerBiCoreSvc.Controllers
 {
     public partial class PowerBiSyncV2Controller : ControllerBase
     {
+        [NonAction]
         public async Task<object> GetAppTokens(string refreshToken, string refreshTokenForW365)
         {
             try
@@ -42,9 +43,9 @@ namespace PowerBiCoreSvc.Controllers
                 {
                     appTokens.PlannerToken = await tokenManager.GetAccessTokenFromDeviceCode(refreshTokenForW365, resource, _adalConfigForW365.clientId, _adalConfigForW365.scope, _adalConfigForW365.authority);
                     appTokens.DeskAppToken = appTokens.PlannerToken;
-                    appTokens.RootSiteName = ApiClient.Get<dynamic>(appTokens.PlannerToken, "https://graph.microsoft.com/v1.0/sites/root").webUrl.ToString();
+                    appTokens.RootSiteName = ApiClient.Get<dynamic>(appTokens.PlannerToken, GraphHost + "/v1.0/sites/root").webUrl.ToString();
                     appTokens.SpRestToken = await tokenManager.GetAccessTokenFromDeviceCode(refreshTokenForW365, appTokens.RootSiteName, _adalConfigForW365.clientId, _adalConfigForW365.scope, _adalConfigForW365.authority);
-                    var oneDriveteamSiteObj = ApiClient.Get<dynamic>(appTokens.PlannerToken, "https://graph.microsoft.com/v1.0/me/drive").webUrl.ToString();
+                    var oneDriveteamSiteObj = ApiClient.Get<dynamic>(appTokens.PlannerToken, GraphHost + "/v1.0/me/drive").webUrl.ToString();
                     appTokens.OneDriveUrl = oneDriveteamSiteObj.Substring(0, oneDriveteamSiteObj.LastIndexOf('/'));
                     var one = oneDriveteamSiteObj.Split('/');
                     appTokens.PersonalRootSiteName = one[0] + "//" + one[2];
@@ -67,7 +68,7 @@ namespace PowerBiCoreSvc.Controllers
             try
             {
                 log.Info("Get User Account function initiated ");
-                var response = DBManagerV2.GetAllAccountData();
+                var response = await GetAccountList();
                 log.Info("Get User Account function completed ");
                 return response;
             }
@@ -88,19 +89,19 @@ namespace PowerBiCoreSvc.Controllers
                 switch (accountType)
                 {
                     case "OneDriveAccount":
-                        DBManagerV2.RemoveDataFromDB(_JalviMexAutomateDBSettings.OneDriveAccountTableName, nameof(UserAccount.userId), userId);
+                        DBManagerV2.RemoveDataFromDB(_JalviMexAutomateDBSettings.OneDriveAccountTableName, nameof(AccountInfo.userId), userId);
                         break;
 
                     case "VelsatoAccount":
-                        DBManagerV2.RemoveDataFromDB(_JalviMexAutomateDBSettings.VelsatoAccountTableName, nameof(UserAccount.userId), userId);
+                        DBManagerV2.RemoveDataFromDB(_JalviMexAutomateDBSettings.VelsatoAccountTableName, nameof(AccountInfo.userId), userId);
                         break;
 
                     case "PowerBiAccount":
-                        DBManagerV2.RemoveDataFromDB(_JalviMexAutomateDBSettings.PowerBiAccountTableName, nameof(UserAccount.userId), userId);
+                        DBManagerV2.RemoveDataFromDB(_JalviMexAutomateDBSettings.PowerBiAccountTableName, nameof(AccountInfo.userId), userId);
                         break;
 
                     case "PlannerAccount":
-                        DBManagerV2.RemoveDataFromDB(_JalviMexAutomateDBSettings.PlannerAccountTableName, nameof(UserAccount.userId), userId);
+                        DBManagerV2.RemoveDataFromDB(_JalviMexAutomateDBSettings.PlannerAccountTableName, nameof(AccountInfo.userId), userId);
                         break;
                 }
                 log.Info("Delete account function completed " + userId);
@@ -145,14 +146,6 @@ namespace PowerBiCoreSvc.Controllers
                 log.Info($"Error in AddHistory function {history.ScheduleId}");
                 throw ex;
             }
-        }
-
-        [HttpGet]
-        public async Task<List<HistoryData>> GetHistory([FromQuery] string ScheduleId, [FromQuery] int limit, [FromQuery] int offset)
-        {
-            string q = $"where {nameof(UserSchedules.scheduleId)} = '{ScheduleId?.Replace("'", "''")}'";
-            var result = DBManagerV2.GetRecords(_JalviMexAutomateDBSettings.HistoryTableName, $"order by {nameof(LoginDetails.createdDateTime)} DESC", _JalviMexAutomateDBSettings.HistoryTableQueryMap, query: q, limit: limit, offset: offset);
-            return result;
         }
 
         [HttpGet]

@@ -50,16 +50,16 @@ public class ScheduleTests : IClassFixture<ServiceFixture>
     }
 }
 
-public class AutomateFixture : ServiceFixture
+public class QueueFixture : ServiceFixture
 {
-    public AutomateFixture() : base("JalviMexAutomate", "--JalviMexAutomate:SchdeuleAllowed=1") { }
+    public QueueFixture() : base("JalviMexAutomate", "--JalviMexAutomate:SchdeuleAllowed=1") { }
 }
 
-public class QueuedJobTests : IClassFixture<AutomateFixture>
+public class QueuedJobTests : IClassFixture<QueueFixture>
 {
-    private readonly AutomateFixture service;
+    private readonly QueueFixture service;
 
-    public QueuedJobTests(AutomateFixture service)
+    public QueuedJobTests(QueueFixture service)
     {
         this.service = service;
     }
