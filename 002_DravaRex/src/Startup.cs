@@ -22,6 +22,10 @@ using Microsoft.IdentityModel.Tokens;
 using Newtonsoft.Json;
 using log4net.Config;
 using Common.Scheduler;
+using Common.Service;
+using Common.Storage;
+using Common.Utils;
+using PowerBiCoreSvc.Controllers.IntegrationHandler;
 using Microsoft.AspNetCore.Authentication.JwtBearer;
 using System.Net;
 using System.Threading.Tasks;
@@ -230,6 +234,18 @@ namespace DravaRex
                 services.AddSingleton<CommonDBSettings>(commonProps.DBSettings);
                 services.AddSingleton<NodeConfig>(commonProps.NodeConfig);
                 services.AddSingleton<ILog>(log);
+                // SharepointSync: its settings section, Azure Storage account, Cosmos DB and mail service.
+                CloudStorage.ConnectionString = Configuration["SharepointSync:StorageConnectionString"] ?? CloudStorage.ConnectionString;
+                MailService.Host = Configuration["SharepointSync:MailServiceSettings:Host"];
+                services.AddSingleton(Configuration.GetSection("SharepointSync").Get<SharepointSyncInfo>());
+                services.AddSingleton(Configuration.GetSection("SharepointSync:ConfigPath").Get<ConfigPath>());
+                services.AddSingleton(Configuration.GetSection("SharepointSync:MailServiceSettings").Get<MailServiceSettings>());
+                services.AddSingleton(Configuration.GetSection("SharepointSync:W365AccessTokenSetting").Get<W365AccessTokenSetting>());
+                services.AddSingleton(Configuration.GetSection("SharepointSync:cosmosDb").Get<cosmosDb>());
+                services.AddSingleton<SubscriptionService>();
+                services.AddSingleton<QueueService>();
+                services.AddSingleton<WebhookManager>();
+                services.AddSingleton<TableStorageService>();
                 if (Configuration["CommonProps:AppName"] == "JalviMexAutomate")
                 {
                     CSharpTimer csharpTimer = new CSharpTimer(iNodeJSService, commonProps.NodeConfig, Configuration["CommonProps:AppName"],Configuration["JalviMexAutomate:VelsatoSyncEnabled"], Int32.Parse(Configuration["JalviMexAutomate:SchdeuleAllowed"]));
@@ -323,7 +339,9 @@ namespace DravaRex
                     .AddJwtBearer("AzureW365AuthenticationScheme", jwtOptions =>
                     {
                         jwtOptions.Authority = azureAdOptions.Authority;
-                        jwtOptions.MetadataAddress = "https://login.microsoftonline.com/common/v2.0/.well-known/openid-configuration";
+                        jwtOptions.Audience = Configuration["SharepointSync:ClientId"];
+                        jwtOptions.MetadataAddress = Configuration["SharepointSync:MetadataAddress"] ?? "https://login.microsoftonline.com/common/v2.0/.well-known/openid-configuration";
+                        jwtOptions.RequireHttpsMetadata = Configuration.GetValue("SharepointSync:RequireHttpsMetadata", true);
                         jwtOptions.TokenValidationParameters = new TokenValidationParameters
                         {
                             ValidateIssuer = false,

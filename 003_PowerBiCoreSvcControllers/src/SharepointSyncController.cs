@@ -148,6 +148,7 @@ namespace PowerBiCoreSvc.Controllers
             return await _webhookManager.DeleteTaskFolderWebHookAsync(_sharepointSyncInfo.OutlookUrl, SubscriptionId, token);
         }
 
+        [NonAction]
         public async Task<string> GetAccessToken(string authorizationHeader)
         {
             string result = string.Empty;            
@@ -170,6 +171,7 @@ namespace PowerBiCoreSvc.Controllers
             await SaveUserInfo(token, userInfo);
         }
 
+        [NonAction]
         public async Task<UserTokenEntity> SaveUserInfo(string token, UserTokenInfo userInfo)
         {
             AuthResult result =      await _tokenManager.GetRefreshToken(token, _sharepointSyncInfo.GraphResource, _sharepointSyncInfo.ClientId, _sharepointSyncInfo.ClientSecret);
@@ -534,6 +536,7 @@ namespace PowerBiCoreSvc.Controllers
             return Unauthorized();
         }
 
+        [NonAction]
         public dynamic TokenParser(string token)
         {
             JwtSecurityToken jwtToken = new JwtSecurityToken(token);

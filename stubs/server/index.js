@@ -1,9 +1,10 @@
 // Stand-in server for the outside hosts the service talks to (outside code): Azure AD sign-in
-// (signin.js), Microsoft Graph (graph.js), the licence hosts (licence.js) and the W365 host
-// (w365.js), on loopback. Start: node stubs/server/index.js [port] (or PORT=...; default 5100).
+// (signin.js), Microsoft Graph (graph.js), the licence hosts (licence.js), the W365 host
+// (w365.js), SharePoint list webhooks (sharepoint.js), Outlook REST task folders (outlook.js) and the
+// mail service (mail.js), on loopback. Start: node stubs/server/index.js [port] (or PORT=...; default 5100).
 // Each module exports handle(ctx), answering {status, body} or undefined when the path isn't its.
 const http = require('http');
-const modules = ['./signin.js', './graph.js', './licence.js', './w365.js'].map(m => require(m));
+const modules = ['./signin.js', './graph.js', './licence.js', './w365.js', './sharepoint.js', './outlook.js', './mail.js'].map(m => require(m));
 const port = Number(process.argv[2] || process.env.PORT || 5100);
 
 http.createServer((req, res) => {

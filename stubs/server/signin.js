@@ -1,9 +1,11 @@
 // Stand-in for Azure AD sign-in (outside service): device-code flow v1 (/{tenant}/oauth2/devicecode,
 // /{tenant}/oauth2/token) and v2 (/{tenant}/oauth2/v2.0/...), refresh tokens, on-behalf-of, and the
 // OpenID metadata with its signing key. Its users (users.json) sign in with a device code at
-// /devicelogin?user_code=...&upn=... ; tokens are RS256 JWTs signed with a key made at start.
+// /devicelogin?user_code=...&upn=... ; tokens are RS256 JWTs signed with a key made at start and name the
+// client app (app_displayname) when apps.json lists it.
 const crypto = require('crypto');
 const users = require('./users.json');
+const apps = require('./apps.json');
 const { privateKey, publicKey } = crypto.generateKeyPairSync('rsa', { modulusLength: 2048 });
 const kid = crypto.randomBytes(8).toString('hex');
 const codes = {};         // device_code -> {user_code, client_id, target, expires, upn once signed in}
@@ -16,7 +18,7 @@ function issue(user, aud, clientId, scp, base) {
     const now = Math.floor(Date.now() / 1000);
     const data = b64({ alg: 'RS256', typ: 'JWT', kid }) + '.' + b64({
         iss: `${base}/${user.tid}/v2.0`, aud, iat: now, nbf: now, exp: now + 3600, ver: '2.0', name: user.name, upn: user.upn,
-        preferred_username: user.upn, tid: user.tid, oid: user.oid, appid: clientId, azp: clientId, scp });
+        preferred_username: user.upn, tid: user.tid, oid: user.oid, appid: clientId, azp: clientId, app_displayname: apps[clientId], scp });
     return data + '.' + crypto.sign('sha256', Buffer.from(data), privateKey).toString('base64url');
 }
 
@@ -78,7 +80,7 @@ function handle({ method, path, query, body, base }) {
         }
         if (grant === 'urn:ietf:params:oauth:grant-type:jwt-bearer') {
             const claims = verify(body.assertion);
-            if (!claims) return error('invalid_grant', 'the assertion is not valid');
+            if (!claims || claims.aud !== body.client_id) return error('invalid_grant', 'the assertion is not valid or not issued for this client');
             return tokens(userOf(claims.upn), body.client_id, target(body.scope, body.resource), base, v1);
         }
         return error('unsupported_grant_type', `grant_type ${grant} is not supported`);

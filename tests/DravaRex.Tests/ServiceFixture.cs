@@ -85,7 +85,7 @@ public class ServiceFixture : IDisposable
         process.WaitForExit();
     }
 
-    private static int FreePort()
+    public static int FreePort()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();

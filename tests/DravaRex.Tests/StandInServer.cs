@@ -34,15 +34,16 @@ public static class StandInServer
     }
 
     /// <summary>
-    /// An access token of the user for the client's own API, through the v2 device-code flow.
+    /// An access token of the user for the client's own API (or the scope's), through the v2 device-code flow.
     /// </summary>
-    public static async Task<string> UserToken(string clientId, string upn)
+    public static async Task<string> UserToken(string clientId, string upn, string scope = null) => (string)(await Tokens(clientId, upn, scope))["access_token"];
+
+    public static async Task<JObject> Tokens(string clientId, string upn, string scope = null)
     {
-        var code = JObject.Parse(await Post("/common/oauth2/v2.0/devicecode", ("client_id", clientId), ("scope", clientId + "/access_as_user")));
+        var code = JObject.Parse(await Post("/common/oauth2/v2.0/devicecode", ("client_id", clientId), ("scope", scope ?? clientId + "/access_as_user")));
         await SignIn(code, upn);
-        var token = JObject.Parse(await Post("/common/oauth2/v2.0/token", ("client_id", clientId),
+        return JObject.Parse(await Post("/common/oauth2/v2.0/token", ("client_id", clientId),
             ("grant_type", "urn:ietf:params:oauth:grant-type:device_code"), ("device_code", (string)code["device_code"])));
-        return (string)token["access_token"];
     }
 
     private static async Task<string> Post(string path, params (string, string)[] form)

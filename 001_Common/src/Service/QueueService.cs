@@ -18,6 +18,12 @@ namespace Common.Service
             queue.AddMessageAsync(new CloudQueueMessage(message)).GetAwaiter().GetResult();
         }
 
-        public queueMessage CheckoutQueueCheck(SPSubscription subscription, string userId) => throw new NotImplementedException();
+        /// <summary>
+        /// The checkout message of a list: sync its changes since the last checkout, for the user.
+        /// </summary>
+        public queueMessage CheckoutQueueCheck(SPSubscription subscription, string userId)
+        {
+            return new queueMessage { listId = subscription.ListId, syncTime = subscription.lastCheckOutTime, triggeredFrom = userId };
+        }
     }
 }

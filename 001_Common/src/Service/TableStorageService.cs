@@ -72,6 +72,7 @@ namespace Common.Service
         {
             try
             {
+                RunningKeyEntity.LastUpdatedTime = DateTime.Now.ToString("o");
                 RunningKeyEntity keyInfo = RunningKeyEntity.Create(RunningKeyEntity);
                 await GingerTableExtension.InsertOrMerge(keyInfo, "RunningKeyEntity");
                 return keyInfo;

@@ -1,9 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
 using System.Threading.Tasks;
 using Common.Modals;
 using Common.Service;
 using Common.Security.Authentication.Token;
 using Microsoft.Extensions.Configuration;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using static Common.Models.TableStorage;
 
 namespace Common.Utilities
@@ -32,12 +37,68 @@ namespace Common.Utilities
             _tableStorageService = tableStorageService;
         }
 
-        public Task<AuthResult> GetRefreshToken(string token, string resource, string clientId, string clientSecret) => throw new NotImplementedException();
+        /// <summary>
+        /// The sign-in authority (setting SharepointSync:Authority) and Graph's address (SharepointSync:GraphHost).
+        /// </summary>
+        private string Authority => _configuration["SharepointSync:Authority"] ?? "https://login.microsoftonline.com/common";
+        private string GraphHost => _configuration["SharepointSync:GraphHost"] ?? "https://graph.microsoft.com";
 
-        public Task<TokenInfo> GetResourceToken(UserTokenEntity user, bool isTest) => throw new NotImplementedException();
+        /// <summary>
+        /// Tokens for the resource on behalf of the user whose access token this service was called with.
+        /// </summary>
+        public Task<AuthResult> GetRefreshToken(string token, string resource, string clientId, string clientSecret)
+        {
+            return Post(("grant_type", "urn:ietf:params:oauth:grant-type:jwt-bearer"), ("requested_token_use", "on_behalf_of"), ("assertion", token),
+                ("client_id", clientId), ("client_secret", clientSecret), ("resource", resource));
+        }
 
-        public Task<TokenInfo> GetAppToken(UserTokenEntity user) => throw new NotImplementedException();
+        /// <summary>
+        /// Graph, SharePoint and Outlook tokens from the user's refresh token. Unless testing, the
+        /// refresh token that comes back is saved for the user.
+        /// </summary>
+        public async Task<TokenInfo> GetResourceToken(UserTokenEntity user, bool isTest)
+        {
+            AuthResult graph = await Refresh(user.RefreshToken, _sharepointSyncInfo.GraphResource);
+            var tokens = new TokenInfo { IdToken = graph.id_token, PlannerToken = graph.access_token, DeskAppToken = graph.access_token };
+            tokens.RootSiteName = (await ApiClient.GetAsync<JObject>(graph.access_token, GraphHost + "/v1.0/sites/root"))["webUrl"].ToString();
+            tokens.SpRestToken = (await Refresh(graph.refresh_token, tokens.RootSiteName)).access_token;
+            tokens.OutlookToken = (await Refresh(graph.refresh_token, new Uri(_sharepointSyncInfo.OutlookUrl).GetLeftPart(UriPartial.Authority))).access_token;
+            if (!isTest)
+            {
+                user.RefreshToken = graph.refresh_token;
+                await _tableStorageService.CreateOrUpdateUserInfoInTableStorage(user);
+            }
+            return tokens;
+        }
 
-        public Task<TokenInfo> GetAppTokenTest(UserCollection user) => throw new NotImplementedException();
+        public Task<TokenInfo> GetAppToken(UserTokenEntity user)
+        {
+            return GetResourceToken(user, false);
+        }
+
+        public Task<TokenInfo> GetAppTokenTest(UserCollection user)
+        {
+            return GetResourceToken(new UserTokenEntity { UPN = user.UserName, RefreshToken = user.RefreshToken }, true);
+        }
+
+        private Task<AuthResult> Refresh(string refreshToken, string resource)
+        {
+            return Post(("grant_type", "refresh_token"), ("refresh_token", refreshToken), ("client_id", _sharepointSyncInfo.ClientId),
+                ("client_secret", _sharepointSyncInfo.ClientSecret), ("resource", resource));
+        }
+
+        private async Task<AuthResult> Post(params (string Key, string Value)[] form)
+        {
+            var content = new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Key, f.Value)));
+            using (HttpResponseMessage response = await ApiClient.Http.PostAsync(Authority + "/oauth2/token", content))
+            {
+                string body = await response.Content.ReadAsStringAsync();
+                if (!response.IsSuccessStatusCode)
+                {
+                    throw new HttpRequestException("sign-in answered " + (int)response.StatusCode + ": " + body);
+                }
+                return JsonConvert.DeserializeObject<AuthResult>(body);
+            }
+        }
     }
 }
