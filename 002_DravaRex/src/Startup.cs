@@ -192,6 +192,7 @@ namespace DravaRex
                         NotMappedUsers = Configuration["SharepointMigration:NotMappedUsers"]
                     };
                     ActionExecutor.SpMigrationDllPath = Configuration["SharepointMigration:SpMigrationDllPath"];
+                    EncryptDecrypt.Key = Configuration["SharepointMigration:EncryptionKey"];
                     services.AddSingleton<SharepointMigrationSettings>(spSettings);
                 }
                 if (Configuration["CommonProps:AppName"] == "ProjectOnline")

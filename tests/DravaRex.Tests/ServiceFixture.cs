@@ -12,6 +12,7 @@ namespace DravaRex.Tests;
 /// <summary>
 /// Starts the built service with its start command (from the 002_DravaRex folder) for one
 /// AppName, on a free loopback port and a fresh database folder, and stops it at the end.
+/// A setting "env:NAME=value" is set in the service's environment instead.
 /// </summary>
 public class ServiceFixture : IDisposable
 {
@@ -30,7 +31,14 @@ public class ServiceFixture : IDisposable
         foreach (var arg in new[] { dll, "--console", "--urls", $"http://127.0.0.1:{port}", $"--CommonProps:AppName={appName}",
                      $"--CommonProps:NodeConfig:DatabasePath={DataDir}" }.Concat(settings.Select(s => s.Replace("{port}", port.ToString()))))
         {
-            start.ArgumentList.Add(arg);
+            if (arg.StartsWith("env:"))
+            {
+                start.Environment[arg[4..arg.IndexOf('=')]] = arg[(arg.IndexOf('=') + 1)..];
+            }
+            else
+            {
+                start.ArgumentList.Add(arg);
+            }
         }
         process = Process.Start(start)!;
         var log = TextWriter.Synchronized(File.CreateText(Path.Combine(DataDir, "service.log")));

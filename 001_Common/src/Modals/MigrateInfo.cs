@@ -318,6 +318,12 @@ namespace Common.Modals
         /// Sharepoint Migration Settings
         /// </summary>
         public SharepointMigrationSettings SharepointMigrationSettings { get => _sharepointMigrationSettings; set => _sharepointMigrationSettings = value; }
+        /// <summary>
+        /// The sites, user mappings and job settings of the migration, handed on to the library.
+        /// </summary>
+        public Object SharePointSiteSettings { get; set; }
+        public Object UserMappings { get; set; }
+        public Object JobSettings { get; set; }
     }
 
     /// <summary>
