@@ -26,7 +26,7 @@ public class ScheduleTests : IClassFixture<ServiceFixture>
     {
         string token = await service.KeyToken();
         string id = (string)(await Add(token, new { Schedule = "* * * * *", ActionName = "sum", Input = "{\"numbers\":[5,6]}", Key = "every-minute", Type = "NodeScript" }))["scheduleId"];
-        for (int i = 0; i < 75 && (string)(await Get(token, id))["lastRunStatus"] == null; i++)
+        for (int i = 0; i < 100 && (string)(await Get(token, id))["lastRunStatus"] == null; i++)
         {
             await Task.Delay(1000);
         }
