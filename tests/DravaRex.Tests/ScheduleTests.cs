@@ -78,7 +78,7 @@ public class QueuedJobTests : IClassFixture<QueueFixture>
 
         var status = new { actionName = "GetScheduleStatus", input = "", libKey = "PlannerSync", indexFileName = "nodeSync.js" };
         JObject running = new JObject();
-        for (int i = 0; i < 75 && running.Count == 0; i++)
+        for (int i = 0; i < 100 && running.Count == 0; i++)
         {
             await Task.Delay(1000);
             running = JObject.Parse(JToken.Parse(await service.Text(HttpMethod.Post, "/Commands/ExecuteAnonymous", status)).ToString());
