@@ -29,12 +29,12 @@ namespace Common
 
         public Task<JObject> AcquireDeviceCode(string resource, string clientId)
         {
-            return Post<JObject>(Authority + "/oauth2/devicecode", ("client_id", clientId), ("resource", resource));
+            return ApiClient.PostFormAsync<JObject>(Authority + "/oauth2/devicecode", ("client_id", clientId), ("resource", resource));
         }
 
         public Task<JObject> AcquireDeviceCodeV2(string resource, string clientId, string scope, string authority)
         {
-            return Post<JObject>(authority + "/oauth2/v2.0/devicecode", ("client_id", clientId), ("scope", Scope(resource, scope)));
+            return ApiClient.PostFormAsync<JObject>(authority + "/oauth2/v2.0/devicecode", ("client_id", clientId), ("scope", Scope(resource, scope)));
         }
 
         public Task<AuthResult> AcquireTokenByDeviceCodeAsync(DeviceCodeInfo code, string clientId, string authority)
@@ -54,7 +54,7 @@ namespace Common
         {
             try
             {
-                var result = await Post<AuthResult>(authority + "/oauth2/v2.0/token", ("grant_type", "refresh_token"), ("client_id", clientId),
+                var result = await ApiClient.PostFormAsync<AuthResult>(authority + "/oauth2/v2.0/token", ("grant_type", "refresh_token"), ("client_id", clientId),
                     ("refresh_token", refreshToken), ("scope", Scope(resource, scope)));
                 return result.access_token;
             }
@@ -81,7 +81,7 @@ namespace Common
             {
                 try
                 {
-                    return await Post<AuthResult>(url, form);
+                    return await ApiClient.PostFormAsync<AuthResult>(url, form);
                 }
                 catch (HttpRequestException ex) when (ex.Message.Contains("authorization_pending") && DateTime.UtcNow < until)
                 {
@@ -92,20 +92,6 @@ namespace Common
                     log.Error("Device code sign-in failed: " + ex.Message);
                     return new AuthResult();
                 }
-            }
-        }
-
-        private static async Task<T> Post<T>(string url, params (string Key, string Value)[] form)
-        {
-            var content = new FormUrlEncodedContent(form.Where(f => f.Value != null).Select(f => new KeyValuePair<string, string>(f.Key, f.Value)));
-            using (HttpResponseMessage response = await ApiClient.Http.PostAsync(url, content))
-            {
-                string body = await response.Content.ReadAsStringAsync();
-                if (!response.IsSuccessStatusCode)
-                {
-                    throw new HttpRequestException(url + " answered " + (int)response.StatusCode + ": " + body);
-                }
-                return JsonConvert.DeserializeObject<T>(body);
             }
         }
     }

@@ -48,7 +48,7 @@ namespace Common.Utilities
         /// </summary>
         public Task<AuthResult> GetRefreshToken(string token, string resource, string clientId, string clientSecret)
         {
-            return Post(("grant_type", "urn:ietf:params:oauth:grant-type:jwt-bearer"), ("requested_token_use", "on_behalf_of"), ("assertion", token),
+            return ApiClient.PostFormAsync<AuthResult>(Authority + "/oauth2/token", ("grant_type", "urn:ietf:params:oauth:grant-type:jwt-bearer"), ("requested_token_use", "on_behalf_of"), ("assertion", token),
                 ("client_id", clientId), ("client_secret", clientSecret), ("resource", resource));
         }
 
@@ -83,22 +83,8 @@ namespace Common.Utilities
 
         private Task<AuthResult> Refresh(string refreshToken, string resource)
         {
-            return Post(("grant_type", "refresh_token"), ("refresh_token", refreshToken), ("client_id", _sharepointSyncInfo.ClientId),
+            return ApiClient.PostFormAsync<AuthResult>(Authority + "/oauth2/token", ("grant_type", "refresh_token"), ("refresh_token", refreshToken), ("client_id", _sharepointSyncInfo.ClientId),
                 ("client_secret", _sharepointSyncInfo.ClientSecret), ("resource", resource));
-        }
-
-        private async Task<AuthResult> Post(params (string Key, string Value)[] form)
-        {
-            var content = new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Key, f.Value)));
-            using (HttpResponseMessage response = await ApiClient.Http.PostAsync(Authority + "/oauth2/token", content))
-            {
-                string body = await response.Content.ReadAsStringAsync();
-                if (!response.IsSuccessStatusCode)
-                {
-                    throw new HttpRequestException("sign-in answered " + (int)response.StatusCode + ": " + body);
-                }
-                return JsonConvert.DeserializeObject<AuthResult>(body);
-            }
         }
     }
 }
