@@ -4,7 +4,7 @@
 
 function Connect-Sp([string] $Url, [string] $UserName, [string] $Password) {
     $ps = [SharepointMigration.PsRunSpace]::new()
-    $ps.connectPnpOnline($Url, $UserName, (ConvertTo-SecureString $Password -AsPlainText -Force))
+    try { $ps.connectPnpOnline($Url, $UserName, (ConvertTo-SecureString $Password -AsPlainText -Force)) } catch { throw $_.Exception.InnerException }
     $ps
 }
 
@@ -15,20 +15,23 @@ function Get-SiteStatusName($SourceSiteUrl, $TargetSiteUrl) {
 
 # Copies each source site of SharePointSiteSettings to its target: the source's template (with
 # the rows of its lists), a new target site where NewSiteSetting asks for one, the template
-# applied there; the list counts go to the site's status file.
+# applied there; the list counts go to the site's status file. Before each site the run checks
+# that its job instance is still there (Sp_StopMigration removes it); it removes it when done.
 function Invoke-SpMigrateSharePoint([string] $InputJson) {
     $info = [Newtonsoft.Json.JsonConvert]::DeserializeObject($InputJson, [SharepointMigration.common.SharePointInfo])
-    $sites = foreach ($s in $info.SharePointSiteSettings) {
+    try { $sites = foreach ($s in $info.SharePointSiteSettings) {
+        if (-not [Common.JobManager]::Instances.ContainsKey($info.JobId)) { $stopped = $true; break }
         $migrate = [SharepointMigration.common.MigrateInfo]@{ JobId = $info.JobId; SourceSiteUrl = $s.SourceSiteUrl; TargetSiteUrl = $s.TargetSiteUrl; Handlers = $s.Handlers }
         $statusName = Get-SiteStatusName $s.SourceSiteUrl $s.TargetSiteUrl
         $template = Join-Path ([SharepointMigration.MigrationHistory]::StatusFolderPath) ($statusName -replace 'json$', 'template.json')
         $source = Connect-Sp $s.SourceSiteUrl $info.SourceUsername $info.SourcePassword
+        $sourceWeb = @($source.ExecuteScript('Get-PnPWeb'))[0]
         $source.getSiteTemplate($template, [System.Collections.Generic.List[PnP.Framework.Provisioning.Model.Handlers]]@($s.Handlers)).Wait()
         $sourceLists = @($source.GetPnPList())
         $sourceLists | ForEach-Object { $source.addRowstoProvisioningTemplate($template, $_.Title) }
         if ($s.NewSiteSetting) {
             $tenant = Connect-Sp $s.NewSiteSetting.TenantUrl $info.TargetUsername $info.TargetPassword
-            $null = $tenant.CreateSite($migrate, $s.NewSiteSetting, $s.TargetSiteType, $null, $info.TargetUsername)
+            $null = $tenant.CreateSite($migrate, $s.NewSiteSetting, $s.TargetSiteType, $sourceWeb, $info.TargetUsername)
         }
         $target = Connect-Sp $s.TargetSiteUrl $info.TargetUsername $info.TargetPassword
         $target.applyProvisioningTemplate($template)
@@ -40,8 +43,10 @@ function Invoke-SpMigrateSharePoint([string] $InputJson) {
         })
         $null = [SharepointMigration.MigrationHistory]::WriteDataToStatus($statusName, $status)
         $s.TargetSiteUrl
-    }
-    @{ JobId = $info.JobId; migratedSites = @($sites) } | ConvertTo-Json -Compress
+    } }
+    finally { $null = [Common.JobManager]::ManageSPJobInstance((@{ Command = 'deleteInstance'; instanceKey = $info.JobId } | ConvertTo-Json)) }
+    $runStatus = if ($stopped) { [SharepointMigration.common.Constant]::MigrationStoppedStatus } else { [SharepointMigration.common.Constant]::completedStatus }
+    @{ JobId = $info.JobId; migratedSites = @($sites); Status = $runStatus } | ConvertTo-Json -Compress
 }
 
 # Copies the files named in Documents (server-relative URLs) from the source site to the same
@@ -71,7 +76,7 @@ function Invoke-SpUserValidation([string] $InputJson) {
         @{ isValid = $true; message = "Connected to $($user.tenantUrl)" } | ConvertTo-Json -Compress
     }
     catch {
-        @{ isValid = $false; message = $_.Exception.InnerException.Message } | ConvertTo-Json -Compress
+        @{ isValid = $false; message = $_.Exception.Message } | ConvertTo-Json -Compress
     }
 }
 

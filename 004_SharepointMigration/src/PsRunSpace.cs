@@ -1183,6 +1183,10 @@ namespace SharepointMigration
                 parameters.Add(new CommandParameter("HideNameInNavigation", Boolean.Parse(HideNameInNavigation)));
                 parameters.Add(new CommandParameter("RequiresJoinApproval", Boolean.Parse(RequiresJoinApproval)));
                 parameters.Add(new CommandParameter("EnablePermissionsSync", Boolean.Parse(EnablePermissionsSync)));
+                if (Title != null)
+                {
+                    parameters.Add(new CommandParameter("Title", Title));
+                }
                 if (Description != null)
                 {
                     parameters.Add(new CommandParameter("Description", Description));

@@ -6,8 +6,8 @@
     Description       = 'Local stand-in for PnP.PowerShell, answering from a JSON tenant file'
     PowerShellVersion = '7.0'
     FunctionsToExport = @(
-        'Connect-PnPOnline', 'Register-PnPManagementShellAccess', 'Get-PnPConnection', 'Get-PnPContext',
-        'Get-PnPUser', 'Get-PnPTenantSite', 'Set-PnPTenantSite', 'Set-PnPSite', 'Get-PnPSubWeb', 'Get-PnPTimeZoneId',
+        'Connect-PnPOnline', 'Register-PnPManagementShellAccess', 'Get-PnPConnection', 'Get-PnPAccessToken', 'Get-PnPContext',
+        'Get-PnPUser', 'Get-PnPTenantSite', 'Set-PnPTenantSite', 'Set-PnPSite', 'Get-PnPWeb', 'Get-PnPSubWeb', 'Get-PnPTimeZoneId',
         'Get-PnPIsSiteAliasAvailable', 'New-PnPSite', 'New-PnPTenantSite', 'New-PnPWeb', 'Get-PnPHubSite',
         'Get-PnPHubSiteChild', 'Register-PnPHubSite', 'Unregister-PnPHubSite', 'Set-PnPHubSite',
         'Add-PnPHubSiteAssociation', 'Remove-PnPHubSiteAssociation', 'Register-PnPAppCatalogSite',

@@ -1,5 +1,5 @@
 # Stand-in for the PnP.PowerShell module (SharePoint Online cmdlets), which needs a real tenant. Only the cmdlets and
-# parameters that SharepointMigration's PsRunSpace calls. It keeps a small tenant (users, time zones, sites, webs, hub
+# parameters that SharepointMigration's PsRunSpace and the service's SpMigrationActions.ps1 call. It keeps a small tenant (users, time zones, sites, webs, hub
 # sites, lists, items, files, pages) in a JSON file: $env:PNP_TENANT_FILE, else tenant.json beside this file.
 # It answers with the SharePointClient stand-in types (stubs/SharePointClient), loaded from beside SharepointMigration.dll.
 # The connection is kept per process, as PnP.PowerShell does, since PsRunSpace opens a new runspace for each command.
@@ -25,6 +25,7 @@ function script:Conn {
     if (-not $c) { throw 'There is currently no connection yet. Use Connect-PnPOnline to connect.' }
     $c
 }
+function script:Base64Url($o) { [Convert]::ToBase64String([Text.Encoding]::UTF8.GetBytes(($o | ConvertTo-Json -Compress))).TrimEnd('=').Replace('+', '-').Replace('/', '_') }
 function script:Pending {
     $p = [AppDomain]::CurrentDomain.GetData('PnPStub.Items')
     if ($null -eq $p) { $p = [System.Collections.Generic.List[object]]::new(); [AppDomain]::CurrentDomain.SetData('PnPStub.Items', $p) }
@@ -66,7 +67,7 @@ function script:IsAliasFree($t, $a) { -not (Walk $t.Sites | Where-Object { $_.We
 function script:ToWeb($n) {
     [Microsoft.SharePoint.Client.Web]@{ Id = $n.Web.Id; Title = $n.Web.Title; Url = $n.Web.Url; WebTemplate = $n.Web.Template
         Description = $n.Web.Description; Language = $n.Web.Lcid; HasUniqueRoleAssignments = [bool]$n.Web.HasUniqueRoleAssignments
-        ParentWeb = [Microsoft.SharePoint.Client.WebInformation]@{ ServerRelativeUrl = SrvRel $n.Parent.Url } }
+        ParentWeb = $(if ($n.Parent) { [Microsoft.SharePoint.Client.WebInformation]@{ ServerRelativeUrl = SrvRel $n.Parent.Url } }) }
 }
 function script:ToItem($w, $l, $i) {
     $li = [Microsoft.SharePoint.Client.ListItem]@{ Id = $i.Id }
@@ -94,8 +95,12 @@ function Connect-PnPOnline { [CmdletBinding()] param([string]$Url, [pscredential
     $u = $t.Users | Where-Object { $_.LoginName -eq $Credentials.UserName } | Select-Object -First 1
     if (-not $u -or $u.Password -cne $Credentials.GetNetworkCredential().Password) { throw 'AADSTS50126: Error validating credentials due to invalid username or password.' }
     if ((Norm $Url) -ne (Norm $t.Url) -and -not (FindWeb $t $Url)) { throw 'The remote server returned an error: (404) Not Found.' }
-    [AppDomain]::CurrentDomain.SetData('PnPStub.Connection', @{ Url = $Url.TrimEnd('/'); User = $u.LoginName })
+    $now = [DateTimeOffset]::UtcNow.ToUnixTimeSeconds()
+    $token = "$(Base64Url @{ typ = 'JWT'; alg = 'none' }).$(Base64Url @{ aud = $t.Url; upn = $u.LoginName; name = $u.Title; iat = $now; exp = $now + 3600 })."
+    [AppDomain]::CurrentDomain.SetData('PnPStub.Connection', @{ Url = $Url.TrimEnd('/'); User = $u.LoginName; Token = $token })
 }
+# The unsigned token of the connected user, minted at Connect-PnPOnline.
+function Get-PnPAccessToken { [CmdletBinding()] param() (Conn).Token }
 function Register-PnPManagementShellAccess { [CmdletBinding()] param() $t = Read-Tenant; $t.ManagementShellAccess = $true; Save-Tenant $t }
 function Get-PnPConnection { [CmdletBinding()] param() $c = Conn; [PnPConnection]@{ Url = $c.Url; User = $c.User; ConnectionType = 'O365' } }
 function Get-PnPContext { [CmdletBinding()] param() [Microsoft.SharePoint.Client.ClientContext]::new((Conn).Url) }
@@ -119,6 +124,7 @@ function Set-PnPSite { [CmdletBinding()] param([string]$Identity, [bool]$DenyAnd
     $c = Conn; $t = Read-Tenant; $s = GetSite $t $(if ($Identity) { $Identity } else { $c.Url })
     $s.DenyAddAndCustomizePages = $(if ($DenyAndAddCustomizePages) { 'Enabled' } else { 'Disabled' }); Save-Tenant $t
 }
+function Get-PnPWeb { [CmdletBinding()] param() ToWeb (CurrentWeb (Read-Tenant)) }
 function Get-PnPSubWeb { [CmdletBinding()] param([switch]$Recurse, [string[]]$Includes)
     $n = CurrentWeb (Read-Tenant)
     Walk $n.Web.Webs $n.Web $n.Site | Where-Object { $Recurse -or $_.Parent -eq $n.Web } | ForEach-Object { ToWeb $_ }
@@ -168,7 +174,7 @@ function Unregister-PnPHubSite { [CmdletBinding()] param([string]$Site)
     $null = Conn; $t = Read-Tenant; $h = GetHub $t $Site; $h.Remove('Hub')
     $t.Sites | Where-Object { $_.HubSiteId -eq $h.Id } | ForEach-Object { $_.HubSiteId = $null }; Save-Tenant $t
 }
-function Set-PnPHubSite { [CmdletBinding()] param([string]$Identity, [bool]$HideNameInNavigation, [bool]$RequiresJoinApproval, [bool]$EnablePermissionsSync, [string]$Description, [string]$LogoUrl)
+function Set-PnPHubSite { [CmdletBinding()] param([string]$Identity, [string]$Title, [bool]$HideNameInNavigation, [bool]$RequiresJoinApproval, [bool]$EnablePermissionsSync, [string]$Description, [string]$LogoUrl)
     $null = Conn; $t = Read-Tenant; $h = GetHub $t $Identity
     foreach ($k in $PSBoundParameters.Keys) { if ($k -ne 'Identity') { $h.Hub[$k] = $PSBoundParameters[$k] } }
     Save-Tenant $t

@@ -7,7 +7,7 @@ namespace DravaRex.Tests;
 public class SharePointFixture : ServiceFixture
 {
     public const string Tenant = "https://contoso.sharepoint.example";
-    private static readonly string TenantFile = CopyTenant();
+    public static readonly string TenantFile = CopyTenant();
 
     public SharePointFixture() : base("SharepointMigration", "env:PSModulePath=" + Path.Combine(ProjectDir, "..", "stubs"), "env:PNP_TENANT_FILE=" + TenantFile)
     {
@@ -72,29 +72,61 @@ public class SharePointMigrationTests : IClassFixture<SharePointFixture>
         Assert.True((bool)(await service.Sp("Sp_CheckSiteAvailable", new { siteUrl = SharePointFixture.Tenant + "/sites/free", siteType = "CommunicationSite" }))["isAvailable"]);
     }
 
+    private static object Migration(string job, string targetPassword, params object[] sites) => new
+    {
+        JobId = job, SourceKey = "src1", TargetUsername = "admin@contoso.example", TargetPassword = targetPassword, SharePointSiteSettings = sites
+    };
+
     [Fact]
     public async Task SiteIsMigratedWithStoredSourceCredentialsAndItsStatusRead()
     {
-        string target = SharePointFixture.Tenant + "/sites/projects-" + Guid.NewGuid().ToString("N")[..6];
-        var migration = new
+        string alias = "projects-" + Guid.NewGuid().ToString("N")[..6], target = SharePointFixture.Tenant + "/sites/" + alias;
+        var migration = Migration("job-1", "Admin#2024", new
         {
-            JobId = "job-1", SourceKey = "src1", TargetUsername = "admin@contoso.example", TargetPassword = "Admin#2024",
-            SharePointSiteSettings = new[]
-            {
-                new
-                {
-                    SourceSiteUrl = Projects, TargetSiteUrl = target, TargetSiteType = "CommunicationSite", Handlers = new[] { "Lists", "Files" },
-                    NewSiteSetting = new { TenantUrl = SharePointFixture.Tenant, SiteTitle = "Projects copy", SiteUrl = target }
-                }
-            }
-        };
-        Assert.Equal(target, (string)(await service.Sp("Sp_MigrateSharePoint", migration))["migratedSites"][0]);
+            SourceSiteUrl = Projects, TargetSiteUrl = target, TargetSiteType = "TeamSite", Handlers = new[] { "Lists", "RegionalSettings" },
+            NewSiteSetting = new { TenantUrl = SharePointFixture.Tenant, SiteTitle = "Projects copy", GroupMail = alias, SiteAlias = alias }
+        });
+        var run = await service.Sp("Sp_MigrateSharePoint", migration);
+        Assert.Equal((target, "Completed"), ((string)run["migratedSites"][0], (string)run["Status"]));
         var status = await service.Sp("Sp_GetMigrationStatus", new { SourceSiteUrl = Projects, TargetSiteUrl = target });
-        Assert.Equal(new[] { "Lists", "Files" }, status["Handlers"].Values<string>());
+        Assert.Equal(new[] { "Lists", "RegionalSettings" }, status["Handlers"].Values<string>());
         Assert.Equal("Tasks:1:1", string.Join(",", status["List"].Select(l => $"{l["ListName"]}:{l["TotalDataRows"]}:{l["MigratedDataRowsCount"]}")));
 
-        Assert.True((bool)(await service.Sp("Sp_StopMigration", new { JobId = "job-1" }))["IsStopMigration"]);
+        var stop = await service.Sp("Sp_StopMigration", new { JobId = "job-1" });
+        Assert.Equal((false, "No running migration"), ((bool)stop["IsStopMigration"], (string)stop["Status"]));
         Assert.False((bool)(await service.Sp("Sp_DeleteSPInstance", new { JobId = "job-1" }))["deleted"]);
+    }
+
+    [Fact]
+    public async Task FailedLoginEndsTheActionAndLeavesTheTarget()
+    {
+        var answer = await service.Text(HttpMethod.Post, "/Commands/ExecuteAnonymous", new
+        {
+            actionName = "Sp_migrateDocuments",
+            input = JObject.FromObject(new
+            {
+                SourceSiteUrl = Projects, TargetSiteUrl = Projects + "/alpha", SourceUsername = "admin@contoso.example", SourcePassword = "guess",
+                TargetUsername = "admin@contoso.example", TargetPassword = "Admin#2024", Documents = new[] { "/sites/projects/Shared Documents/plan.txt" }
+            }).ToString()
+        });
+        Assert.Contains("invalid username or password", answer);
+        var alpha = JObject.Parse(File.ReadAllText(SharePointFixture.TenantFile))["Sites"].First(s => (string)s["Url"] == Projects)["Webs"][0];
+        Assert.Empty(alpha["Files"]);
+    }
+
+    [Fact]
+    public async Task StopMigrationEndsARunningJob()
+    {
+        var sites = Enumerable.Range(0, 30).Select(_ => new { SourceSiteUrl = Projects, TargetSiteUrl = SharePointFixture.Tenant, Handlers = new[] { "Files" } }).ToArray();
+        var run = service.Sp("Sp_MigrateSharePoint", Migration("job-3", "Admin#2024", sites));
+        while (!(bool)(await service.Sp("Sp_StopMigration", new { JobId = "job-3" }))["IsStopMigration"])
+        {
+            Assert.False(run.IsCompleted);
+            await Task.Delay(100);
+        }
+        var answer = await run;
+        Assert.Equal("Migration stopped", (string)answer["Status"]);
+        Assert.True(answer["migratedSites"].Count() < 30);
     }
 
     [Fact]

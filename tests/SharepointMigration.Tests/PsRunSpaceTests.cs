@@ -76,9 +76,9 @@ namespace SharepointMigration.Tests
             Assert.Empty((List<string>)ps.getAssociatedSites(Projects));
             ps.AddHubAssociateSite(Tenant, Projects);
             Assert.Single((List<string>)ps.getAssociatedSites(Projects));
-            ps.SetHubSiteDetail(Projects, null, "true", "false", "Shared hub", "false");
+            ps.SetHubSiteDetail(Projects, "Legal Hub", "true", "false", "Shared hub", "false");
             var detail = ps.GetHubSiteDetail(Projects);
-            Assert.Equal(("Shared hub", true), ((string)detail.Properties["Description"].Value, (bool)detail.Properties["HideNameInNavigation"].Value));
+            Assert.Equal(("Legal Hub", "Shared hub", true), ((string)detail.Properties["Title"].Value, (string)detail.Properties["Description"].Value, (bool)detail.Properties["HideNameInNavigation"].Value));
             ps.UnRegisterHubSite(Projects);
             Assert.Empty((List<hubSiteInformation>)ps.getHubSites());
         }
