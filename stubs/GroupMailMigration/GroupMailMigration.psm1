@@ -6,7 +6,7 @@
 function Copy-GroupMails([string] $InputJson) {
     $info = $InputJson | ConvertFrom-Json
     $file = if ($env:MAIL_SOURCE_FILE) { $env:MAIL_SOURCE_FILE } else { Join-Path $PSScriptRoot 'mailboxes.json' }
-    $source = @((Get-Content -Raw $file | ConvertFrom-Json).groups.($info.sourceGroupAddress))
+    $source = @((Get-Content -Raw $file | ConvertFrom-Json).groups.($info.sourceGroupAddress) | Where-Object { $_ })
     $folder = New-Item -ItemType Directory -Force -Path $info.MailBoxMigrationSettings.GroupMailMigrationDBPath
     $store = Join-Path $folder ($info.targetGroupAddress + '.json')
     $target = @(if (Test-Path $store) { Get-Content -Raw $store | ConvertFrom-Json })

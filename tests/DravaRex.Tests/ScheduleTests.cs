@@ -22,10 +22,12 @@ public class ScheduleTests : IClassFixture<ServiceFixture>
     }
 
     [Fact]
-    public async Task StoredScheduleRunsOnItsCronAndStoresItsStatus()
+    public async Task StoredScheduleRunsOnItsUpdatedCronAndStoresItsStatus()
     {
         string token = await service.KeyToken();
-        string id = (string)(await Add(token, new { Schedule = "* * * * *", ActionName = "sum", Input = "{\"numbers\":[5,6]}", Key = "every-minute", Type = "NodeScript" }))["scheduleId"];
+        string id = (string)(await Add(token, new { Schedule = "0 3 1 1 *", ActionName = "sum", Input = "{\"numbers\":[5,6]}", Key = "every-minute", Type = "NodeScript" }))["scheduleId"];
+        await Task.Delay(6000);
+        await service.Send(HttpMethod.Patch, "/Scheduler/UpdateSchedule?ScheduleId=" + id, new { Schedule = "* * * * *" }, token);
         for (int i = 0; i < 100 && (string)(await Get(token, id))["lastRunStatus"] == null; i++)
         {
             await Task.Delay(1000);

@@ -22,7 +22,7 @@ namespace Common.Scheduler
         public event EventHandler<UnobservedTaskExceptionEventArgs> UnobservedTaskException;
 
         private readonly ConcurrentDictionary<string, IScheduledTask> _tasks = new ConcurrentDictionary<string, IScheduledTask>();
-        private readonly ConcurrentDictionary<string, DateTime> _nextRuns = new ConcurrentDictionary<string, DateTime>();
+        private readonly ConcurrentDictionary<string, (string Expression, DateTime Next)> _nextRuns = new ConcurrentDictionary<string, (string Expression, DateTime Next)>();
         private readonly Func<string, IScheduledTask> _createTask;
 
         public SchedulerHostedService(Func<string, IScheduledTask> createTask)
@@ -69,10 +69,15 @@ namespace Common.Scheduler
                     {
                         continue;
                     }
-                    var nextRun = _nextRuns.GetOrAdd(task.ScheduleId, id => cron.GetNextOccurrence(now));
+                    var next = _nextRuns.GetOrAdd(task.ScheduleId, id => (schedule.Schedule, cron.GetNextOccurrence(now)));
+                    if (next.Expression != schedule.Schedule)
+                    {
+                        next = _nextRuns[task.ScheduleId] = (schedule.Schedule, cron.GetNextOccurrence(now));
+                    }
+                    var nextRun = next.Next;
                     if (nextRun <= now)
                     {
-                        _nextRuns[task.ScheduleId] = cron.GetNextOccurrence(now);
+                        _nextRuns[task.ScheduleId] = (schedule.Schedule, cron.GetNextOccurrence(now));
                         _ = Task.Run(() => task.ExecuteAsync(task.ScheduleId, nextRun, null)).ContinueWith(
                             t => UnobservedTaskException?.Invoke(this, new UnobservedTaskExceptionEventArgs(t.Exception)), TaskContinuationOptions.OnlyOnFaulted);
                     }
