@@ -58,7 +58,7 @@ namespace PowerBiCoreSvc.Controllers
                 }
                 else if (appName.Equals("Planner", StringComparison.OrdinalIgnoreCase))
                 {
-                    string refreshedToken = await tokenManager.GetAccessTokenFromDeviceCode(refreshToken, graphResource, _adalConfig.clientId, _adalConfig.scopeForPlanner, _adalConfig.authority);
+                    string refreshedToken = await tokenManager.GetAccessTokenFromDeviceCode(refreshToken, graphResource, _adalConfig.officeAppclientId, _adalConfig.scopeForPlanner, _adalConfig.authority);
                     if (refreshedToken != null)
                         appTokens.PlannerToken = refreshedToken;
                     else

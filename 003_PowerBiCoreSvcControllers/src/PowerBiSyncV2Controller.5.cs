@@ -253,8 +253,8 @@ namespace PowerBiCoreSvc.Controllers
         {
             log.Info("GetHistory function initiatiated for scheduleId $" + ScheduleId);
             DBManagerV2.CreateTables(_JalviMexAutomateDBSettings.HistoryTableName, null, null);
-            string older = string.Format("{0:yyyy-MM-dd HH:mm:ss}", DateTime.Parse(data.fromUtc));
-            string latter = string.Format("{0:yyyy-MM-dd HH:mm:ss}", DateTime.Parse(data.toUtc));
+            string older = string.Format("{0:yyyy-MM-dd HH:mm:ss}", DateTime.Parse(data.fromUtc, null, System.Globalization.DateTimeStyles.AdjustToUniversal));
+            string latter = string.Format("{0:yyyy-MM-dd HH:mm:ss}", DateTime.Parse(data.toUtc, null, System.Globalization.DateTimeStyles.AdjustToUniversal));
             return await DBManagerV2.GetHistoryLog(ScheduleId, older, latter, limit, offset);
         }
 

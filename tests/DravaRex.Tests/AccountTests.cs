@@ -34,6 +34,8 @@ public class AccountTests : IClassFixture<AutomateFixture>
         Assert.Equal("https://contoso.sharepoint.com", (string)velsato["rootSiteName"]);
         Assert.Equal("https://contoso-my.sharepoint.com/personal/ana_contoso_com", (string)velsato["oneDriveUrl"]);
         Assert.Equal("Please login", await service.Text(HttpMethod.Get, $"/PowerBiSyncV2/GetTokensFromRefreshToken?userId=nobody&appName=OneDrive"));
+        await Link("Planner", "ana@contoso.com");
+        Assert.NotNull((string)JObject.Parse(await service.Text(HttpMethod.Get, $"/PowerBiSyncV2/GetTokensFromRefreshToken?userId={Ana}&appName=Planner"))["plannerToken"]);
 
         await service.CreateSchedule("t1", "Copy", "0 5 * * *", source: Ana, target: Ben);
         var tokens = JObject.Parse(await service.Text(HttpMethod.Get, "/PowerBiSyncV2/GetTokenInfo?scheduleId=t1"));

@@ -5,7 +5,7 @@ namespace DravaRex.Tests;
 
 public class AutomateFixture : ServiceFixture
 {
-    public AutomateFixture() : base("JalviMexAutomate", StandInServer.Settings("--JalviMexAutomate:ServiceHost=http://127.0.0.1:{port}", "--JalviMexAutomate:IsAdmin=true")) { }
+    public AutomateFixture() : base("JalviMexAutomate", StandInServer.Settings("--JalviMexAutomate:ServiceHost=http://127.0.0.1:{port}", "--JalviMexAutomate:IsAdmin=true", "env:TZ=Asia/Kolkata")) { }
 
     public Task<string> CreateSchedule(string id, string name, string cron, bool isCreate = true, string source = null, string target = null) =>
         Text(HttpMethod.Post, $"/PowerBiSyncV2/CreateOrUpdateSchedule?isCreate={isCreate}", new
@@ -74,7 +74,7 @@ public class PowerBiSyncV2Tests : IClassFixture<AutomateFixture>
             var added = await service.Send(HttpMethod.Post, "/PowerBiSyncV2/AddHistory", new { ScheduleId = "h1", CreatedDateTime = $"2024-01-0{day}T10:00:00.000Z", items = day });
             Assert.Equal(HttpStatusCode.OK, added.StatusCode);
         }
-        var range = JArray.Parse(await service.Text(HttpMethod.Get, "/PowerBiSyncV2/GetHistory?ScheduleId=h1&fromUtc=2024-01-01T12:00:00Z&toUtc=2024-01-03T11:00:00Z&limit=10&offset=0"));
+        var range = JArray.Parse(await service.Text(HttpMethod.Get, "/PowerBiSyncV2/GetHistory?ScheduleId=h1&fromUtc=2024-01-02T09:00:00Z&toUtc=2024-01-03T11:00:00Z&limit=10&offset=0"));
         Assert.Equal(new[] { 3, 2 }, range.Select(h => (int)h["items"]));
         var page = JArray.Parse(await service.Text(HttpMethod.Get, "/PowerBiSyncV2/GetHistoryByLimit?ScheduleId=h1&limit=2&offset=1"));
         Assert.Equal(new[] { 2, 1 }, page.Select(h => (int)h["items"]));

@@ -33,8 +33,9 @@ public class UserAndLibraryTests : IClassFixture<ServiceFixture>
     public async Task UsersAndRolesAreManagedOnTheStore()
     {
         string admin = (string)(await AdLogin("ana", "Ana#2026"))["token"];
-        var added = JObject.Parse(await service.Text(HttpMethod.Post, "/UserManagement/AddUserAndRole", new { Name = "cleo", UserRole = "Reader", UserPermissions = new object[0] }, admin));
+        var added = JObject.Parse(await service.Text(HttpMethod.Post, "/UserManagement/AddUserAndRole", new { Name = "cleo", UserRole = "Reader" }, admin));
         Assert.Equal(Cleo, (string)added["userId"]);
+        Assert.Equal("Reader", (string)(await AdLogin("cleo", "Cleo#2026"))["roleName"]);
         Assert.Equal("contoso.local", (string)added["tenantId"]);
         await service.Send(HttpMethod.Patch, "/UserManagement/UpdateUser?UserId=" + Cleo, new { Name = "Cleo C" }, admin);
         var read = JObject.Parse(await service.Text(HttpMethod.Get, "/UserManagement/GetUserAndRole?userId=" + Cleo, token: admin));

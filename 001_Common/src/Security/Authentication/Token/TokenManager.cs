@@ -25,7 +25,7 @@ namespace Common.Security.Authentication.Token
                 if (user != null)
                 {
                     resultRole = user.UserRole;
-                    foreach (Permission permission in user.UserPermissions)
+                    foreach (Permission permission in user.UserPermissions ?? new List<Permission>())
                     {
                         if (!string.IsNullOrEmpty(permission.ClaimName))
                         {
