@@ -27,11 +27,11 @@ public class SharePointFixture : ServiceFixture
         return file;
     }
 
-    public async Task<JToken> Sp(string action, object input)
-    {
-        var answer = JToken.Parse(await Text(HttpMethod.Post, "/Commands/ExecuteAnonymous", new { actionName = action, input = JObject.FromObject(input).ToString() }));
-        return JToken.Parse((string)answer);
-    }
+    /// <summary>The service's answer to the action, as sent (a failed action answers its exception).</summary>
+    public Task<string> SpText(string action, object input) =>
+        Text(HttpMethod.Post, "/Commands/ExecuteAnonymous", new { actionName = action, input = JObject.FromObject(input).ToString() });
+
+    public async Task<JToken> Sp(string action, object input) => JToken.Parse((string)JToken.Parse(await SpText(action, input)));
 }
 
 public class SharePointMigrationTests : IClassFixture<SharePointFixture>
@@ -100,14 +100,10 @@ public class SharePointMigrationTests : IClassFixture<SharePointFixture>
     [Fact]
     public async Task FailedLoginEndsTheActionAndLeavesTheTarget()
     {
-        var answer = await service.Text(HttpMethod.Post, "/Commands/ExecuteAnonymous", new
+        var answer = await service.SpText("Sp_migrateDocuments", new
         {
-            actionName = "Sp_migrateDocuments",
-            input = JObject.FromObject(new
-            {
-                SourceSiteUrl = Projects, TargetSiteUrl = Projects + "/alpha", SourceUsername = "admin@contoso.example", SourcePassword = "guess",
-                TargetUsername = "admin@contoso.example", TargetPassword = "Admin#2024", Documents = new[] { "/sites/projects/Shared Documents/plan.txt" }
-            }).ToString()
+            SourceSiteUrl = Projects, TargetSiteUrl = Projects + "/alpha", SourceUsername = "admin@contoso.example", SourcePassword = "guess",
+            TargetUsername = "admin@contoso.example", TargetPassword = "Admin#2024", Documents = new[] { "/sites/projects/Shared Documents/plan.txt" }
         });
         Assert.Contains("invalid username or password", answer);
         var alpha = JObject.Parse(File.ReadAllText(SharePointFixture.TenantFile))["Sites"].First(s => (string)s["Url"] == Projects)["Webs"][0];

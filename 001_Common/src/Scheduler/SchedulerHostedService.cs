@@ -69,8 +69,7 @@ namespace Common.Scheduler
                     {
                         continue;
                     }
-                    var next = _nextRuns.GetOrAdd(task.ScheduleId, id => (schedule.Schedule, cron.GetNextOccurrence(now)));
-                    if (next.Expression != schedule.Schedule)
+                    if (!_nextRuns.TryGetValue(task.ScheduleId, out var next) || next.Expression != schedule.Schedule)
                     {
                         next = _nextRuns[task.ScheduleId] = (schedule.Schedule, cron.GetNextOccurrence(now));
                     }
