@@ -50,7 +50,7 @@ namespace DravaRex
             {
                 var log4netconfigXML = new XmlDocument();
 
-                log4netconfigXML.Load(File.OpenRead("log4net.config"));
+                log4netconfigXML.Load("log4net.config");
 
                 // Configure log4net 
                 ILoggerRepository repo = LogManager.CreateRepository(System.Reflection.Assembly.GetEntryAssembly(), typeof(log4net.Repository.Hierarchy.Hierarchy));
@@ -276,7 +276,8 @@ namespace DravaRex
                         jwtOptions.MetadataAddress = "https://login.microsoftonline.com/common/v2.0/.well-known/openid-configuration";
                         jwtOptions.TokenValidationParameters = new TokenValidationParameters
                         {
-                            ValidateIssuer = false,
+                            ValidateIssuer = true,
+                            ValidIssuers = new[] { "https://login.microsoftonline.com/" + azureAdOptions.TenantId + "/v2.0", "https://sts.windows.net/" + azureAdOptions.TenantId + "/" },
                             ValidateIssuerSigningKey = false
                         };
                         jwtOptions.Events = new JwtBearerEvents()

@@ -1,4 +1,5 @@
 using System.IO.Compression;
+using System.Net;
 using Newtonsoft.Json.Linq;
 
 namespace DravaRex.Tests;
@@ -63,6 +64,11 @@ public class AuditActionTests : IClassFixture<ServiceFixture>
         var summary = JObject.Parse(await service.Text(HttpMethod.Post, "/Commands/ExecuteAnonymousDll", request));
         Assert.Equal(66.7, (double)summary["percentComplete"]);
         Assert.Equal("", await service.Text(HttpMethod.Post, "/Commands/ExecuteAnonymousDll", new { appName = "../AppClaims", dllPath = "x", actionName = "echo", input = "" }));
+        string module = Path.Combine(Directory.CreateTempSubdirectory().FullName, "ProjectOnline.psm1");
+        File.WriteAllText(module, "function Get-ProjectSummary([string] $InputJson) { '{}' }");
+        Assert.Equal("", await service.Text(HttpMethod.Post, "/Commands/ExecuteAnonymousDll", request with { dllPath = module }));
+        var missing = await service.Send(HttpMethod.Post, "/Commands/ExecuteAnonymousDll", request with { dllPath = "../stubs/ProjectOnline/Missing.psm1" });
+        Assert.Equal(HttpStatusCode.InternalServerError, missing.StatusCode);
     }
 }
 

@@ -27,7 +27,7 @@ public class SharePointFixture : ServiceFixture
         return file;
     }
 
-    /// <summary>The service's answer to the action, as sent (a failed action answers its exception).</summary>
+    /// <summary>The service's answer to the action, as sent (a failed action answers its error message).</summary>
     public Task<string> SpText(string action, object input) =>
         Text(HttpMethod.Post, "/Commands/ExecuteAnonymous", new { actionName = action, input = JObject.FromObject(input).ToString() });
 

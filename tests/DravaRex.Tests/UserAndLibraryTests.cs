@@ -66,6 +66,20 @@ public class UserAndLibraryTests : IClassFixture<ServiceFixture>
     }
 
     [Fact]
+    public async Task ScriptsOutsideTheLibraryFolderAreRefusedAndFailedActionsAreErrors()
+    {
+        string folder = Directory.CreateTempSubdirectory().FullName;
+        File.WriteAllText(Path.Combine(folder, "index.js"), "module.exports = { sum: async () => JSON.stringify({ sum: 0 }) };");
+        var outside = new { actionName = "sum", input = "{\"numbers\":[1]}", libKey = Path.GetRelativePath(Path.Combine(ServiceFixture.ProjectDir, "../stubs/library"), folder) };
+        string token = await service.KeyToken();
+        foreach (var endpoint in new[] { "Execute", "ExecuteAnonymous", "ExecuteLibFunctionFromService", "ExecuteLibFunctionForTest" })
+        {
+            Assert.Equal(HttpStatusCode.BadRequest, (await service.Send(HttpMethod.Post, "/Commands/" + endpoint, outside, token)).StatusCode);
+        }
+        Assert.Equal(HttpStatusCode.InternalServerError, (await service.Send(HttpMethod.Post, "/Commands/ExecuteAnonymous", new { actionName = "sum", input = "{}" })).StatusCode);
+    }
+
+    [Fact]
     public async Task YammerExportIsZipOfTheChosenNetworks()
     {
         foreach (var (external, names) in new[] { ("false", new[] { "contoso.json" }), ("true", new[] { "contoso.json", "partners.json" }) })
@@ -95,5 +109,8 @@ public class FirstGlobalAdminTests : IClassFixture<ServiceFixture>
         Assert.Equal("The user name or password is incorrect", await service.Text(HttpMethod.Post, "/Commands/AddGlobalAdmin", new { userName = "ben", password = "x" }));
         var login = JObject.Parse(await service.Text(HttpMethod.Post, "/api/AdAuth", ben));
         Assert.Equal("GlobalAdmin", (string)login["roleName"]);
+        var cleo = new { userName = "cleo", password = "Cleo#2026" };
+        Assert.Equal(HttpStatusCode.Unauthorized, (await service.Send(HttpMethod.Post, "/Commands/AddGlobalAdmin", cleo)).StatusCode);
+        Assert.Equal("User successfully added", await service.Text(HttpMethod.Post, "/Commands/AddGlobalAdmin", cleo, (string)login["token"]));
     }
 }

@@ -24,7 +24,7 @@ namespace DravaRex.Controllers
         public static async Task<dynamic> ExecuteCommand(string action, string input, string libraryPath, INodeJSService nodeServices, string ServiceHost=null)
         {
             string actionName = action;
-            if (action.Contains("Audit"))
+            if (action.Contains("Audit_"))
             {
                 string[] actionSplit = action.Split('_');
                 actionName = actionSplit[1];
@@ -60,7 +60,7 @@ namespace DravaRex.Controllers
                     return null;
                 }
             }
-            else if(action.Contains("Mail"))
+            else if(action.Contains("Mail_"))
             {
                 string[] actionSplit = action.Split('_');
                 actionName = actionSplit[1];
@@ -132,7 +132,7 @@ namespace DravaRex.Controllers
         {
             var actionClaim = default(ActionClaim);
             string appClaimPath = "./Resources/" + appName + "Claims.json";
-            if (!IsUnderResources(appClaimPath))
+            if (!IsUnderResources(appClaimPath) || !IsInAppDllFolder(appName, dllPath))
             {
                 return null;
             }
@@ -156,6 +156,17 @@ namespace DravaRex.Controllers
             string baseDir = Path.GetFullPath("./Resources").TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
             string fullPath = Path.GetFullPath(relativePath);
             return fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// The DLL must lie in the folder of a DLL path that the app's own settings section names.
+        /// </summary>
+        private static bool IsInAppDllFolder(string appName, string dllPath)
+        {
+            string fullPath = Path.GetFullPath(dllPath);
+            return Startup.Configuration.GetSection(appName).GetChildren()
+                .Where(setting => setting.Key.EndsWith("DllPath", StringComparison.Ordinal) && !string.IsNullOrEmpty(setting.Value))
+                .Any(setting => fullPath.StartsWith(Path.GetDirectoryName(Path.GetFullPath(setting.Value)) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase));
         }
     }
 }

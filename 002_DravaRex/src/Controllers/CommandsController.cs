@@ -79,6 +79,10 @@ namespace DravaRex.Controllers
                 indexFileName = data.indexFileName.ToString();
             }
             string nodeFilePath = System.IO.Path.GetFullPath(string.Format(nodeConfig.LibraryPath, libKey, indexFileName));
+            if (!IsInsideLibraryFolder(nodeFilePath))
+            {
+                return BadRequest();
+            }
             return JsonConvert.SerializeObject(await ActionExecutor.ExecuteCommand(action, input, nodeFilePath, _nodeService));
         }
 
@@ -102,6 +106,10 @@ namespace DravaRex.Controllers
                     indexFileName = data.indexFileName.ToString();
                 }
                 string nodeFilePath = Path.GetFullPath(string.Format(nodeConfig.LibraryPath, libKey, indexFileName));
+                if (!IsInsideLibraryFolder(nodeFilePath))
+                {
+                    return BadRequest();
+                }
                 if (action.Contains("Mail"))
                 {
                     MailExportImportInfo commonInfo = JsonConvert.DeserializeObject<MailExportImportInfo>(input.ToString());
@@ -161,9 +169,9 @@ namespace DravaRex.Controllers
                 }
                 return JsonConvert.SerializeObject(await ActionExecutor.ExecuteCommand(action, input, nodeFilePath, _nodeService));
             }
-            catch(Exception ex)
+            catch(Exception)
             {
-                return ex;
+                throw;
             }
         }
 
@@ -221,6 +229,10 @@ namespace DravaRex.Controllers
                     if (existigUser != null)
                     {
                         return "User already exists";
+                    }
+                    if (!string.Equals(User.FindFirst("http://schemas.microsoft.com/ws/2008/06/identity/claims/role")?.Value, nodeConfig.GlobalAdminRole, StringComparison.OrdinalIgnoreCase))
+                    {
+                        return new UnauthorizedResult();
                     }
                     role = RoleManager.GetFullAccessRole()[0];
                     List<Permission> prm = new List<Permission>();
@@ -291,6 +303,10 @@ namespace DravaRex.Controllers
                     indexFileName = data.indexFileName.ToString();
                 }
                 string nodeFilePath = Path.GetFullPath(string.Format(nodeConfig.LibraryPath, libKey, indexFileName));
+                if (!IsInsideLibraryFolder(nodeFilePath))
+                {
+                    return BadRequest();
+                }
                 if (_mailBoxMigrationSettings != null)
                 {
                     return await ActionExecutor.ExecuteCommand(action, input, nodeFilePath, _nodeService, _mailBoxMigrationSettings.ServiceHost);                    
@@ -344,6 +360,10 @@ namespace DravaRex.Controllers
                     indexFileName = data.indexFileName.ToString();
                 }
                 string nodeFilePath = Path.GetFullPath(string.Format(nodeConfig.LibraryPath, libKey, indexFileName));
+                if (!IsInsideLibraryFolder(nodeFilePath))
+                {
+                    return BadRequest();
+                }
                 return await ActionExecutor.ExecuteCommand(action, input, nodeFilePath, _nodeService);
             }
             catch (Exception ex)
@@ -400,10 +420,18 @@ namespace DravaRex.Controllers
                 object result = await ActionExecutor.DllExecuteCommand(appName, dllPath, action, input);
                 return result;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return ex;
+                throw;
             }
+        }
+
+        private bool IsInsideLibraryFolder(string nodeFilePath)
+        {
+            string format = nodeConfig.LibraryPath;
+            int placeholder = format.IndexOf('{');
+            string libraryFolder = Path.GetDirectoryName(Path.GetFullPath((placeholder >= 0 ? format.Substring(0, placeholder) : format) + "x")) + Path.DirectorySeparatorChar;
+            return nodeFilePath.StartsWith(libraryFolder, StringComparison.Ordinal);
         }
     }
 }
