@@ -187,7 +187,7 @@ namespace PowerBiCoreSvc.Controllers
                                     await DBManagerV2.UpdateDataInTable("userId", onedriveAuth.userId, onedriveToken, _JalviMexAutomateDBSettings.OneDriveAccountTableName);
                                 }
                                 if(appToken!=null)
-                                    appToken.OneDriveApiToken = oneDriveToken.OneDriveApiToken;
+                                    appToken.OneDriveApiToken = oneDriveToken?.OneDriveApiToken;
                                 else 
                                 appToken = null;
                             }

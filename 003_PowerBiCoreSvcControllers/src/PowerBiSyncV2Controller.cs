@@ -220,7 +220,10 @@ namespace PowerBiCoreSvc.Controllers
         public async Task<ScheduleInfo> GetSetting([FromQuery] string scheduleId, [FromQuery] bool fromLib = false)
         {
             ScheduleInfo settings = await DBManagerV2.GetScheduleInfo(scheduleId);
-            settings.Schedule = DBManagerV2.GetSchedule(scheduleId);
+            if (settings != null)
+            {
+                settings.Schedule = DBManagerV2.GetSchedule(scheduleId);
+            }
             return settings;
         }
         /// <summary>
@@ -258,13 +261,13 @@ namespace PowerBiCoreSvc.Controllers
                         if (schedule.Schedule != data.settings.ScheduleTime && !FromLib)
                         {
                             schedule.Schedule = data.settings.ScheduleTime;
-                            _ = UpdateBackupSchedule(schedule);
+                            schedule = await UpdateBackupSchedule(schedule);
                         }
                         else if (FromLib)
                         {
                             schedule.LastRunStatus = data.settings.LastRunStatus;
                             schedule.LastUpdatedTime = string.Format("{0:yyyy-MM-ddTHH:mm:ss.FFFZ}", DateTime.UtcNow);
-                            _ = UpdateBackupSchedule(schedule, FromLib);
+                            schedule = await UpdateBackupSchedule(schedule, FromLib);
 
                         }
                     }
@@ -292,7 +295,7 @@ namespace PowerBiCoreSvc.Controllers
                 }
                 else
                 {
-                    throw new Exception("Add schedule function failed");
+                    throw new Exception("Add or update schedule function failed");
                 }
                 log.Info("save onedrive backup settings function executed successfully " + data.settings.ScheduleId);
                 return schedule;
@@ -393,7 +396,7 @@ namespace PowerBiCoreSvc.Controllers
                 AuthResult result;
                 if (appName.Equals("Velsato", StringComparison.OrdinalIgnoreCase))
                 {
-                    result = await deviceCodeTokenManager.AcquireTokenByDeviceCodeAsync(tokenData["code"].ToObject<DeviceCodeInfo>(), tokenData["adalConf"]["clientId"].ToString(), tokenData["adalConf"]["authority"].ToString());
+                    result = await deviceCodeTokenManager.AcquireTokenByDeviceCodeAsync(tokenData["code"].ToObject<DeviceCodeInfo>(), _adalConfigForW365.clientId, _adalConfigForW365.authority);
                 }
                 else
                 {
@@ -420,12 +423,12 @@ namespace PowerBiCoreSvc.Controllers
                         scopes = tokenData["adalConf"]["scopeForYammer"].ToString();
                     }
 
-                    string clientId = tokenData["adalConf"]["clientId"].ToString();
+                    string clientId = _adalConfig.clientId;
                     if (appName.Equals("Planner", StringComparison.OrdinalIgnoreCase))
                     {
-                        clientId = tokenData["adalConf"]["officeAppclientId"].ToString();
+                        clientId = _adalConfig.officeAppclientId;
                     }
-                    result = await deviceCodeTokenManager.AcquireTokenByDeviceCodeAsyncV2(tokenData["code"].ToObject<DeviceCodeInfo>(), clientId, scopes, tokenData["adalConf"]["authority"].ToString());
+                    result = await deviceCodeTokenManager.AcquireTokenByDeviceCodeAsyncV2(tokenData["code"].ToObject<DeviceCodeInfo>(), clientId, scopes, _adalConfig.authority);
                 }
 
                 if (result.refresh_token != null)
@@ -518,6 +521,10 @@ namespace PowerBiCoreSvc.Controllers
                 else if (appName.Equals("OneDrive", StringComparison.OrdinalIgnoreCase))
                 {
                     partitionKey = _JalviMexAutomateDBSettings.OneDriveAccountTableName;
+                }
+                else if (appName.Equals("PowerBi", StringComparison.OrdinalIgnoreCase))
+                {
+                    partitionKey = _JalviMexAutomateDBSettings.PowerBiAccountTableName;
                 }
                 var response = DBManagerV2.GetTokenValue(userId, partitionKey);
                 if (response == null)

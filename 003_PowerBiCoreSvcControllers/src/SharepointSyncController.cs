@@ -196,9 +196,14 @@ namespace PowerBiCoreSvc.Controllers
         }
 
         [HttpPost]
-        public async Task<TokenInfo> GetAppToken([FromBody]UserTokenData data)
+        [Authorize(AuthenticationSchemes = "AzureW365AuthenticationScheme")]
+        public async Task<ActionResult<TokenInfo>> GetAppToken([FromBody]UserTokenData data)
         {
             string upn = data.upn.ToLower();
+            if (upn != TokenParser(await GetAccessToken(Request.Headers["Authorization"].ToArray()[0])).UPN.ToLower())
+            {
+                return Unauthorized();
+            }
             UserTokenEntity user = await _tableStorageService.GetUserInfoFromTableStorage(upn);
             return await _tokenManager.GetResourceToken(user, false);
            
@@ -212,7 +217,6 @@ namespace PowerBiCoreSvc.Controllers
         {
             try
             {
-                System.Diagnostics.Debugger.Launch();
                 if (validationToken != null)
                 {
                     return Ok(validationToken);
@@ -226,6 +230,7 @@ namespace PowerBiCoreSvc.Controllers
             }
             catch (Exception e)
             {
+                throw;
             }
             return new HttpResponseMessage(HttpStatusCode.OK);
         }
@@ -235,7 +240,6 @@ namespace PowerBiCoreSvc.Controllers
         {
             try
             {
-                System.Diagnostics.Debugger.Launch();
                 if (validationToken != null)
                 {
                     return Ok(validationToken);
@@ -254,6 +258,7 @@ namespace PowerBiCoreSvc.Controllers
             }
             catch (Exception e)
             {
+                throw;
             }
             return new HttpResponseMessage(HttpStatusCode.OK);
         }
@@ -442,7 +447,7 @@ namespace PowerBiCoreSvc.Controllers
 
         [HttpPost]
         public void AddMessageToQueue([FromQuery] string message, string Queue)
-        {            
+        {
             _queueService.AddQueueMessage(message, Queue);
         }
 
@@ -508,7 +513,7 @@ namespace PowerBiCoreSvc.Controllers
         [Authorize(AuthenticationSchemes = "AzureW365AuthenticationScheme")]
         public async Task<object> ConfigureWebhookForVelsato([FromBody] dynamic data)
         {
-            bool isValidConfigRequest = HttpContext.User.FindFirst(OtherAppAccessTokenValidationHandler.APP_NAME_CLAIM_KEYWORD).Value.ToString() == "VelsatoSPToDoIntegration" && HttpContext.User.FindFirst(OtherAppAccessTokenValidationHandler.SCOPE_CLAIM_KEYWORD).Value.ToString() == "AccessAsUser";
+            bool isValidConfigRequest = HttpContext.User.FindFirst(OtherAppAccessTokenValidationHandler.APP_NAME_CLAIM_KEYWORD)?.Value == "VelsatoSPToDoIntegration" && HttpContext.User.FindFirst(OtherAppAccessTokenValidationHandler.SCOPE_CLAIM_KEYWORD)?.Value == "AccessAsUser";
             if (isValidConfigRequest) { 
             string siteUrl = data.siteUrl.ToString();
             string listId = data.listId.ToString();
@@ -663,8 +668,13 @@ namespace PowerBiCoreSvc.Controllers
 
         #region test
         [HttpGet]
-        public async Task<TokenInfo> test([FromQuery] string userId)
-        {            
+        [Authorize(AuthenticationSchemes = "AzureW365AuthenticationScheme")]
+        public async Task<ActionResult<TokenInfo>> test([FromQuery] string userId)
+        {
+            if (userId.ToLower() != TokenParser(await GetAccessToken(Request.Headers["Authorization"].ToArray()[0])).UPN.ToLower())
+            {
+                return Unauthorized();
+            }
             UserCollection user = await _subscriptionService.GetUserInfobyUserName(userId.ToString().ToLower());
             TokenInfo data = await _tokenManager.GetAppTokenTest(user);
             return data;

@@ -39,8 +39,9 @@ public class SharepointSyncFixture : ServiceFixture
     /// </summary>
     public async Task<JToken> AppTokens(string upn)
     {
-        (await Send(HttpMethod.Post, "/SharepointSync/SaveRefreshToken", new { }, await Token(upn))).EnsureSuccessStatusCode();
-        return await Json(HttpMethod.Post, "GetAppToken", new { upn });
+        string token = await Token(upn);
+        (await Send(HttpMethod.Post, "/SharepointSync/SaveRefreshToken", new { }, token)).EnsureSuccessStatusCode();
+        return await Json(HttpMethod.Post, "GetAppToken", new { upn }, token);
     }
 }
 
@@ -66,7 +67,19 @@ public class SharepointSyncTests : IClassFixture<SharepointSyncFixture>
 
         var refresh = (string)(await StandInServer.Tokens(SharepointSyncFixture.ClientId, "ben@fabrikam.com"))["refresh_token"];
         await AzureStandIns.Cosmos("Users").UpsertItemAsync(new { id = "u-ben", UserName = "ben@fabrikam.com", RefreshToken = refresh });
-        Assert.Equal("https://fabrikam.sharepoint.com", (string)(await service.Json(Get, "test?userId=Ben@fabrikam.com"))["rootSiteName"]);
+        string bens = await service.Token("ben@fabrikam.com");
+        Assert.Equal("https://fabrikam.sharepoint.com", (string)(await service.Json(Get, "test?userId=Ben@fabrikam.com", token: bens))["rootSiteName"]);
+    }
+
+    [Fact]
+    public async Task AppTokensAreGivenOnlyToTheSignedInUser()
+    {
+        await service.AppTokens("ana@contoso.com");
+        string bens = await service.Token("ben@fabrikam.com");
+        Assert.Equal(HttpStatusCode.Unauthorized, (await service.Send(Post, "/SharepointSync/GetAppToken", new { upn = "ana@contoso.com" })).StatusCode);
+        Assert.Equal(HttpStatusCode.Unauthorized, (await service.Send(Post, "/SharepointSync/GetAppToken", new { upn = "ana@contoso.com" }, bens)).StatusCode);
+        Assert.Equal(HttpStatusCode.Unauthorized, (await service.Send(Get, "/SharepointSync/test?userId=ana@contoso.com")).StatusCode);
+        Assert.Equal(HttpStatusCode.Unauthorized, (await service.Send(Get, "/SharepointSync/test?userId=ana@contoso.com", token: bens)).StatusCode);
     }
 
     [Fact]
@@ -237,7 +250,7 @@ public class SharepointSyncTests : IClassFixture<SharepointSyncFixture>
         }
         Assert.Equal("ben@fabrikam.com", (string)(await service.Json(Get, "GetSpSubscription?listId=v1"))["users"][0]["userId"]);
         var todo = await service.Json(Get, "GetToDoSubscriptionbyUserId?userId=ben@fabrikam.com");
-        string outlook = (string)(await service.Json(Post, "GetAppToken", new { upn = "ben@fabrikam.com" }))["outlookToken"];
+        string outlook = (string)(await service.Json(Post, "GetAppToken", new { upn = "ben@fabrikam.com" }, await service.Token("ben@fabrikam.com")))["outlookToken"];
         var folder = JObject.Parse(await service.Text(Get, service.Outlook + "/me/taskfolders", token: outlook))["value"].Single(f => (string)f["Id"] == (string)todo["taskFolderId"]);
         var settings = JObject.Parse((string)folder["SingleValueExtendedProperties"][0]["Value"]);
         Assert.Equal(new[] { "map-v1", "map-v2" }, new[] { (string)settings["v1"]["mapping"], (string)settings["v2"]["mapping"] });
