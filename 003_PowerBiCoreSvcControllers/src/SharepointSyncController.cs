@@ -447,7 +447,7 @@ namespace PowerBiCoreSvc.Controllers
 
         [HttpPost]
         public void AddMessageToQueue([FromQuery] string message, string Queue)
-        {
+        {            
             _queueService.AddQueueMessage(message, Queue);
         }
 
