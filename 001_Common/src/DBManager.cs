@@ -142,7 +142,7 @@ namespace Common
                     }
                     string columnList = string.Join(",", ColumnsList);
                     string values = string.Join(",", RowValuesList);
-                    DBManager.RunQuery("INSERT INTO " + tableName + "(" + columnList + ") VALUES(" + values + ")", dbPath);
+                    await DBManager.RunQuery("INSERT INTO " + tableName + "(" + columnList + ") VALUES(" + values + ")", dbPath);
                     output = true;
                 }
                 return output;
@@ -150,6 +150,7 @@ namespace Common
             catch(Exception ex)
             {
                 DBManager._logger.Error("Error in add sp data in tabel " + tableName + ex);
+                output = false;
             }
             return output;
         }
@@ -192,7 +193,7 @@ namespace Common
                 settingsData = JsonConvert.DeserializeObject<List<ColumnSettings>>(columns);
                 string setValues = await this.SetValues(settingsData, Data);
                 string condition = Data.Filter;
-                RunQuery(string.Concat((string.Concat("UPDATE ", tableName, " SET ", setValues)), condition), dbPath);
+                await RunQuery(string.Concat((string.Concat("UPDATE ", tableName, " SET ", setValues)), condition), dbPath);
             }
             catch(Exception ex)
             {

@@ -33,6 +33,7 @@ public class AuditActionTests : IClassFixture<ServiceFixture>
         Assert.Equal(2, (int)scan["files"]);
         Assert.Equal(6, (long)scan["totalBytes"]);
         Assert.Equal("a.txt", (string)scan["largest"][0]);
+        Assert.Contains("Cannot find path", (await Run("ExecuteAnonymous", "FsAudit_ScanFolder", new { path = Path.Combine(folder, "missing") })).ToString());
         Assert.Equal(JTokenType.Null, (await Run("Execute", "AdAudit_Unknown", new { }, token)).Type);
     }
 

@@ -88,3 +88,25 @@ public class QueuedJobTests : IClassFixture<QueueFixture>
         Assert.Equal(new[] { "job1" }, running.Properties().Select(p => p.Name));
     }
 }
+
+public class MissingLibraryFixture : ServiceFixture
+{
+    public MissingLibraryFixture() : base("JalviMexAutomate", "--CommonProps:NodeConfig:LibraryPath=" + Directory.CreateTempSubdirectory().FullName + "/{0}/{1}") { }
+}
+
+public class FailedStatusCallTests : IClassFixture<MissingLibraryFixture>
+{
+    private readonly MissingLibraryFixture service;
+
+    public FailedStatusCallTests(MissingLibraryFixture service)
+    {
+        this.service = service;
+    }
+
+    [Fact]
+    public async Task ServiceKeepsRunningWhenTheTimersStatusCallFails()
+    {
+        await Task.Delay(5000);
+        Assert.Equal(System.Net.HttpStatusCode.OK, (await service.Send(HttpMethod.Get, "/Grid")).StatusCode);
+    }
+}

@@ -57,24 +57,33 @@ namespace Common.CSharpTimer
             AutoResetEvent autoEvent = (AutoResetEvent)stateInfo;
             JObject RunningSchedules = new JObject();
 
-            //Getting Running Schedules in W365.
-            if (_VelsatoEnabled != null && _VelsatoEnabled == "true")
+            try
             {
-                string VelsatoLibaryPath = System.IO.Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.powerbiSyncLib, "index.js"));
-                NodeService nodeCallClose = new NodeService("GetScheduleStatus", _nodeServices, VelsatoLibaryPath);
-                dynamic W365CallResult = await nodeCallClose.DoExecute();
-                RunningSchedules = JsonConvert.DeserializeObject<JObject>(W365CallResult);
+                //Getting Running Schedules in W365.
+                if (_VelsatoEnabled != null && _VelsatoEnabled == "true")
+                {
+                    string VelsatoLibaryPath = System.IO.Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.powerbiSyncLib, "index.js"));
+                    NodeService nodeCallClose = new NodeService("GetScheduleStatus", _nodeServices, VelsatoLibaryPath);
+                    dynamic W365CallResult = await nodeCallClose.DoExecute();
+                    RunningSchedules = JsonConvert.DeserializeObject<JObject>(W365CallResult);
+                }
+
+                //Getting Running Schedules in Reports.
+                string ReportsLibaryPath = System.IO.Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.plannerSyncLib, "nodeSync.js"));
+                NodeService nodeCallInstant = new NodeService("GetScheduleStatus", _nodeServices, ReportsLibaryPath);
+                dynamic ReportsCallResult = await nodeCallInstant.DoExecute();
+                JObject ReportScheduleStatus = JsonConvert.DeserializeObject<JObject>(ReportsCallResult);
+
+                // Count is the number of distinct top-level keys, so a key present in both results is
+                // counted once.
+                RunningSchedules.Merge(ReportScheduleStatus);
             }
-
-            //Getting Running Schedules in Reports.
-            string ReportsLibaryPath = System.IO.Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.plannerSyncLib, "nodeSync.js"));
-            NodeService nodeCallInstant = new NodeService("GetScheduleStatus", _nodeServices, ReportsLibaryPath);
-            dynamic ReportsCallResult = await nodeCallInstant.DoExecute();
-            JObject ReportScheduleStatus = JsonConvert.DeserializeObject<JObject>(ReportsCallResult);
-
-            // Count is the number of distinct top-level keys, so a key present in both results is
-            // counted once.
-            RunningSchedules.Merge(ReportScheduleStatus);
+            catch (Exception ex)
+            {
+                // A failed status call starts nothing on this tick.
+                log.Fatal(ex);
+                return;
+            }
             log.Info("Running Schedules Count - " + RunningSchedules.Count);
             log.Info("Queued Schedules Count - " + NodeService.NodeQueuedCall.Count);
 
@@ -89,9 +98,17 @@ namespace Common.CSharpTimer
 
                 for(int i = 0; i < noOfIteration; i++)
                 {
-                    // Peek rather than Dequeue: a job leaves the queue only after
-                    // InitiateNodeFunction returns without throwing.
-                    NodeFunctionCallInfo nodeFunctionCallInfo = NodeService.NodeQueuedCall.Peek();
+                    // Taken off under the lock, so an overlapping tick cannot start the same job;
+                    // a job whose start throws goes back at the end of the queue.
+                    NodeFunctionCallInfo nodeFunctionCallInfo;
+                    lock (NodeService.NodeQueuedCall)
+                    {
+                        if (NodeService.NodeQueuedCall.Count == 0)
+                        {
+                            break;
+                        }
+                        nodeFunctionCallInfo = NodeService.NodeQueuedCall.Dequeue();
+                    }
                     if (nodeFunctionCallInfo != null)
                     {
                         try
@@ -99,15 +116,15 @@ namespace Common.CSharpTimer
                             NodeService nodeCall = new NodeService(nodeFunctionCallInfo.Command, _nodeServices, nodeFunctionCallInfo.libraryPath, nodeFunctionCallInfo.input);
                             await nodeCall.InitiateNodeFunction(nodeFunctionCallInfo);
                             log.Info("Schedule Triggered " + nodeFunctionCallInfo.input);
-                            lock (NodeService.NodeQueuedCall)
-                            {
-                                NodeService.NodeQueuedCall.Dequeue();
-                            }
                         }
                         catch (Exception ex) {
                             // A failed start is logged and the loop moves on to the next
                             // iteration.
                             log.Fatal(ex);
+                            lock (NodeService.NodeQueuedCall)
+                            {
+                                NodeService.NodeQueuedCall.Enqueue(nodeFunctionCallInfo);
+                            }
                         }
                     }
                 }

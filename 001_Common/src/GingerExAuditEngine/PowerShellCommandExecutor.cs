@@ -17,6 +17,7 @@ namespace GingerExAuditEngine
 
         public object Execute(string script, string executingDirectory, string outVariableName)
         {
+            this.errorCounter = 0;
             // Each call gets its own runspace and disposes it, so variables and the current
             // location do not carry over between calls.
             using (Runspace runspace = CreateRunspace())
@@ -55,9 +56,9 @@ namespace GingerExAuditEngine
                     var result = powerShell.Runspace.SessionStateProxy.PSVariable.GetValue(outVariableName);
                     if (this.errorCounter > 0)
                     {
-                        // Only the first recorded error is rethrown, as its inner exception. The
-                        // result variable has already been read, but it is not returned.
-                        throw powerShell.Streams.Error[0].Exception.InnerException;
+                        // Only the first recorded error is rethrown, as its inner exception when it
+                        // has one. The result variable has already been read, but it is not returned.
+                        throw powerShell.Streams.Error[0].Exception.InnerException ?? powerShell.Streams.Error[0].Exception;
                     }
 
                     // PSObject values and null both come back as an empty string. Other values are

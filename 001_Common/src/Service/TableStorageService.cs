@@ -31,6 +31,7 @@ namespace Common.Service
             }
             catch (Exception ex)
             {
+                _log.Error(ex);
                 return null;
             }
         }
@@ -126,15 +127,14 @@ namespace Common.Service
                 RunningKeyEntity.Status = Constant.RunStatus;
                 RunningKeyEntity.Type = type;
                 RunningKeyEntity = await CreateOrUpdateRunningKeyInTableStorage(RunningKeyEntity);
-                return true;
+                return RunningKeyEntity != null;
             }
             else
             {
                 if (!runningKeyEntity.Status.ToString().Equals(Constant.RunStatus))
                 {
                     runningKeyEntity.Status = Constant.RunStatus;
-                    await CreateOrUpdateRunningKeyInTableStorage(runningKeyEntity);
-                    return true;
+                    return await CreateOrUpdateRunningKeyInTableStorage(runningKeyEntity) != null;
                 }
                 else
                 {
@@ -143,15 +143,13 @@ namespace Common.Service
                         if (runningKeyEntity.LastUpdatedTime == null)
                         {
                             runningKeyEntity.Status = Constant.UnknownStatus;
-                            await CreateOrUpdateRunningKeyInTableStorage(runningKeyEntity);
-                            return true;
+                            return await CreateOrUpdateRunningKeyInTableStorage(runningKeyEntity) != null;
                         }
                         DateTime dt = DateTime.Parse(runningKeyEntity.LastUpdatedTime);
                         if ((DateTime.Now - dt).TotalMinutes >= 60)
                         {
                             runningKeyEntity.Status = Constant.UnknownStatus;
-                            await CreateOrUpdateRunningKeyInTableStorage(runningKeyEntity);
-                            return true;
+                            return await CreateOrUpdateRunningKeyInTableStorage(runningKeyEntity) != null;
                         }
                         return false;
                     }

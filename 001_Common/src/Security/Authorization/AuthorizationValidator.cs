@@ -46,7 +46,7 @@ namespace Common.Security.Authorization
             var dataDic = new Dictionary<string, string>();
             foreach (var kvp in actionClaim.Arguments)
             {
-                dataDic.Add(kvp.Key, jObj.SelectToken(kvp.Value).Value<string>());
+                dataDic.Add(kvp.Key, jObj.SelectToken(kvp.Value)?.Value<string>());
             }
 
             if (principaldata.Count == dataDic.Count)
@@ -61,7 +61,7 @@ namespace Common.Security.Authorization
                             continue;
                         return false;
                     }
-                    if (!dataDic[kvp.Key].Equals(kvp.Value, StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(dataDic[kvp.Key], kvp.Value, StringComparison.OrdinalIgnoreCase))
                         return false;
                 }
                 return true;
