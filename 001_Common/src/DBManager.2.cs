@@ -81,7 +81,7 @@ namespace Common
                 string where = string.Join(" AND ", lstKeys);
 
                 var updateQuery = "UPDATE " + tableName + " SET " + parms + " WHERE " + where;
-                RunQuery(updateQuery, DbPath);
+                await RunQuery(updateQuery, DbPath);
 
                 logger.Info("Data updated in table");
 
