@@ -136,6 +136,7 @@ namespace SharepointMigration
             catch (Exception ex)
             {
                 log.Error(ex);
+                throw;
             }
         }
 
@@ -199,6 +200,7 @@ namespace SharepointMigration
             catch (Exception ex)
             {
                 log.Error(ex);
+                throw;
             }
         }
     }

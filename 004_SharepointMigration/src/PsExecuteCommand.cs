@@ -18,22 +18,20 @@ namespace SharepointMigration
         {
             try
             {
-                var powerShellObject = this.rs.CreatePipeline();
+                using var powerShellObject = this.rs.CreatePipeline();
                 powerShellObject.Commands.AddScript("Set-ExecutionPolicy RemoteSigned");
                 powerShellObject.Invoke();
-                powerShellObject.Dispose();
-                var powerShellObjectPro = this.rs.CreatePipeline();
+                using var powerShellObjectPro = this.rs.CreatePipeline();
                 powerShellObjectPro.Commands.AddScript("Install-PackageProvider -Name NuGet -MinimumVersion 2.8.5.201 -Force");
                 powerShellObjectPro.Invoke();
-                powerShellObjectPro.Dispose();
-                var powerShellObjectMod = this.rs.CreatePipeline();
+                using var powerShellObjectMod = this.rs.CreatePipeline();
                 powerShellObjectMod.Commands.AddScript("Install-Module SharePointPnPPowerShellOnline");
                 powerShellObjectMod.Invoke();
-                powerShellObjectMod.Dispose();
             }
             catch (Exception ex)
             {
                 System.Console.WriteLine(ex);
+                throw;
             }
             
         }
@@ -42,13 +40,13 @@ namespace SharepointMigration
         {
             try
             {
-                var powerShellObject = this.rs.CreatePipeline();
+                using var powerShellObject = this.rs.CreatePipeline();
                 powerShellObject.Commands.AddScript(script);
                 return powerShellObject.Invoke();
             }
             catch (Exception)
             {
-                return null;
+                throw;
             }
 
         }
@@ -57,7 +55,7 @@ namespace SharepointMigration
         {
             try
             {
-                var powerShellObject = this.rs.CreatePipeline();
+                using var powerShellObject = this.rs.CreatePipeline();
                 var command = new Command(cmdletString);
                 if (parameters != null)
                 {
@@ -71,7 +69,7 @@ namespace SharepointMigration
             }
             catch (Exception)
             {
-                return null;
+                throw;
             }
         }
 

@@ -162,6 +162,7 @@ namespace SharepointMigration
             catch(Exception ex)
             {
                 Console.WriteLine(ex);
+                throw;
             }
         }
 
@@ -223,13 +224,12 @@ namespace SharepointMigration
 
             var filePath = Path.Combine(folderPath, fileName);
             dynamic listitem = getPnPListItem(ListName, ItemID);
-            var fileStream = new FileStream(filePath, FileMode.Open);
+            using var fileStream = new FileStream(filePath, FileMode.Open);
             AttachmentCreationInformation attachment = new AttachmentCreationInformation();
             attachment.FileName = originalFileName;
             attachment.ContentStream = fileStream;
             ((dynamic)listitem).AttachmentFiles.Add(attachment);
             ExecuteCommand("Invoke-PnPQuery");
-            fileStream.Close();
         }
 
         /// <summary>
@@ -344,7 +344,7 @@ namespace SharepointMigration
         {
             try
             { 
-                Runspace runSpace = RunspaceFactory.CreateRunspace();
+                using Runspace runSpace = RunspaceFactory.CreateRunspace();
                 runSpace.Open();
                 Pipeline pipeline = runSpace.CreatePipeline();
                 Command command = new Command(cmdletString);
@@ -357,7 +357,6 @@ namespace SharepointMigration
                 }
                 pipeline.Commands.Add(command);                    
                 Collection<PSObject> returnValue = pipeline.Invoke();
-                runSpace.Dispose();
                 return returnValue;
             }
             catch (Exception)
@@ -374,7 +373,7 @@ namespace SharepointMigration
         {
             try
             {
-                Runspace runSpace = RunspaceFactory.CreateRunspace();
+                using Runspace runSpace = RunspaceFactory.CreateRunspace();
                 runSpace.Open();
                 Pipeline pipeline = runSpace.CreatePipeline();
                 Command command = new Command(cmdletString);
@@ -387,7 +386,6 @@ namespace SharepointMigration
                 }
                 pipeline.Commands.Add(command);
                 var returnValue = pipeline.Invoke();
-                runSpace.Dispose();
                 return returnValue;
             }
             catch (Exception)
@@ -973,6 +971,7 @@ namespace SharepointMigration
             catch(Exception ex)
             {
                 log.Info(ex);
+                throw;
             }
         }
 
@@ -1224,7 +1223,7 @@ namespace SharepointMigration
             catch (Exception ex)
             {
                 log.Error("checkSiteAvailable", ex);
-                return false;
+                throw;
             }
         }
     }

@@ -184,5 +184,18 @@ namespace SharepointMigration.Tests
             Assert.Equal(2, cmd.ExecuteCommand("Get-PnPTenantSite").Count);
             cmd.Dispose();
         }
+
+        [Fact]
+        public void FailuresReachTheCaller()
+        {
+            var cmd = new PsExecuteCommand();
+            Assert.ThrowsAny<RuntimeException>(() => cmd.ExecuteScript("Get-PnPWeb ("));
+            Assert.ThrowsAny<RuntimeException>(() => cmd.ExecuteCommand("Get-PnPNothing"));
+            cmd.Dispose();
+            AppDomain.CurrentDomain.SetData("PnPStub.Connection", null);
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+            Assert.ThrowsAny<Exception>(() => ps.getSiteTemplate(path, new List<Handlers> { Handlers.Lists }).Wait());
+            Assert.ThrowsAny<Exception>(() => ps.checkSiteAvailable("sales", null, Constant.TeamSite).Result);
+        }
     }
 }

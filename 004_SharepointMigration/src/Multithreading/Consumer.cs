@@ -6,6 +6,7 @@ using SharepointMigration.common;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 using System.Threading;
 using System.Threading.Tasks;
@@ -38,7 +39,7 @@ namespace SharepointMigration.Multithreading
 		public int FileCount = 0;
 		public int MigratedCount = 0;
 		public int AddActionCount = 0;
-		public List<FileActionDetail> FileActionDetails = new List<FileActionDetail>();
+		public ConcurrentBag<FileActionDetail> FileActionDetails = new ConcurrentBag<FileActionDetail>();
 		public ListItemCommonInfo ListItemCommonInfo;
 		public DateTime LastMigratedTime = DateTime.UtcNow;
 		public string ProgressingMessage = "";
@@ -90,7 +91,7 @@ namespace SharepointMigration.Multithreading
 		}
 		private async Task WaitForBeforeFileVersion(Guid Id, string BeforeVersion)
 		{
-			while (FileActionDetails.FindIndex(x => (x.Id == Id && x.Version == BeforeVersion && x.Status == Constant.completedStatus)) == -1)
+			while (!FileActionDetails.Any(x => (x.Id == Id && x.Version == BeforeVersion && x.Status == Constant.completedStatus)))
 			{
 				await Task.Delay(TimeSpan.FromSeconds(1));
 			}
@@ -103,11 +104,11 @@ namespace SharepointMigration.Multithreading
 		private void Mainloop()
 		{
 			log.Info("MultithreadingActions Count before start : " + MultithreadingActions.Count);
-			Parallel.ForEach(Partitioner.Create(MultithreadingActions.GetConsumingEnumerable(), EnumerablePartitionerOptions.NoBuffering), new ParallelOptions
+			Parallel.ForEachAsync(MultithreadingActions.GetConsumingEnumerable(), new ParallelOptions
 			{
 				MaxDegreeOfParallelism = Migration.config.ThreadCount,
 				CancellationToken = _cancelTokenSource.Token
-			}, async (ActionInfo, loopState) =>
+			}, async (ActionInfo, cancellationToken) =>
 			{
 				if (ActionInfo.ActionName == Constant.CreateServerRelativeUrlAction)
 				{
@@ -184,8 +185,8 @@ namespace SharepointMigration.Multithreading
 						ClientContext SourceCtx = ClientContextResult4.SourceCtx;
 						ClientContext TargetCtx = ClientContextResult4.TargetCtx;
 
-						var index = FileActionDetails.FindIndex(x => (x.Id == ActionInfo.FileUniqueId && x.Version == ActionInfo.BeforeVersion));
-						if (index != -1)
+						await WaitForBeforeFileVersion(ActionInfo.FileUniqueId, ActionInfo.BeforeVersion);
+						if (FileActionDetails.Any(x => (x.Id == ActionInfo.FileUniqueId && x.Version == ActionInfo.BeforeVersion)))
 						{
 							foreach (MultithreadingActionInfo nextAction in Migration.FileMigration(MigrateInfo, SourceCtx, ActionInfo.SourceServerRelativeUrl, ActionInfo.SourceDecodedUrl, ActionInfo.Message, ActionInfo.TargetServerRelativeUrl, ActionInfo.IncludeItemsInSite, ActionInfo.ChildItemCount, ActionInfo.SourceFileExtension, ActionInfo.Checkoutuser, ActionInfo.Author, ActionInfo.Editor, ActionInfo.TargetListId, ActionInfo.FileCreatedDateTime, ActionInfo.FileModifiedDateTime, ActionInfo.FileMigrationResult, Message: ActionInfo.Message, SourceListItemUniqueId: ActionInfo.SourceListItemUniqueId, TargetCtx: TargetCtx, IsVersionList: ActionInfo.IsVersionList, ActionInfo: ActionInfo, TargetListId: ActionInfo.TargetListId, VersionLabel: ActionInfo.VersionLabel, SourceSiteTitle: SourceSiteTitle, TargetSiteTitle: TargetSiteTitle, TargetItemUniqueID: ActionInfo.TargetItemUniqueID))
 							{
@@ -218,7 +219,7 @@ namespace SharepointMigration.Multithreading
 						}
 					}
 				}
-			});
+			}).GetAwaiter().GetResult();
 		}
 
 		public void Stop()
@@ -228,7 +229,7 @@ namespace SharepointMigration.Multithreading
 		public void AddMultithreadingAction(dynamic ActionInfo)
 		{
 			MultithreadingActions.Add(ActionInfo);
-			AddActionCount++;
+			Interlocked.Increment(ref AddActionCount);
 		}
 		public void Dispose()
 		{
@@ -241,6 +242,7 @@ namespace SharepointMigration.Multithreading
 				_cancelTokenSource.Cancel();
 				var tt = new MultithreadingActionInfo();
 				MultithreadingActions.Add(tt);
+				try { _mainTask.Wait(); } catch (AggregateException) { }
 				_cancelTokenSource.Dispose();
 				_mainTask = null;
 				MigrateInfo = null;

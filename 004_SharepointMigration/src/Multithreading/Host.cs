@@ -26,6 +26,7 @@ namespace SharepointMigration.Multithreading
         private BlockingCollection<MultithreadingActionInfo> FileThreadingActions = new BlockingCollection<MultithreadingActionInfo>();
         // List Threading Collection
         private BlockingCollection<ListItemMultithreadingActionInfo> ListThreadingActions = new BlockingCollection<ListItemMultithreadingActionInfo>();
+        private readonly object threadingActionsLock = new object();
 
         public Host()
         {
@@ -66,12 +67,12 @@ namespace SharepointMigration.Multithreading
 
         public void AddFilethreadingAction(MultithreadingActionInfo FilethreadingAction)
         {
-            FileThreadingActions.Add(FilethreadingAction);
+            lock (threadingActionsLock) FileThreadingActions.Add(FilethreadingAction);
         }
 
         public void AddListItemMultithreadingAction(ListItemMultithreadingActionInfo ListItemInfo)
         {
-            ListThreadingActions.Add(ListItemInfo);
+            lock (threadingActionsLock) ListThreadingActions.Add(ListItemInfo);
         }
 
         public void AddFileActionDetail(FileActionDetail FileActionDetail)
@@ -98,6 +99,7 @@ namespace SharepointMigration.Multithreading
             {
                 log.Info("Consumenr Ready");
                 log.Info("FilesCount:" + _consumer.AddActionCount + " - MigratedCount:" + _consumer.MigratedCount);
+                lock (threadingActionsLock)
                 if (FileThreadingActions.Count > 0)
                 {
                     log.Info("File action count : " + (FileThreadingActions.Count).ToString());
@@ -108,6 +110,7 @@ namespace SharepointMigration.Multithreading
                     FileThreadingActions.Dispose();
                     FileThreadingActions = new BlockingCollection<MultithreadingActionInfo>();
                 }
+                lock (threadingActionsLock)
                 if (ListThreadingActions.Count > 0)
                 {
                     log.Info("List Item action count " + (ListThreadingActions.Count).ToString());
@@ -141,8 +144,8 @@ namespace SharepointMigration.Multithreading
                                 || MigrationActionName.Equals(Constant.RetryListMigrationAction))
                     {
                         log.Info("List migration completed for " + _consumer.SiteActionResult.SourceItemName);
-                        _consumer.SiteActionResult.Status = "List Migrated Successfully";
-                        _consumer.SiteActionResult.StatusCode = Constant.CompletedStatusCode;
+                        _consumer.SiteActionResult.Status = isStopMigration ? Constant.MigrationStoppedStatus : "List Migrated Successfully";
+                        _consumer.SiteActionResult.StatusCode = isStopMigration ? Constant.MigrationStoppedStatusCode : Constant.CompletedStatusCode;
                         await _consumer.Migration.updateJobInDB(_consumer.MigrateInfo.SharepointMigrationSettings.ListActionResults, _consumer.SiteActionResult, "Update");
                         if (MigrationActionName.Equals(Constant.ListMigrationAction))
                         {
@@ -164,7 +167,14 @@ namespace SharepointMigration.Multithreading
 
         private async void OnCompleteFileMigrationCheck(object sender, EventArgs e)
         {
-            await CompleteFileMigrationCheck();
+            try
+            {
+                await CompleteFileMigrationCheck();
+            }
+            catch (Exception ex)
+            {
+                log.Error(ex);
+            }
         }
 
     }

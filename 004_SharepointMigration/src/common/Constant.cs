@@ -46,7 +46,7 @@ namespace SharepointMigration.common
         public static string ChannelSiteTemplate = "TEAMCHANNEL#0";
         public static string SubSite = "SubSite";
         public static string[] WorkflowDefinitionsFields = { "vti_modifiedby", "vti_author", "Definition.AuthorId", "Definition.EditorId", "Definition.EditorLogin", "Definition.AuthorLogin", "MetaInfo", "ModifiedBy" };
-        public static string[] WorkflowSubscriptionsFields = { "vti_modifiedby", "vti_author", "SharePointWorkflowContext.Subscription.AuthorId", "SharePointWorkflowContext.Subscription.AuthorId.EditorId", "SharePointWorkflowContext.Subscription.EditorLogin", "SharePointWorkflowContext.Subscription.AuthorLogin", "MetaInfo", "ModifiedBy" };
+        public static string[] WorkflowSubscriptionsFields = { "vti_modifiedby", "vti_author", "SharePointWorkflowContext.Subscription.AuthorId", "SharePointWorkflowContext.Subscription.EditorId", "SharePointWorkflowContext.Subscription.EditorLogin", "SharePointWorkflowContext.Subscription.AuthorLogin", "MetaInfo", "ModifiedBy" };
         public static string fileJson = "file.json";
         public static string fileFolder = "file";
         public static string DownloadFolder = "Download";
