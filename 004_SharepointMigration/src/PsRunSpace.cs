@@ -34,6 +34,7 @@ namespace SharepointMigration
             catch (Exception ex)
             {
                 Console.WriteLine(ex);
+                throw;
             }
         }
 
@@ -506,6 +507,7 @@ namespace SharepointMigration
             catch (Exception ex)
             {
                 log.Error("SetWikiContent", ex);
+                throw;
             }
 
         }
@@ -524,6 +526,7 @@ namespace SharepointMigration
             catch (Exception e)
             {
                 log.Error(e);
+                throw;
             }
         }
 
