@@ -34,6 +34,7 @@ namespace SharepointMigration
             catch (Exception ex)
             {
                 Console.WriteLine(ex);
+                throw;
             }
         }
 
@@ -162,6 +163,7 @@ namespace SharepointMigration
             catch(Exception ex)
             {
                 Console.WriteLine(ex);
+                throw;
             }
         }
 
@@ -223,13 +225,12 @@ namespace SharepointMigration
 
             var filePath = Path.Combine(folderPath, fileName);
             dynamic listitem = getPnPListItem(ListName, ItemID);
-            var fileStream = new FileStream(filePath, FileMode.Open);
+            using var fileStream = new FileStream(filePath, FileMode.Open);
             AttachmentCreationInformation attachment = new AttachmentCreationInformation();
             attachment.FileName = originalFileName;
             attachment.ContentStream = fileStream;
             ((dynamic)listitem).AttachmentFiles.Add(attachment);
             ExecuteCommand("Invoke-PnPQuery");
-            fileStream.Close();
         }
 
         /// <summary>
@@ -344,7 +345,7 @@ namespace SharepointMigration
         {
             try
             { 
-                Runspace runSpace = RunspaceFactory.CreateRunspace();
+                using Runspace runSpace = RunspaceFactory.CreateRunspace();
                 runSpace.Open();
                 Pipeline pipeline = runSpace.CreatePipeline();
                 Command command = new Command(cmdletString);
@@ -357,7 +358,6 @@ namespace SharepointMigration
                 }
                 pipeline.Commands.Add(command);                    
                 Collection<PSObject> returnValue = pipeline.Invoke();
-                runSpace.Dispose();
                 return returnValue;
             }
             catch (Exception)
@@ -374,7 +374,7 @@ namespace SharepointMigration
         {
             try
             {
-                Runspace runSpace = RunspaceFactory.CreateRunspace();
+                using Runspace runSpace = RunspaceFactory.CreateRunspace();
                 runSpace.Open();
                 Pipeline pipeline = runSpace.CreatePipeline();
                 Command command = new Command(cmdletString);
@@ -387,7 +387,6 @@ namespace SharepointMigration
                 }
                 pipeline.Commands.Add(command);
                 var returnValue = pipeline.Invoke();
-                runSpace.Dispose();
                 return returnValue;
             }
             catch (Exception)
@@ -508,6 +507,7 @@ namespace SharepointMigration
             catch (Exception ex)
             {
                 log.Error("SetWikiContent", ex);
+                throw;
             }
 
         }
@@ -526,6 +526,7 @@ namespace SharepointMigration
             catch (Exception e)
             {
                 log.Error(e);
+                throw;
             }
         }
 
@@ -973,6 +974,7 @@ namespace SharepointMigration
             catch(Exception ex)
             {
                 log.Info(ex);
+                throw;
             }
         }
 
@@ -1224,7 +1226,7 @@ namespace SharepointMigration
             catch (Exception ex)
             {
                 log.Error("checkSiteAvailable", ex);
-                return false;
+                throw;
             }
         }
     }
