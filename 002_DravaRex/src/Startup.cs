@@ -107,6 +107,8 @@ namespace DravaRex
                             HistoryTableName = Configuration["JalviMexAutomate:DBSettings:HistoryTableName"],
                             PlannerAccountTableName = Configuration["JalviMexAutomate:DBSettings:PlannerAccountTableName"],
                             PowerBiAccountTableName = Configuration["JalviMexAutomate:DBSettings:PowerBiAccountTableName"],
+                            ToDoAccountTableName = Configuration["JalviMexAutomate:DBSettings:ToDoAccountTableName"],
+                            YammerAccountTableName = Configuration["JalviMexAutomate:DBSettings:YammerAccountTableName"],
                         },
                         adalConfig = new AdalConfig()
                         {

@@ -452,6 +452,14 @@ namespace PowerBiCoreSvc.Controllers
                     {
                         tableName = _JalviMexAutomateDBSettings.PlannerAccountTableName;
                     }
+                    else if (appName.Equals("ToDo", StringComparison.OrdinalIgnoreCase))
+                    {
+                        tableName = _JalviMexAutomateDBSettings.ToDoAccountTableName;
+                    }
+                    else if (appName.Equals("yammer", StringComparison.OrdinalIgnoreCase))
+                    {
+                        tableName = _JalviMexAutomateDBSettings.YammerAccountTableName;
+                    }
                     if (appName.Equals("Planner", StringComparison.OrdinalIgnoreCase) || appName.Equals("Velsato", StringComparison.OrdinalIgnoreCase))
                     {
                         await LicenseCheck(tableName, userInfoFromAccessToken.UPN);
@@ -525,6 +533,14 @@ namespace PowerBiCoreSvc.Controllers
                 else if (appName.Equals("PowerBi", StringComparison.OrdinalIgnoreCase))
                 {
                     partitionKey = _JalviMexAutomateDBSettings.PowerBiAccountTableName;
+                }
+                else if (appName.Equals("ToDo", StringComparison.OrdinalIgnoreCase))
+                {
+                    partitionKey = _JalviMexAutomateDBSettings.ToDoAccountTableName;
+                }
+                else if (appName.Equals("yammer", StringComparison.OrdinalIgnoreCase))
+                {
+                    partitionKey = _JalviMexAutomateDBSettings.YammerAccountTableName;
                 }
                 var response = DBManagerV2.GetTokenValue(userId, partitionKey);
                 if (response == null)

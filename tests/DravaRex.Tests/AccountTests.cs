@@ -55,6 +55,7 @@ public class AccountTests : IClassFixture<AutomateFixture>
         Assert.Equal("null refresh token", await service.Text(HttpMethod.Post, "/PowerBiSyncV2/SaveRefreshTokens?appName=PowerBi", deviceCode));
 
         Assert.Equal("PowerBiAccount", (string)(await Link("PowerBi", "ben@fabrikam.com"))["appName"]);
+        Assert.Equal("ToDoAccount", (string)(await Link("ToDo", "ben@fabrikam.com"))["appName"]);
         var powerBi = await service.Send(HttpMethod.Get, $"/PowerBiSyncV2/GetTokensFromRefreshToken?userId={Ben}&appName=PowerBi");
         Assert.Equal(System.Net.HttpStatusCode.OK, powerBi.StatusCode);
         Assert.NotEqual("Please login", await powerBi.Content.ReadAsStringAsync());

@@ -10,6 +10,8 @@ namespace Common.Modals
         public string OneDriveAccountTableName { get; set; }
         public string PowerBiAccountTableName { get; set; }
         public string PlannerAccountTableName { get; set; }
+        public string ToDoAccountTableName { get; set; }
+        public string YammerAccountTableName { get; set; }
         public string HistoryTableName { get; set; }
     }
 }
