@@ -109,7 +109,7 @@ namespace PowerBiCoreSvc.Controllers
                     indexfileName = data.indexFileName.ToString();
                 }
                 string libraryPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, libkey, indexfileName));
-                if (!IsInsideLibraryRoot(libraryPath))
+                if (!_nodeConfig.IsInsideLibraryFolder(libraryPath))
                 {
                     return BadRequest();
                 }
@@ -120,19 +120,6 @@ namespace PowerBiCoreSvc.Controllers
                 throw ex;
             }
            
-        }
-
-        private bool IsInsideLibraryRoot(string fullPath)
-        {
-            string format = _nodeConfig.LibraryPath;
-            int placeholder = format.IndexOf('{');
-            string prefix = placeholder >= 0 ? format.Substring(0, placeholder) : format;
-            string root = Path.GetDirectoryName(Path.GetFullPath(prefix + "x"));
-            if (!root.EndsWith(Path.DirectorySeparatorChar.ToString(), StringComparison.Ordinal))
-            {
-                root += Path.DirectorySeparatorChar;
-            }
-            return fullPath.StartsWith(root, StringComparison.Ordinal);
         }
     }
 }

@@ -1,7 +1,7 @@
 namespace Common.Modals
 {
     /// <summary>
-    /// Paths and keys for the script host. Every member is a string that stays null until assigned,
+    /// Paths and keys for the script host. Every property is a string that stays null until assigned,
     /// and nothing here checks that a path exists or that a key is present.
     /// </summary>
     public class NodeConfig
@@ -76,5 +76,21 @@ namespace Common.Modals
         /// The authentication key.
         /// </value>
         public string AuthKey { get; set; }
+
+        /// <summary>
+        /// Whether a full script path lies inside the folder that <see cref="LibraryPath"/> starts with
+        /// (the part before its first placeholder).
+        /// </summary>
+        public bool IsInsideLibraryFolder(string fullPath)
+        {
+            int placeholder = LibraryPath.IndexOf('{');
+            string prefix = placeholder >= 0 ? LibraryPath.Substring(0, placeholder) : LibraryPath;
+            string root = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(prefix + "x"));
+            if (!root.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString(), System.StringComparison.Ordinal))
+            {
+                root += System.IO.Path.DirectorySeparatorChar;
+            }
+            return fullPath.StartsWith(root, System.StringComparison.Ordinal);
+        }
     }
 }

@@ -79,7 +79,7 @@ namespace DravaRex.Controllers
                 indexFileName = data.indexFileName.ToString();
             }
             string nodeFilePath = System.IO.Path.GetFullPath(string.Format(nodeConfig.LibraryPath, libKey, indexFileName));
-            if (!IsInsideLibraryFolder(nodeFilePath))
+            if (!nodeConfig.IsInsideLibraryFolder(nodeFilePath))
             {
                 return BadRequest();
             }
@@ -106,7 +106,7 @@ namespace DravaRex.Controllers
                     indexFileName = data.indexFileName.ToString();
                 }
                 string nodeFilePath = Path.GetFullPath(string.Format(nodeConfig.LibraryPath, libKey, indexFileName));
-                if (!IsInsideLibraryFolder(nodeFilePath))
+                if (!nodeConfig.IsInsideLibraryFolder(nodeFilePath))
                 {
                     return BadRequest();
                 }
@@ -303,7 +303,7 @@ namespace DravaRex.Controllers
                     indexFileName = data.indexFileName.ToString();
                 }
                 string nodeFilePath = Path.GetFullPath(string.Format(nodeConfig.LibraryPath, libKey, indexFileName));
-                if (!IsInsideLibraryFolder(nodeFilePath))
+                if (!nodeConfig.IsInsideLibraryFolder(nodeFilePath))
                 {
                     return BadRequest();
                 }
@@ -360,7 +360,7 @@ namespace DravaRex.Controllers
                     indexFileName = data.indexFileName.ToString();
                 }
                 string nodeFilePath = Path.GetFullPath(string.Format(nodeConfig.LibraryPath, libKey, indexFileName));
-                if (!IsInsideLibraryFolder(nodeFilePath))
+                if (!nodeConfig.IsInsideLibraryFolder(nodeFilePath))
                 {
                     return BadRequest();
                 }
@@ -424,14 +424,6 @@ namespace DravaRex.Controllers
             {
                 throw;
             }
-        }
-
-        private bool IsInsideLibraryFolder(string nodeFilePath)
-        {
-            string format = nodeConfig.LibraryPath;
-            int placeholder = format.IndexOf('{');
-            string libraryFolder = Path.GetDirectoryName(Path.GetFullPath((placeholder >= 0 ? format.Substring(0, placeholder) : format) + "x")) + Path.DirectorySeparatorChar;
-            return nodeFilePath.StartsWith(libraryFolder, StringComparison.Ordinal);
         }
     }
 }
