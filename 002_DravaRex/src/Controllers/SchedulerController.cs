@@ -25,7 +25,7 @@ namespace DravaRex.Controllers
     {
         CommonDBSettings _CommonDBSettings;
         NodeConfig _nodeConfig;
-        SchedulerHostedService _AzureStorageHostedService;
+        SchedulerHostedService _schedulerHostedService;
         public readonly IConfiguration _configuration;
         private readonly ILog _Logger;
         INodeJSService _nodeServices;
@@ -36,7 +36,7 @@ namespace DravaRex.Controllers
             _CommonDBSettings = SqlSettings;
             _nodeConfig = nodeConfig;
             _nodeServices = nodeServices;
-            _AzureStorageHostedService = service as SchedulerHostedService;
+            _schedulerHostedService = service as SchedulerHostedService;
             _configuration = configuration;
             _Logger = log;
         }
@@ -53,14 +53,13 @@ namespace DravaRex.Controllers
 
             ScheduleWrapper returnSchedule = DBManagerV2.AddSchedule(Schedule);
             TaskScheduling taskScheduling = new TaskScheduling(_nodeServices, _nodeConfig, returnSchedule.ScheduleId, _configuration, _Logger, _CommonDBSettings);
-            _AzureStorageHostedService.AddScheduleTask(taskScheduling);
+            _schedulerHostedService.AddScheduleTask(taskScheduling);
             return returnSchedule;
         }
         [HttpGet]
         public ScheduleWrapper GetSchedule([FromQuery] string ScheduleId)
         {
-            ScheduleWrapper schedule = DBManagerV2.GetSchedule(ScheduleId);
-            return schedule;
+            return DBManagerV2.GetSchedule(ScheduleId);
 
         }
         [HttpGet]
@@ -77,7 +76,7 @@ namespace DravaRex.Controllers
         public void RemoveSchedule([FromQuery] string ScheduleId)
         {
             DBManagerV2.RemoveDataFromDB(_CommonDBSettings.ScheduleTableName, "ScheduleId", ScheduleId);
-            _AzureStorageHostedService.RemoveScheduleTask(ScheduleId);
+            _schedulerHostedService.RemoveScheduleTask(ScheduleId);
         }
 
         [HttpPost]
@@ -86,7 +85,7 @@ namespace DravaRex.Controllers
 
             ScheduleWrapper returnSchedule = DBManagerV2.AddSchedule(Schedule);
             TaskScheduling taskScheduling = new TaskScheduling(_nodeServices, _nodeConfig, returnSchedule.ScheduleId, _configuration, _Logger, _CommonDBSettings);
-            _AzureStorageHostedService.AddScheduleTask(taskScheduling);
+            _schedulerHostedService.AddScheduleTask(taskScheduling);
             return returnSchedule;
         }
 
@@ -95,7 +94,7 @@ namespace DravaRex.Controllers
         [AllowAnonymous]
         public async Task<string> RunSchedule([FromQuery]string key)
         {
-            await _AzureStorageHostedService.ExecuteOnceAsyncNow(null , key, null);
+            await _schedulerHostedService.ExecuteOnceAsyncNow(null , key, null);
 
             return "Scheduler run successfully";
         }
