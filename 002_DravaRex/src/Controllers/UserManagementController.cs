@@ -14,17 +14,17 @@ namespace DravaRex.Controllers
     {
         CommonDBSettings _CommonDBSettings;
         NodeConfig _nodeConfig;
-        DBManager _MongoDBConnectionManager;
+        DBManager _dbManager;
 
         public UserManagementController(CommonDBSettings SqlSettings, NodeConfig nodeConfig)
         {
             _CommonDBSettings = SqlSettings;
-            _MongoDBConnectionManager = new DBManager(_CommonDBSettings, nodeConfig, null,null,null);
+            _dbManager = new DBManager(_CommonDBSettings, nodeConfig, null,null,null);
         }
         [HttpPost]
         public string CreateDatabaseAndTable()
         {
-            return _MongoDBConnectionManager.CreateDatabaseAndTable(_CommonDBSettings.DBPath, _CommonDBSettings.UserTableName, null);
+            return _dbManager.CreateDatabaseAndTable(_CommonDBSettings.DBPath, _CommonDBSettings.UserTableName, null);
         }
 
 
@@ -54,7 +54,7 @@ namespace DravaRex.Controllers
             User returnUser = DBManager.GetUser(user.UserId);
             if (returnUser == null)
             {
-                return _MongoDBConnectionManager.AddUser(user);
+                return _dbManager.AddUser(user);
 
             }
             else
@@ -72,7 +72,7 @@ namespace DravaRex.Controllers
         [HttpDelete]
         public void RemoveUserAndRole([FromQuery]string userId)
         {
-            _MongoDBConnectionManager.RemoveDataFromDB(_CommonDBSettings.UserTableName, "UserId", userId);
+            _dbManager.RemoveDataFromDB(_CommonDBSettings.UserTableName, "UserId", userId);
         }
 
         [HttpGet]
