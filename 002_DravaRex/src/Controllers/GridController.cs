@@ -10,8 +10,8 @@ namespace DravaRex.Controllers
     {
         public IActionResult Index()
         {
-            string unitObjHtml = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot", "Grid", "index.html");
-            return PhysicalFile(unitObjHtml, "text/html");
+            string indexHtmlPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot", "Grid", "index.html");
+            return PhysicalFile(indexHtmlPath, "text/html");
         }
 
         public IActionResult Error()
