@@ -118,8 +118,7 @@ namespace DravaRex.Controllers
             {
                 RoleManager.claimFilePath = "./Resources/AppClaims.json";
                 NodeService actionObj = new NodeService(action, nodeServices, libraryPath, input, ServiceHost);
-                var result = await actionObj.DoExecute(true);
-                return result;
+                return await actionObj.DoExecute(true);
             }
         }
 
@@ -138,15 +137,13 @@ namespace DravaRex.Controllers
             }
             RoleManager.claimFilePath = appClaimPath;
 
-            var actionsl = RoleManager.GetStoredActions();
-            actionClaim = actionsl.FirstOrDefault((Common.Modals.ActionClaim item) => item.ActionName.Equals(actionName, StringComparison.OrdinalIgnoreCase));
+            var actions = RoleManager.GetStoredActions();
+            actionClaim = actions.FirstOrDefault((Common.Modals.ActionClaim item) => item.ActionName.Equals(actionName, StringComparison.OrdinalIgnoreCase));
             if (actionClaim != null && actionClaim.Type == Common.Modals.Constant.SchedulePowershellType)
             {
                 String PSCommand = actionClaim.Command.Replace("[~EXECUTINGDIR]/" + appName + ".dll", dllPath);
                 PowerShellExecutor psEngine = new PowerShellExecutor(PSCommand, input, "");
-                PowerShellExecutor psEngine1 = new PowerShellExecutor(PSCommand, input, "");
-                dynamic obj = psEngine1.DoExecute();
-                return obj;
+                return psEngine.DoExecute();
             }
             return null;
         }
