@@ -29,16 +29,16 @@ namespace DravaRex.Controllers
         [HttpPost]
         public object GenerateToken([FromBody] AdUser json)
         {
-            var data = JsonConvert.SerializeObject(ActionExecutor.ExecuteCommand("AdAudit_GetAuthenticateAdUser", JsonConvert.SerializeObject(json)));
-            dynamic d = JsonConvert.DeserializeObject(data);
-            _domainName = d.Result.domainName.ToString();
-            _userGuid = d.Result.userGuid.ToString();
-            var userName = d.Result.userName.ToString();
+            var adUserResult = JsonConvert.SerializeObject(ActionExecutor.ExecuteCommand("AdAudit_GetAuthenticateAdUser", JsonConvert.SerializeObject(json)));
+            dynamic adUser = JsonConvert.DeserializeObject(adUserResult);
+            _domainName = adUser.Result.domainName.ToString();
+            _userGuid = adUser.Result.userGuid.ToString();
+            var userName = adUser.Result.userName.ToString();
 
             var expiry = DateTime.UtcNow.AddDays(10);
 
-            var isAuthenticated = Boolean.Parse(d.Result.isAuthenticated.ToString());
-            string message = d.Result.message.ToString();
+            var isAuthenticated = Boolean.Parse(adUser.Result.isAuthenticated.ToString());
+            string message = adUser.Result.message.ToString();
 
 
             if (isAuthenticated)
