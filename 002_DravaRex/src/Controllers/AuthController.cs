@@ -10,16 +10,16 @@ namespace DravaRex.Controllers
     {
         public IConfiguration configuration;
         private readonly TokenAuthOptions tokenOptions;
-        public AuthController(IConfiguration _configuration, TokenAuthOptions tokenOptions)
+        public AuthController(IConfiguration configuration, TokenAuthOptions tokenOptions)
         {
-            this.configuration = _configuration;
+            this.configuration = configuration;
             this.tokenOptions = tokenOptions;
         }
         [HttpPost]
         public dynamic GetToken([FromBody] dynamic data)
         {
             string authKey = data.authKey.ToString();
-            if (configuration["AuthKey"].ToString().Equals(authKey))
+            if (configuration["AuthKey"].Equals(authKey))
             {
                 try
                 {
