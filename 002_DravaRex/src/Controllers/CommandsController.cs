@@ -54,7 +54,7 @@ namespace DravaRex.Controllers
             string input = data.input;
             string role = User.FindFirst("http://schemas.microsoft.com/ws/2008/06/identity/claims/role").Value;
             bool status = false;
-            if (role.ToString().Equals(nodeConfig.GlobalAdminRole, StringComparison.OrdinalIgnoreCase))
+            if (role.Equals(nodeConfig.GlobalAdminRole, StringComparison.OrdinalIgnoreCase))
             {
                 status = true;
             }
@@ -222,11 +222,11 @@ namespace DravaRex.Controllers
             if (isAuthenticated)
             {
                 string role = string.Empty;
-                List<Common.Modals.User> roles = DBManagerV2.GetAllDataFromUserTableDB(SqlSettings.UserTableName);
-                if (roles != null && roles.Count > 0)
+                List<Common.Modals.User> users = DBManagerV2.GetAllDataFromUserTableDB(SqlSettings.UserTableName);
+                if (users != null && users.Count > 0)
                 {
-                    Common.Modals.User existigUser = roles.Find(x => x.UserId == userId);
-                    if (existigUser != null)
+                    Common.Modals.User existingUser = users.Find(x => x.UserId == userId);
+                    if (existingUser != null)
                     {
                         return "User already exists";
                     }
@@ -289,7 +289,7 @@ namespace DravaRex.Controllers
         {
             try
             {
-                _log.Info((string)data.actionName.ToString());
+                _log.Info(data.actionName.ToString());
                 string action = data.actionName.ToString();
                 string input = data.input.ToString();
                 string libKey = nodeConfig.DefaultLibKey;
@@ -380,8 +380,8 @@ namespace DravaRex.Controllers
             {
                 string filePath = Path.GetFullPath(string.Format(nodeConfig.LibraryPath, "YammerMigration", "index.js"));
                 dynamic res = await ActionExecutor.ExecuteCommand("exportNetworkData", includeExternalNetwork, filePath, _nodeService);
-                var bytes = JsonConvert.DeserializeObject<FileData>(res);
-                return File(bytes.data, "application/zip", "export.zip");
+                var fileData = JsonConvert.DeserializeObject<FileData>(res);
+                return File(fileData.data, "application/zip", "export.zip");
             }
             catch (Exception ex)
             {
@@ -395,8 +395,7 @@ namespace DravaRex.Controllers
         {
             HttpContext.Response.ContentType = "application/zip";
             string AuditorReportPath = string.Format(@"./Products/{0}/ExportReport/{1}", Path.GetFileName(auditor), Path.GetFileName(fileName));
-            FileResult result = null;
-            result = File(System.IO.File.ReadAllBytes(AuditorReportPath), "application/zip", reportName + ".zip");
+            FileResult result = File(System.IO.File.ReadAllBytes(AuditorReportPath), "application/zip", reportName + ".zip");
             if (System.IO.File.Exists(AuditorReportPath))
             {
                 System.IO.File.Delete(AuditorReportPath);
@@ -417,8 +416,7 @@ namespace DravaRex.Controllers
                 string input = data.input;
                 string dllPath = data.dllPath;
                 string appName = data.appName;
-                object result = await ActionExecutor.DllExecuteCommand(appName, dllPath, action, input);
-                return result;
+                return await ActionExecutor.DllExecuteCommand(appName, dllPath, action, input);
             }
             catch (Exception)
             {
