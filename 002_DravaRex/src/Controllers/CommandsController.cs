@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security.Claims;
 using System.Threading.Tasks;
 using Common;
 using Common.Modals;
@@ -52,7 +53,7 @@ namespace DravaRex.Controllers
         {
             string action = data.actionName;
             string input = data.input;
-            string role = User.FindFirst("http://schemas.microsoft.com/ws/2008/06/identity/claims/role").Value;
+            string role = User.FindFirst(ClaimTypes.Role).Value;
             bool status = false;
             if (role.Equals(nodeConfig.GlobalAdminRole, StringComparison.OrdinalIgnoreCase))
             {
@@ -230,7 +231,7 @@ namespace DravaRex.Controllers
                     {
                         return "User already exists";
                     }
-                    if (!string.Equals(User.FindFirst("http://schemas.microsoft.com/ws/2008/06/identity/claims/role")?.Value, nodeConfig.GlobalAdminRole, StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(User.FindFirst(ClaimTypes.Role)?.Value, nodeConfig.GlobalAdminRole, StringComparison.OrdinalIgnoreCase))
                     {
                         return new UnauthorizedResult();
                     }
