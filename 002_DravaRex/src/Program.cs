@@ -42,8 +42,7 @@ namespace DravaRex
 
         public static void RunAsCustomService(this IWebHost host)
         {
-            var webHostService = new CustomWebHostService(host);
-            ServiceBase.Run(webHostService);
+            ServiceBase.Run(new CustomWebHostService(host));
         }
 
     }
