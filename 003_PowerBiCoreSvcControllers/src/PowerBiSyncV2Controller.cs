@@ -202,8 +202,7 @@ namespace PowerBiCoreSvc.Controllers
         {
             try
             {
-                var result = await _schedulerService.ExecuteOnceAsyncNow(action, key, syncTimeInterval);
-                return result;
+                return await _schedulerService.ExecuteOnceAsyncNow(action, key, syncTimeInterval);
             }
             catch (Exception ex)
             {
@@ -233,8 +232,7 @@ namespace PowerBiCoreSvc.Controllers
         [HttpGet]
         public async Task<List<ScheduleDetails>> GetAllSettings()
         {
-            List<ScheduleDetails> settings = await DBManagerV2.GetAllSchedules(_schedulerService, _JalviMexAutomateDBSettings.ScheduleInfoTableName);
-            return settings;
+            return await DBManagerV2.GetAllSchedules(_schedulerService, _JalviMexAutomateDBSettings.ScheduleInfoTableName);
         }
 
         [HttpPost]
