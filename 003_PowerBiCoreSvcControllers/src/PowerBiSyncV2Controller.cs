@@ -339,39 +339,39 @@ namespace PowerBiCoreSvc.Controllers
             {
                 log.Info("Get device code function initiated " + appName);
                 var deviceCodeTokenManager = new DeviceCodeTokenManager(log);
-                dynamic dynamic = new JObject();
+                dynamic deviceCode = new JObject();
                 dynamic adalConf = new JObject();
                 if (appName.Equals("Velsato", StringComparison.OrdinalIgnoreCase))
                 {
-                    dynamic = await deviceCodeTokenManager.AcquireDeviceCode(_adalConfigForW365.resource, _adalConfigForW365.clientId);
+                    deviceCode = await deviceCodeTokenManager.AcquireDeviceCode(_adalConfigForW365.resource, _adalConfigForW365.clientId);
                     adalConf = _adalConfigForW365;
                 }
                 else if (appName.Equals("OneDrive", StringComparison.OrdinalIgnoreCase))
                 {
-                    dynamic = await deviceCodeTokenManager.AcquireDeviceCodeV2(_adalConfig.resource, _adalConfig.clientId, _adalConfig.scopeForOneDrive, _adalConfig.authority);
+                    deviceCode = await deviceCodeTokenManager.AcquireDeviceCodeV2(_adalConfig.resource, _adalConfig.clientId, _adalConfig.scopeForOneDrive, _adalConfig.authority);
                     adalConf = _adalConfig;
                 }
                 else if (appName.Equals("PowerBi", StringComparison.OrdinalIgnoreCase))
                 {
-                    dynamic = await deviceCodeTokenManager.AcquireDeviceCodeV2(_adalConfig.resource, _adalConfig.clientId, _adalConfig.scopeForPowerBi, _adalConfig.authority);
+                    deviceCode = await deviceCodeTokenManager.AcquireDeviceCodeV2(_adalConfig.resource, _adalConfig.clientId, _adalConfig.scopeForPowerBi, _adalConfig.authority);
                     adalConf = _adalConfig;
                 }
                 else if (appName.Equals("Planner", StringComparison.OrdinalIgnoreCase))
                 {
-                    dynamic = await deviceCodeTokenManager.AcquireDeviceCodeV2(_adalConfig.resource, _adalConfig.officeAppclientId, _adalConfig.scopeForPlanner, _adalConfig.authority);
+                    deviceCode = await deviceCodeTokenManager.AcquireDeviceCodeV2(_adalConfig.resource, _adalConfig.officeAppclientId, _adalConfig.scopeForPlanner, _adalConfig.authority);
                     adalConf = _adalConfig;
                 }
                 else if (appName.Equals("ToDo", StringComparison.OrdinalIgnoreCase))
                 {
-                    dynamic = await deviceCodeTokenManager.AcquireDeviceCodeV2(_adalConfig.resource, _adalConfig.clientId, FromAccept ? _adalConfig.scopeForTodoUser : _adalConfig.scopeForToDoAdmin, _adalConfig.authority);
+                    deviceCode = await deviceCodeTokenManager.AcquireDeviceCodeV2(_adalConfig.resource, _adalConfig.clientId, FromAccept ? _adalConfig.scopeForTodoUser : _adalConfig.scopeForToDoAdmin, _adalConfig.authority);
                     adalConf = _adalConfig;
                 }
                 else if (appName.Equals("yammer", StringComparison.OrdinalIgnoreCase))
                 {
-                    dynamic = await deviceCodeTokenManager.AcquireDeviceCodeV2(_adalConfig.resource, _adalConfig.clientId, _adalConfig.scopeForYammer, _adalConfig.authority);
+                    deviceCode = await deviceCodeTokenManager.AcquireDeviceCodeV2(_adalConfig.resource, _adalConfig.clientId, _adalConfig.scopeForYammer, _adalConfig.authority);
                     adalConf = _adalConfig;
                 }
-                var data = new { code = dynamic, adalConf };
+                var data = new { code = deviceCode, adalConf };
                 log.Info("Get device code function executed successfully " + appName);
                 return data;
             }
@@ -515,32 +515,32 @@ namespace PowerBiCoreSvc.Controllers
             try
             {
                 log.Info("Get tokens from refresh token function initiated " + userId);
-                string partitionKey = string.Empty;
+                string tableName = string.Empty;
                 if (appName.Equals("Velsato", StringComparison.OrdinalIgnoreCase))
                 {
-                    partitionKey = _JalviMexAutomateDBSettings.VelsatoAccountTableName;
+                    tableName = _JalviMexAutomateDBSettings.VelsatoAccountTableName;
                 }
                 else if (appName.Equals("Planner", StringComparison.OrdinalIgnoreCase))
                 {
-                    partitionKey = _JalviMexAutomateDBSettings.PlannerAccountTableName;
+                    tableName = _JalviMexAutomateDBSettings.PlannerAccountTableName;
                 }
                 else if (appName.Equals("OneDrive", StringComparison.OrdinalIgnoreCase))
                 {
-                    partitionKey = _JalviMexAutomateDBSettings.OneDriveAccountTableName;
+                    tableName = _JalviMexAutomateDBSettings.OneDriveAccountTableName;
                 }
                 else if (appName.Equals("PowerBi", StringComparison.OrdinalIgnoreCase))
                 {
-                    partitionKey = _JalviMexAutomateDBSettings.PowerBiAccountTableName;
+                    tableName = _JalviMexAutomateDBSettings.PowerBiAccountTableName;
                 }
                 else if (appName.Equals("ToDo", StringComparison.OrdinalIgnoreCase))
                 {
-                    partitionKey = _JalviMexAutomateDBSettings.ToDoAccountTableName;
+                    tableName = _JalviMexAutomateDBSettings.ToDoAccountTableName;
                 }
                 else if (appName.Equals("yammer", StringComparison.OrdinalIgnoreCase))
                 {
-                    partitionKey = _JalviMexAutomateDBSettings.YammerAccountTableName;
+                    tableName = _JalviMexAutomateDBSettings.YammerAccountTableName;
                 }
-                var response = DBManagerV2.GetTokenValue(userId, partitionKey);
+                var response = DBManagerV2.GetTokenValue(userId, tableName);
                 if (response == null)
                 {
                     log.Info("No refresh token exist");
