@@ -45,10 +45,10 @@ namespace PowerBiCoreSvc.Controllers
                     appTokens.DeskAppToken = appTokens.PlannerToken;
                     appTokens.RootSiteName = ApiClient.Get<dynamic>(appTokens.PlannerToken, GraphHost + "/v1.0/sites/root").webUrl.ToString();
                     appTokens.SpRestToken = await tokenManager.GetAccessTokenFromDeviceCode(refreshTokenForW365, appTokens.RootSiteName, _adalConfigForW365.clientId, _adalConfigForW365.scope, _adalConfigForW365.authority);
-                    var oneDriveteamSiteObj = ApiClient.Get<dynamic>(appTokens.PlannerToken, GraphHost + "/v1.0/me/drive").webUrl.ToString();
-                    appTokens.OneDriveUrl = oneDriveteamSiteObj.Substring(0, oneDriveteamSiteObj.LastIndexOf('/'));
-                    var one = oneDriveteamSiteObj.Split('/');
-                    appTokens.PersonalRootSiteName = one[0] + "//" + one[2];
+                    var oneDriveUrl = ApiClient.Get<dynamic>(appTokens.PlannerToken, GraphHost + "/v1.0/me/drive").webUrl.ToString();
+                    appTokens.OneDriveUrl = oneDriveUrl.Substring(0, oneDriveUrl.LastIndexOf('/'));
+                    var split = oneDriveUrl.Split('/');
+                    appTokens.PersonalRootSiteName = split[0] + "//" + split[2];
                     appTokens.MySpRestToken = await tokenManager.GetAccessTokenFromDeviceCode(refreshTokenForW365, appTokens.PersonalRootSiteName, _adalConfigForW365.clientId, _adalConfigForW365.scope, _adalConfigForW365.authority);
 
                 }
