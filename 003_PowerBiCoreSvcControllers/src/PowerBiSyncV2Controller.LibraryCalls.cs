@@ -25,14 +25,14 @@ namespace PowerBiCoreSvc.Controllers
             JObject scheduleStatus = new JObject();
             if (_configuration["JalviMexAutomate:VelsatoSyncEnabled"] != null && _configuration["JalviMexAutomate:VelsatoSyncEnabled"] == "true") {
                 string libraryPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.powerbiSyncLib, "index.js"));
-                dynamic result1 = await new NodeService("GetScheduleStatus", _nodeServices, libraryPath).DoExecute();
+                dynamic powerbiResult = await new NodeService("GetScheduleStatus", _nodeServices, libraryPath).DoExecute();
                 log.Info("GetScheduleStatus function completed");
-                scheduleStatus = JsonConvert.DeserializeObject<JObject>(result1);
+                scheduleStatus = JsonConvert.DeserializeObject<JObject>(powerbiResult);
             }
             
-            string libraryPath2 = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.plannerSyncLib, "nodeSync.js"));
-            dynamic result2 = await new NodeService("GetScheduleStatus", _nodeServices, libraryPath2).DoExecute();
-            JObject result = JsonConvert.DeserializeObject<JObject>(result2);
+            string plannerLibraryPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.plannerSyncLib, "nodeSync.js"));
+            dynamic plannerResult = await new NodeService("GetScheduleStatus", _nodeServices, plannerLibraryPath).DoExecute();
+            JObject result = JsonConvert.DeserializeObject<JObject>(plannerResult);
             scheduleStatus.Merge(result);
             List<Common.Modals.PowerBiSyncModel.ScheduleDetails> scheduleDetailsList = DBManagerV2.GetAllScheduleInfos();
             List<dynamic> listOfStatus = new List<dynamic>();
@@ -74,16 +74,16 @@ namespace PowerBiCoreSvc.Controllers
             string isAdmin = _configuration["JalviMexAutomate:IsAdmin"];
             if (isAdmin == "true")
             {
-                string libraryPath2 = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.plannerSyncLib, "index.js"));
-                dynamic plannerExecutionResult = await new NodeService("getSavedConfigFromRemote", _nodeServices, libraryPath2, (string)Data.input.Main_Heading).DoExecute();
+                string plannerLibraryPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.plannerSyncLib, "index.js"));
+                dynamic plannerExecutionResult = await new NodeService("getSavedConfigFromRemote", _nodeServices, plannerLibraryPath, (string)Data.input.Main_Heading).DoExecute();
 
                 string libraryPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.powerbiSyncLib, "index.js"));
                 var hostValue = new { Host = _configuration["JalviMexAutomate:ServiceHost"], MainHeading = Data.input.Main_Heading };
                 await new NodeService("configureInsights", _nodeServices, libraryPath, JsonConvert.SerializeObject(hostValue)).DoExecute();
                 dynamic powerbiExecutionResult = await new NodeService("GetTenantDetails", _nodeServices, libraryPath).DoExecute();
 
-                string libraryPath1 = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.yammerSyncthLib, "index.js"));
-                dynamic yammerExecutionResult = await new NodeService("getNetworksIdAndTokens", _nodeServices, libraryPath1, JsonConvert.SerializeObject(new { relevantNetworks = JObject.Parse(plannerExecutionResult)["WUNDER_SYNC"]["YAMMER"], currentNetwork = JObject.Parse(powerbiExecutionResult)["@iot.id"] })).DoExecute();
+                string yammerLibraryPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.yammerSyncthLib, "index.js"));
+                dynamic yammerExecutionResult = await new NodeService("getNetworksIdAndTokens", _nodeServices, yammerLibraryPath, JsonConvert.SerializeObject(new { relevantNetworks = JObject.Parse(plannerExecutionResult)["WUNDER_SYNC"]["YAMMER"], currentNetwork = JObject.Parse(powerbiExecutionResult)["@iot.id"] })).DoExecute();
                 return yammerExecutionResult;
             }
             else
