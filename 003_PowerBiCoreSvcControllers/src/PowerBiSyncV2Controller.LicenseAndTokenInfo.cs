@@ -179,17 +179,15 @@ namespace PowerBiCoreSvc.Controllers
                             if (onedriveToken != null)
                             {
                                 DeviceCodeResTokenWrapper onedriveAuth = JsonConvert.DeserializeObject<DeviceCodeResTokenWrapper>(onedriveToken.value);
-                                AppTokens oneDriveToken = await GetAppToken("OneDrive", onedriveAuth.refreshToken);
-                                if (oneDriveToken == null)
+                                AppTokens oneDriveAppTokens = await GetAppToken("OneDrive", onedriveAuth.refreshToken);
+                                if (oneDriveAppTokens == null)
                                 {
                                     onedriveAuth.isInvalidGrant = true;
                                     onedriveToken.value = JsonConvert.SerializeObject(onedriveAuth);
                                     await DBManagerV2.UpdateDataInTable("userId", onedriveAuth.userId, onedriveToken, _JalviMexAutomateDBSettings.OneDriveAccountTableName);
                                 }
                                 if(appToken!=null)
-                                    appToken.OneDriveApiToken = oneDriveToken?.OneDriveApiToken;
-                                else 
-                                appToken = null;
+                                    appToken.OneDriveApiToken = oneDriveAppTokens?.OneDriveApiToken;
                             }
                             else
                             {
