@@ -13,30 +13,30 @@ namespace PowerBiCoreSvc.Controllers
         string refreshToken = Data.refreshToken.ToString();
         string targetRefreshToken = Data.targetRefreshToken.ToString();
 
-        var DeviceCodeTokenManager = new DeviceCodeTokenManager (log);
+        var tokenManager = new DeviceCodeTokenManager (log);
 
-        string sourceSharepointToken = await DeviceCodeTokenManager.GetAccessTokenFromDeviceCode(
+        string sourceSharepointToken = await tokenManager.GetAccessTokenFromDeviceCode(
           refreshToken,
           _adalConfig.yammerResource,
           _adalConfig.clientId,
           _adalConfig.scopeForYammer,
           _adalConfig.authority);
 
-        string targetSharepointToken = await DeviceCodeTokenManager.GetAccessTokenFromDeviceCode(
+        string targetSharepointToken = await tokenManager.GetAccessTokenFromDeviceCode(
           targetRefreshToken,
           _adalConfig.yammerResource,
           _adalConfig.clientId,
           _adalConfig.scopeForYammer,
           _adalConfig.authority);
 
-        string sourceGraphToken = await DeviceCodeTokenManager.GetAccessTokenFromDeviceCode(
+        string sourceGraphToken = await tokenManager.GetAccessTokenFromDeviceCode(
           refreshToken,
           _adalConfig.resource,
           _adalConfig.clientId,
           _adalConfig.scopeForYammer,
           _adalConfig.authority);
 
-        string targetGraphToken = await DeviceCodeTokenManager.GetAccessTokenFromDeviceCode(
+        string targetGraphToken = await tokenManager.GetAccessTokenFromDeviceCode(
           targetRefreshToken,
           _adalConfig.resource,
           _adalConfig.clientId,
@@ -48,7 +48,7 @@ namespace PowerBiCoreSvc.Controllers
         dynamic targetSiteUrl = ApiClient.Get<dynamic>(targetGraphToken, GraphHost + "/v1.0/sites/root").webUrl.ToString();
         dynamic targetDriveUrl = ApiClient.Get<dynamic>(targetGraphToken, GraphHost + "/v1.0/me/drive").webUrl.ToString();
 
-        string sourceSiteToken = await DeviceCodeTokenManager.GetAccessTokenFromDeviceCode(
+        string sourceSiteToken = await tokenManager.GetAccessTokenFromDeviceCode(
           refreshToken,
           sourceSiteUrl,
           _adalConfig.clientId,
@@ -58,7 +58,7 @@ namespace PowerBiCoreSvc.Controllers
         dynamic driveUrlParts = sourceDriveUrl.Split('/');
         dynamic driveHostUrl = driveUrlParts[0] + "//" + driveUrlParts[2];
 
-        string sourceDriveToken = await DeviceCodeTokenManager.GetAccessTokenFromDeviceCode(
+        string sourceDriveToken = await tokenManager.GetAccessTokenFromDeviceCode(
           refreshToken,
           driveHostUrl,
           _adalConfig.clientId,
