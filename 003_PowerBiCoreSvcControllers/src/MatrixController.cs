@@ -81,7 +81,6 @@ namespace PowerBiCoreSvc.Controllers
 
                 List<Object> sortList = await MatrixSortLogic(Request.Query);
 
-                var queryParams = Request.QueryString;
                 var take = 0;
                 var skip = 0;
 
@@ -116,8 +115,7 @@ namespace PowerBiCoreSvc.Controllers
                 var indexFileName = "nodeSync.js";
                 string libPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, libKey, indexFileName));
 
-                object result = await new NodeService(actionName, _nodeServices, libPath, JsonConvert.SerializeObject(data)).DoExecute(true);
-                return result;
+                return await new NodeService(actionName, _nodeServices, libPath, JsonConvert.SerializeObject(data)).DoExecute(true);
             }
             catch (Exception ex)
             {
