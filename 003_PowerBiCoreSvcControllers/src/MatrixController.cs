@@ -292,16 +292,16 @@ namespace PowerBiCoreSvc.Controllers
         [NonAction]
         public string GetAccessToken(string authorizationHeader)
         {
-            string m_Oauth = string.Empty;
+            string token = string.Empty;
             var authHeader = authorizationHeader.Split(' ');
             // Verify Authorization header contains 'Bearer'
             // followed by the token itself.
             if (authHeader.Length == 2
                 && authHeader[0] == "Bearer")
             {
-                m_Oauth = authHeader[1];
+                token = authHeader[1];
             }
-            return m_Oauth;
+            return token;
         }
     }
 }
