@@ -125,19 +125,19 @@ namespace PowerBiCoreSvc.Controllers
             string subscriptionId = data.subscriptionId.ToString();
             string authorizationHeader = Request.Headers["Authorization"].ToArray()[0];
             string accessToken = await GetAccessToken(authorizationHeader);
-            ToDoSubscription Sub = await _subscriptionService.GetToDoSubscriptionBySubscriptionId(subscriptionId);
-            TodoSubscriptionModel sub = await _webhookManager.RenewTaskFolderWebHookAsync(_sharepointSyncInfo.OutlookUrl, subscriptionId, accessToken, _SyncManager, Sub.UserName, Sub);
+            ToDoSubscription subscription = await _subscriptionService.GetToDoSubscriptionBySubscriptionId(subscriptionId);
+            TodoSubscriptionModel sub = await _webhookManager.RenewTaskFolderWebHookAsync(_sharepointSyncInfo.OutlookUrl, subscriptionId, accessToken, _SyncManager, subscription.UserName, subscription);
 
-            if (Sub.SubscriptionId == sub.Id)
+            if (subscription.SubscriptionId == sub.Id)
             {
-                Sub.SubscriptionExpirationDateTime = sub.SubscriptionExpirationDateTime;
-                await _subscriptionService.UpdateToDoSubscription(Sub);
+                subscription.SubscriptionExpirationDateTime = sub.SubscriptionExpirationDateTime;
+                await _subscriptionService.UpdateToDoSubscription(subscription);
             }
             else
             {
-                Sub = await _subscriptionService.GetToDoSubscriptionBySubscriptionId(sub.Id);
+                subscription = await _subscriptionService.GetToDoSubscriptionBySubscriptionId(sub.Id);
             }
-            return Sub;
+            return subscription;
         }
 
         [HttpDelete]
@@ -530,9 +530,9 @@ namespace PowerBiCoreSvc.Controllers
                 TokenInfo graphToken = await _tokenManager.GetAppToken(user);
             
             TodoWebhookConfigResponse todoConfig = await _SyncManager.ConfigureTodoWebhook(graphToken.OutlookToken, userInfo.UPN);
-            var TaskFolder = todoConfig.TaskFolderSettings;
+            var taskFolderSettings = todoConfig.TaskFolderSettings;
             var taskFolder = todoConfig.TaskFolder;
-                var settings = await _SyncManager.ConfigureSpWebhook(graphToken.SpRestToken, userInfo.UPN, siteUrl, listId, mapping, TaskFolder);
+                var settings = await _SyncManager.ConfigureSpWebhook(graphToken.SpRestToken, userInfo.UPN, siteUrl, listId, mapping, taskFolderSettings);
                 var mappingProperty = new { SingleValueExtendedProperties = new List<ExtendedProperty>() };
                 mappingProperty.SingleValueExtendedProperties.Add(new ExtendedProperty { PropertyId = "String {66f5a359-4659-4830-9070-00047ec6ac6e} Name Setting", Value = JsonConvert.SerializeObject(settings) });
                 await _webhookManager.UpdateOutlookTaskFolderSettings(graphToken.OutlookToken, _sharepointSyncInfo.OutlookUrl, taskFolder.Id, mappingProperty);
