@@ -177,11 +177,11 @@ namespace PowerBiCoreSvc.Controllers
             AuthResult result =      await _tokenManager.GetRefreshToken(token, _sharepointSyncInfo.GraphResource, _sharepointSyncInfo.ClientId, _sharepointSyncInfo.ClientSecret);
             UserTokenEntity userEntity = new UserTokenEntity();
             userEntity.UserName = userInfo.UserName;
-            userEntity.UPN = userInfo.UPN.ToLower().ToString();
+            userEntity.UPN = userInfo.UPN.ToLower();
             userEntity.TenantId = userInfo.TenantId.ToString();
             userEntity.ObjectId = userInfo.ObjectId.ToString();
             userEntity.RefreshToken = result.refresh_token;
-            var user = await _tableStorageService.GetUserInfoFromTableStorage(userInfo.UPN.ToLower().ToString());
+            var user = await _tableStorageService.GetUserInfoFromTableStorage(userInfo.UPN.ToLower());
             
             if(user == null)
             {
@@ -675,7 +675,7 @@ namespace PowerBiCoreSvc.Controllers
             {
                 return Unauthorized();
             }
-            UserCollection user = await _subscriptionService.GetUserInfobyUserName(userId.ToString().ToLower());
+            UserCollection user = await _subscriptionService.GetUserInfobyUserName(userId.ToLower());
             TokenInfo data = await _tokenManager.GetAppTokenTest(user);
             return data;
         }
