@@ -571,15 +571,13 @@ namespace PowerBiCoreSvc.Controllers
         [HttpGet]
         public async Task<RunningKeyEntity> GetRunStatusforKey([FromQuery]string key)
         {
-            RunningKeyEntity user = await _tableStorageService.GetRunningKeyFromTableStorage(key);
-            return user;
+            return await _tableStorageService.GetRunningKeyFromTableStorage(key);
         }
 
         [HttpPost]
         public async Task<RunningKeyEntity> CreateRunStatus([FromBody]RunningKeyEntity data)
         {
-            RunningKeyEntity info = await _tableStorageService.CreateOrUpdateRunningKeyInTableStorage(data);
-            return info;
+            return await _tableStorageService.CreateOrUpdateRunningKeyInTableStorage(data);
         }
 
         [HttpPatch]
