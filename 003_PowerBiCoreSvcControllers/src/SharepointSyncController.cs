@@ -534,7 +534,7 @@ namespace PowerBiCoreSvc.Controllers
             var taskFolder = todoConfig.TaskFolder;
                 var settings = await _SyncManager.ConfigureSpWebhook(graphToken.SpRestToken, userInfo.UPN, siteUrl, listId, mapping, taskFolderSettings);
                 var mappingProperty = new { SingleValueExtendedProperties = new List<ExtendedProperty>() };
-                mappingProperty.SingleValueExtendedProperties.Add(new ExtendedProperty { PropertyId = "String {66f5a359-4659-4830-9070-00047ec6ac6e} Name Setting", Value = JsonConvert.SerializeObject(settings) });
+                mappingProperty.SingleValueExtendedProperties.Add(new ExtendedProperty { PropertyId = SyncManager.SettingProperty, Value = JsonConvert.SerializeObject(settings) });
                 await _webhookManager.UpdateOutlookTaskFolderSettings(graphToken.OutlookToken, _sharepointSyncInfo.OutlookUrl, taskFolder.Id, mappingProperty);
             return Ok();
             }

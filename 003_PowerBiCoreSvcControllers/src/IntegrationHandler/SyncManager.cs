@@ -25,7 +25,7 @@ namespace PowerBiCoreSvc.Controllers.IntegrationHandler
         /// <summary>
         /// The task folder's extended property that holds the settings of the lists synced to it.
         /// </summary>
-        private const string SettingProperty = "String {66f5a359-4659-4830-9070-00047ec6ac6e} Name Setting";
+        public const string SettingProperty = "String {66f5a359-4659-4830-9070-00047ec6ac6e} Name Setting";
 
         public SyncManager(ConfigPath configPath, SharepointSyncInfo sharepointSyncInfo, SubscriptionService subscriptionService)
         {
