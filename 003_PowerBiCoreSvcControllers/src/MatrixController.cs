@@ -81,7 +81,6 @@ namespace PowerBiCoreSvc.Controllers
 
                 List<Object> sortList = await MatrixSortLogic(Request.Query);
 
-                var queryParams = Request.QueryString;
                 var take = 0;
                 var skip = 0;
 
@@ -116,8 +115,7 @@ namespace PowerBiCoreSvc.Controllers
                 var indexFileName = "nodeSync.js";
                 string libPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, libKey, indexFileName));
 
-                object result = await new NodeService(actionName, _nodeServices, libPath, JsonConvert.SerializeObject(data)).DoExecute(true);
-                return result;
+                return await new NodeService(actionName, _nodeServices, libPath, JsonConvert.SerializeObject(data)).DoExecute(true);
             }
             catch (Exception ex)
             {
@@ -294,16 +292,16 @@ namespace PowerBiCoreSvc.Controllers
         [NonAction]
         public string GetAccessToken(string authorizationHeader)
         {
-            string m_Oauth = string.Empty;
+            string token = string.Empty;
             var authHeader = authorizationHeader.Split(' ');
             // Verify Authorization header contains 'Bearer'
             // followed by the token itself.
             if (authHeader.Length == 2
                 && authHeader[0] == "Bearer")
             {
-                m_Oauth = authHeader[1];
+                token = authHeader[1];
             }
-            return m_Oauth;
+            return token;
         }
     }
 }

@@ -125,19 +125,19 @@ namespace PowerBiCoreSvc.Controllers
             string subscriptionId = data.subscriptionId.ToString();
             string authorizationHeader = Request.Headers["Authorization"].ToArray()[0];
             string accessToken = await GetAccessToken(authorizationHeader);
-            ToDoSubscription Sub = await _subscriptionService.GetToDoSubscriptionBySubscriptionId(subscriptionId);
-            TodoSubscriptionModel sub = await _webhookManager.RenewTaskFolderWebHookAsync(_sharepointSyncInfo.OutlookUrl, subscriptionId, accessToken, _SyncManager, Sub.UserName, Sub);
+            ToDoSubscription subscription = await _subscriptionService.GetToDoSubscriptionBySubscriptionId(subscriptionId);
+            TodoSubscriptionModel sub = await _webhookManager.RenewTaskFolderWebHookAsync(_sharepointSyncInfo.OutlookUrl, subscriptionId, accessToken, _SyncManager, subscription.UserName, subscription);
 
-            if (Sub.SubscriptionId == sub.Id)
+            if (subscription.SubscriptionId == sub.Id)
             {
-                Sub.SubscriptionExpirationDateTime = sub.SubscriptionExpirationDateTime;
-                await _subscriptionService.UpdateToDoSubscription(Sub);
+                subscription.SubscriptionExpirationDateTime = sub.SubscriptionExpirationDateTime;
+                await _subscriptionService.UpdateToDoSubscription(subscription);
             }
             else
             {
-                Sub = await _subscriptionService.GetToDoSubscriptionBySubscriptionId(sub.Id);
+                subscription = await _subscriptionService.GetToDoSubscriptionBySubscriptionId(sub.Id);
             }
-            return Sub;
+            return subscription;
         }
 
         [HttpDelete]
@@ -177,11 +177,11 @@ namespace PowerBiCoreSvc.Controllers
             AuthResult result =      await _tokenManager.GetRefreshToken(token, _sharepointSyncInfo.GraphResource, _sharepointSyncInfo.ClientId, _sharepointSyncInfo.ClientSecret);
             UserTokenEntity userEntity = new UserTokenEntity();
             userEntity.UserName = userInfo.UserName;
-            userEntity.UPN = userInfo.UPN.ToLower().ToString();
+            userEntity.UPN = userInfo.UPN.ToLower();
             userEntity.TenantId = userInfo.TenantId.ToString();
             userEntity.ObjectId = userInfo.ObjectId.ToString();
             userEntity.RefreshToken = result.refresh_token;
-            var user = await _tableStorageService.GetUserInfoFromTableStorage(userInfo.UPN.ToLower().ToString());
+            var user = await _tableStorageService.GetUserInfoFromTableStorage(userInfo.UPN.ToLower());
             
             if(user == null)
             {
@@ -530,11 +530,11 @@ namespace PowerBiCoreSvc.Controllers
                 TokenInfo graphToken = await _tokenManager.GetAppToken(user);
             
             TodoWebhookConfigResponse todoConfig = await _SyncManager.ConfigureTodoWebhook(graphToken.OutlookToken, userInfo.UPN);
-            var TaskFolder = todoConfig.TaskFolderSettings;
+            var taskFolderSettings = todoConfig.TaskFolderSettings;
             var taskFolder = todoConfig.TaskFolder;
-                var settings = await _SyncManager.ConfigureSpWebhook(graphToken.SpRestToken, userInfo.UPN, siteUrl, listId, mapping, TaskFolder);
+                var settings = await _SyncManager.ConfigureSpWebhook(graphToken.SpRestToken, userInfo.UPN, siteUrl, listId, mapping, taskFolderSettings);
                 var mappingProperty = new { SingleValueExtendedProperties = new List<ExtendedProperty>() };
-                mappingProperty.SingleValueExtendedProperties.Add(new ExtendedProperty { PropertyId = "String {66f5a359-4659-4830-9070-00047ec6ac6e} Name Setting", Value = JsonConvert.SerializeObject(settings) });
+                mappingProperty.SingleValueExtendedProperties.Add(new ExtendedProperty { PropertyId = SyncManager.SettingProperty, Value = JsonConvert.SerializeObject(settings) });
                 await _webhookManager.UpdateOutlookTaskFolderSettings(graphToken.OutlookToken, _sharepointSyncInfo.OutlookUrl, taskFolder.Id, mappingProperty);
             return Ok();
             }
@@ -571,15 +571,13 @@ namespace PowerBiCoreSvc.Controllers
         [HttpGet]
         public async Task<RunningKeyEntity> GetRunStatusforKey([FromQuery]string key)
         {
-            RunningKeyEntity user = await _tableStorageService.GetRunningKeyFromTableStorage(key);
-            return user;
+            return await _tableStorageService.GetRunningKeyFromTableStorage(key);
         }
 
         [HttpPost]
         public async Task<RunningKeyEntity> CreateRunStatus([FromBody]RunningKeyEntity data)
         {
-            RunningKeyEntity info = await _tableStorageService.CreateOrUpdateRunningKeyInTableStorage(data);
-            return info;
+            return await _tableStorageService.CreateOrUpdateRunningKeyInTableStorage(data);
         }
 
         [HttpPatch]
@@ -675,7 +673,7 @@ namespace PowerBiCoreSvc.Controllers
             {
                 return Unauthorized();
             }
-            UserCollection user = await _subscriptionService.GetUserInfobyUserName(userId.ToString().ToLower());
+            UserCollection user = await _subscriptionService.GetUserInfobyUserName(userId.ToLower());
             TokenInfo data = await _tokenManager.GetAppTokenTest(user);
             return data;
         }
