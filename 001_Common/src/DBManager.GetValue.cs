@@ -33,7 +33,7 @@ namespace Common
             }
             catch (Exception exc)
             {
-                Log.Error("GetValue", exc);
+                _logger.Error("GetValue", exc);
             }
 
             value = "'" + value + "'";

@@ -20,7 +20,7 @@ namespace Common
         {
             try
             {
-                logger.Info("Update SP data in table");
+                _logger.Info("Update SP data in table");
                 ConfigDetails configDetailsDbObject = JsonConvert.DeserializeObject<ConfigDetails>(File.ReadAllText(Path.GetFullPath(_nodeConfig.ConfigFilePath)));
                 List<ColumnSettings> indexedCols = new List<ColumnSettings>();
 
@@ -83,12 +83,12 @@ namespace Common
                 var updateQuery = "UPDATE " + tableName + " SET " + parms + " WHERE " + where;
                 await RunQuery(updateQuery, DbPath);
 
-                logger.Info("Data updated in table");
+                _logger.Info("Data updated in table");
 
             }
             catch (Exception e)
             {
-                logger.Error("Error in update sp data in table  " + tableName + e);
+                _logger.Error("Error in update sp data in table  " + tableName + e);
                 throw e;
             }
         }

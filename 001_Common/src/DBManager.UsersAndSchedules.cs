@@ -24,8 +24,6 @@ namespace Common
         protected static MailBoxMigrationSettings _mailBoxMigrationSettings;
         protected static SharepointMigrationSettings _sharepointMigrationSettings;
         protected static readonly ILog _logger = LogManager.GetLogger(typeof(DBManager));
-        protected static ILog logger => _logger;
-        protected static ILog Log => _logger;
 
         public string DBPath => _sqlSettings.DBPath;
 
