@@ -38,9 +38,7 @@ namespace Common
                         dynamic value;
                         if (d.ColumnName == "Details")
                         {
-                            {
-                                value = JsonConvert.SerializeObject(data);
-                            }
+                            value = JsonConvert.SerializeObject(data);
                         }
                         else
                         {
@@ -59,21 +57,19 @@ namespace Common
                 {
                     if (d.ColumnName != "ActionTime")
                     {
-                        dynamic value1;
+                        dynamic keyValue;
                         if (d.ColumnName == "Details")
                         {
-                            {
-                                value1 = JsonConvert.SerializeObject(data);
-                            }
+                            keyValue = JsonConvert.SerializeObject(data);
                         }
                         else
                         {
-                            value1 = data.GetType().GetProperty(d.ColumnName).GetValue(data);
+                            keyValue = data.GetType().GetProperty(d.ColumnName).GetValue(data);
                         }
-                        if (value1 != null)
+                        if (keyValue != null)
                         {
-                            value1 = await GetValue(value1);
-                            lstKeys.Add(d.ColumnName + "= " + value1);
+                            keyValue = await GetValue(keyValue);
+                            lstKeys.Add(d.ColumnName + "= " + keyValue);
                         }
                     }
                 }
