@@ -35,9 +35,7 @@ namespace Common
                         {
                             for (int i = 0; i < scripts.Count; i++)
                             {
-                                string query = scripts[i].Scripts;
-
-                                await DBManager.RunQuery(query, this.DBPath);
+                                await DBManager.RunQuery(scripts[i].Scripts, this.DBPath);
                                 await Task.Yield();
                             }
                         }
@@ -59,7 +57,6 @@ namespace Common
         /// <returns></returns>
         public async Task ExecuteInsertRow(string tableName, dynamic RowValues, string dbPath)
         {
-            string query = string.Empty;
             try
             {
                 ConfigDetails config = JsonConvert.DeserializeObject<ConfigDetails>(File.ReadAllText(Path.GetFullPath(DBManager._nodeConfig.ConfigFilePath)));
@@ -193,7 +190,7 @@ namespace Common
                 settingsData = JsonConvert.DeserializeObject<List<ColumnSettings>>(columns);
                 string setValues = await this.SetValues(settingsData, Data);
                 string condition = Data.Filter;
-                await RunQuery(string.Concat((string.Concat("UPDATE ", tableName, " SET ", setValues)), condition), dbPath);
+                await RunQuery(string.Concat("UPDATE ", tableName, " SET ", setValues, condition), dbPath);
             }
             catch(Exception ex)
             {
