@@ -30,15 +30,15 @@ namespace Common.CSharpTimer
         /// </summary>
         public static System.Threading.Timer stateTimer;
       
-        public readonly int _SchdeuleAllowed;
+        public readonly int _SchedulesAllowed;
 
-        public CSharpTimer(INodeJSService nodeService ,NodeConfig nodeConfig, string AppName,string W365Enabled, int SchdeuleAllowed)
+        public CSharpTimer(INodeJSService nodeService ,NodeConfig nodeConfig, string AppName,string W365Enabled, int schedulesAllowed)
         {
             _nodeConfig = nodeConfig;
             _AppName = AppName;
             _VelsatoEnabled = W365Enabled;
             _nodeServices = nodeService;
-            _SchdeuleAllowed = SchdeuleAllowed;
+            _SchedulesAllowed = schedulesAllowed;
         }
 
         public async void InitiateTimer() {
@@ -54,7 +54,6 @@ namespace Common.CSharpTimer
         /// <param name="stateInfo"></param>
         public async void GetScheduleStatus(Object stateInfo) {
             System.Console.WriteLine("test");
-            AutoResetEvent autoEvent = (AutoResetEvent)stateInfo;
             JObject RunningSchedules = new JObject();
 
             try
@@ -62,16 +61,16 @@ namespace Common.CSharpTimer
                 //Getting Running Schedules in W365.
                 if (_VelsatoEnabled != null && _VelsatoEnabled == "true")
                 {
-                    string VelsatoLibaryPath = System.IO.Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.powerbiSyncLib, "index.js"));
-                    NodeService nodeCallClose = new NodeService("GetScheduleStatus", _nodeServices, VelsatoLibaryPath);
-                    dynamic W365CallResult = await nodeCallClose.DoExecute();
+                    string VelsatoLibraryPath = System.IO.Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.powerbiSyncLib, "index.js"));
+                    NodeService velsatoNodeCall = new NodeService("GetScheduleStatus", _nodeServices, VelsatoLibraryPath);
+                    dynamic W365CallResult = await velsatoNodeCall.DoExecute();
                     RunningSchedules = JsonConvert.DeserializeObject<JObject>(W365CallResult);
                 }
 
                 //Getting Running Schedules in Reports.
-                string ReportsLibaryPath = System.IO.Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.plannerSyncLib, "nodeSync.js"));
-                NodeService nodeCallInstant = new NodeService("GetScheduleStatus", _nodeServices, ReportsLibaryPath);
-                dynamic ReportsCallResult = await nodeCallInstant.DoExecute();
+                string ReportsLibraryPath = System.IO.Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.plannerSyncLib, "nodeSync.js"));
+                NodeService reportsNodeCall = new NodeService("GetScheduleStatus", _nodeServices, ReportsLibraryPath);
+                dynamic ReportsCallResult = await reportsNodeCall.DoExecute();
                 JObject ReportScheduleStatus = JsonConvert.DeserializeObject<JObject>(ReportsCallResult);
 
                 // Count is the number of distinct top-level keys, so a key present in both results is
@@ -87,9 +86,9 @@ namespace Common.CSharpTimer
             log.Info("Running Schedules Count - " + RunningSchedules.Count);
             log.Info("Queued Schedules Count - " + NodeService.NodeQueuedCall.Count);
 
-            if (RunningSchedules.Count < _SchdeuleAllowed && NodeService.NodeQueuedCall.Count > 0) {
+            if (RunningSchedules.Count < _SchedulesAllowed && NodeService.NodeQueuedCall.Count > 0) {
                 // For example, 5 allowed, 3 running and 1 queued gives 2, capped below to 1.
-                int noOfIteration = _SchdeuleAllowed - RunningSchedules.Count;
+                int noOfIteration = _SchedulesAllowed - RunningSchedules.Count;
 
                 if (noOfIteration > NodeService.NodeQueuedCall.Count)
                 {
