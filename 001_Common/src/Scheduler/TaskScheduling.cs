@@ -24,7 +24,7 @@ namespace Common.Scheduler
         private readonly NodeConfig _nodeConfig;
         private readonly CommonDBSettings _sqlSettings;
         private string _clientId;
-        private string _serviceHosst;
+        private string _serviceHost;
         private readonly Service.SubscriptionService subscriptionService;
         private readonly IConfiguration _configuration;
         private readonly ILog _log;
@@ -61,12 +61,12 @@ namespace Common.Scheduler
                 // Non-empty values on the schedule override the configured defaults.
                 if (!string.IsNullOrEmpty(Schedule.LibraryKey))
                 {
-                    libraryKey = Schedule.LibraryKey.ToString();
+                    libraryKey = Schedule.LibraryKey;
                 }
 
                 if (!string.IsNullOrEmpty(Schedule.IndexFileName))
                 {
-                    indexFileName = Schedule.IndexFileName.ToString();
+                    indexFileName = Schedule.IndexFileName;
                 }
 
                 // LibraryPath is a format string with {0} as the library key and {1} as the index
@@ -81,7 +81,7 @@ namespace Common.Scheduler
                     // underscore is dropped.
                     var action = Schedule.ActionName.Split('_');
                     var applicationType = action[0];
-                    var actionName = action[1]; ;
+                    var actionName = action[1];
                     // Claims are read from a per-type file, e.g.
                     // ./Resources/FsAuditAppClaims.json, so this is set before the lookup below.
                     RoleManager.claimFilePath = "./Resources/" + applicationType + "AppClaims.json";
