@@ -39,17 +39,17 @@ namespace Common.Service
         {
             try
             {
-                UserTokenEntity runKeyEntity = new UserTokenEntity();
+                UserTokenEntity userEntity = new UserTokenEntity();
                 var IsExists = await GingerTable.IsExists<UserTokenEntity>("UserTokenEntity", "UserTokenEntity", username);
                 if (IsExists)
                 {
-                    runKeyEntity = await GingerTable.Get<UserTokenEntity>("UserTokenEntity", "UserTokenEntity", username);
+                    userEntity = await GingerTable.Get<UserTokenEntity>("UserTokenEntity", "UserTokenEntity", username);
                 }
                 else
                 {
-                    runKeyEntity = null;
+                    userEntity = null;
                 }
-                return runKeyEntity;
+                return userEntity;
             }
             catch (Exception ex)
             {
@@ -69,12 +69,12 @@ namespace Common.Service
             }
         }
 
-        public async Task<RunningKeyEntity> CreateOrUpdateRunningKeyInTableStorage(RunningKeyEntity RunningKeyEntity)
+        public async Task<RunningKeyEntity> CreateOrUpdateRunningKeyInTableStorage(RunningKeyEntity entity)
         {
             try
             {
-                RunningKeyEntity.LastUpdatedTime = DateTime.Now.ToString("o");
-                RunningKeyEntity keyInfo = RunningKeyEntity.Create(RunningKeyEntity);
+                entity.LastUpdatedTime = DateTime.Now.ToString("o");
+                RunningKeyEntity keyInfo = RunningKeyEntity.Create(entity);
                 await GingerTableExtension.InsertOrMerge(keyInfo, "RunningKeyEntity");
                 return keyInfo;
             }
@@ -122,12 +122,12 @@ namespace Common.Service
             var runningKeyEntity = await GetRunningKeyFromTableStorage(key);
             if (runningKeyEntity == null)
             {
-                RunningKeyEntity RunningKeyEntity = new RunningKeyEntity();
-                RunningKeyEntity.Key = key;
-                RunningKeyEntity.Status = Constant.RunStatus;
-                RunningKeyEntity.Type = type;
-                RunningKeyEntity = await CreateOrUpdateRunningKeyInTableStorage(RunningKeyEntity);
-                return RunningKeyEntity != null;
+                RunningKeyEntity newEntity = new RunningKeyEntity();
+                newEntity.Key = key;
+                newEntity.Status = Constant.RunStatus;
+                newEntity.Type = type;
+                newEntity = await CreateOrUpdateRunningKeyInTableStorage(newEntity);
+                return newEntity != null;
             }
             else
             {
