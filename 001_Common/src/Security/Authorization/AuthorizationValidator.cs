@@ -76,13 +76,13 @@ namespace Common.Security.Authorization
             var UserPrincipal = principal.FindFirstValue(string.Join("_", argumentsNameList));
             if (!string.IsNullOrEmpty(UserPrincipal) && UserPrincipal != "*")
             {
-                principaldata = DecryptArgValues(argumentsNameList, UserPrincipal);
+                principaldata = SplitArgValues(argumentsNameList, UserPrincipal);
             }
 
             return principaldata;
         }
 
-        static Dictionary<string, string> DecryptArgValues(List<string> argumentsNameList, string UserPrincipal)
+        static Dictionary<string, string> SplitArgValues(List<string> argumentsNameList, string UserPrincipal)
         {
             
             var UserPrincipalData = UserPrincipal.Split('_');
