@@ -14,8 +14,8 @@ namespace Common.Security.Authentication.Token
     public static class TokenManager
     {
         public static CustomToken GetToken(string tenantId,string userId, DateTime? expires, TokenAuthOptions tokenOptions, 
-                                            string tableName, string userName, NodeConfig _nodeConfig,
-                                           CommonDBSettings _SqlSettings,bool isAddscopeAction= false)
+                                            string tableName, string userName, NodeConfig nodeConfig,
+                                           CommonDBSettings sqlSettings,bool isAddscopeAction= false)
         {
             List<Claim> claims = new List<Claim>();
             string resultRole = string.Empty;
@@ -50,7 +50,7 @@ namespace Common.Security.Authentication.Token
                     UserPermissions = permissionCollection,
                     UserRole = resultRole
                 };
-                var dbManager = new DBManager(_SqlSettings, _nodeConfig, null, null, null);
+                var dbManager = new DBManager(sqlSettings, nodeConfig, null, null, null);
                 user = dbManager.AddUser(user);
             }
             claims.Add(new Claim(ClaimTypes.Role, resultRole));
