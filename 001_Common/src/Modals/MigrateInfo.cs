@@ -69,11 +69,7 @@ namespace Common.Modals
         private bool _isAllLists;
         private string _sourceTokenKey;
         private string _targetTokenKey;
-        /// <summary>
-        /// This field is the only storage behind MigrateExternalUser. The property and the field
-        /// differ in spelling, so a search for one name will not find the other.
-        /// </summary>
-        private bool _mugrateExternalUser;
+        private bool _migrateExternalUser;
         private string _targetSiteType;
         /// <summary>
         /// Reads as 0 when never set, and any int, including a negative one, is accepted because
@@ -233,10 +229,9 @@ namespace Common.Modals
         /// </summary>
         public string TargetTokenKey { get => _targetTokenKey; set => _targetTokenKey = value; }
         /// <summary>
-        /// Reads as false unless set. Its backing field is _mugrateExternalUser, so code that works
-        /// on the field must use that spelling.
+        /// Reads as false unless set.
         /// </summary>
-        public bool MigrateExternalUser { get => _mugrateExternalUser; set => _mugrateExternalUser = value; }
+        public bool MigrateExternalUser { get => _migrateExternalUser; set => _migrateExternalUser = value; }
         /// <summary>
         /// Target site type i.e., TeamSite or CommunictionsSite
         /// </summary>
