@@ -6,21 +6,21 @@ namespace Common.Modals
     /// </summary>
     public class ConfigPath
     {
-        private string _tokenJsonP;
+        private string _tokenJsonPath;
 
-        private string _subscriptionInfoP;
+        private string _subscriptionInfoPath;
 
         public string TokenJSONPath
         {
-               get { return _tokenJsonP; }
-               set { _tokenJsonP = value; }
+               get { return _tokenJsonPath; }
+               set { _tokenJsonPath = value; }
 
         }
 
         public string SubscriptionInfoPath
         {
-               get { return _subscriptionInfoP; }
-               set { _subscriptionInfoP = value; }
+               get { return _subscriptionInfoPath; }
+               set { _subscriptionInfoPath = value; }
 
         }
 
