@@ -63,7 +63,7 @@ namespace Common
         {
             // Only a value of exactly "*" counts as full access; "*,Read" does not.
             var roleNames = ((Dictionary<string, string>)((dynamic)ReadClaimFile()).Roles.ToObject<Dictionary<string, string>>())
-                .Where(x => x.Value == "*").ToList().Select(x => x.Key).ToList();
+                .Where(x => x.Value == "*").Select(x => x.Key).ToList();
             if (!roleNames.IsCountNotZero())
             {
                 throw new InvalidOperationException("Full access role does not defined in Config file");
@@ -90,7 +90,7 @@ namespace Common
                         var actionClaim = GetActionClaim(action);
                         if (actionClaim != null && actionClaim.Arguments != null)
                         {
-                            actionInfo.Args = GetActionClaim(action).Arguments.Keys.ToList();
+                            actionInfo.Args = actionClaim.Arguments.Keys.ToList();
                         }
                     }
                     roleInfo.Actions.Add(actionInfo);
