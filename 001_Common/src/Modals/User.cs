@@ -103,7 +103,9 @@ namespace Common.Modals
         /// <summary>
         /// 动作名称
         /// </summary>
-        public string ActionName { get => _actionName; set => _actionName = value; }public ActionInfo()
+        public string ActionName { get => _actionName; set => _actionName = value; }
+
+        public ActionInfo()
         {
             // Args starts empty for the same reason; the setter can still set it to null.
             this.Args = new List<string>();
