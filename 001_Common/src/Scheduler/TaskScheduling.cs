@@ -90,14 +90,14 @@ namespace Common.Scheduler
                     // With no command, the empty-string result is saved as the status.
                     if (!String.IsNullOrEmpty(taskToBeExecuted.Command))
                     {
-                        string path = null;
+                        string command = null;
                         // Swaps the placeholder for the configured DLL path; any type other than
                         // FsAudit or LogonAudit is run as an AD audit.
-                        if (applicationType == "FsAudit") { path = taskToBeExecuted.Command.Replace("[~EXECUTINGDIR]/FsAuditor.dll", _configuration["GingerExAuditor:FsAuditDllPath"]); }
+                        if (applicationType == "FsAudit") { command = taskToBeExecuted.Command.Replace("[~EXECUTINGDIR]/FsAuditor.dll", _configuration["GingerExAuditor:FsAuditDllPath"]); }
                         else if (applicationType == "LogonAudit") 
-                        { path = taskToBeExecuted.Command.Replace("[~EXECUTINGDIR]/LogonAuditor.dll", _configuration["GingerExAuditor:LogonAuditDllPath"]); }
-                        else { path = taskToBeExecuted.Command.Replace("[~EXECUTINGDIR]/AdAuditor.dll", _configuration["GingerExAuditor:AdAuditDllPath"]); }
-                        var powerShellExecutor = new GingerExAuditEngine.PowerShellExecutor(path, Schedule.Input, "");
+                        { command = taskToBeExecuted.Command.Replace("[~EXECUTINGDIR]/LogonAuditor.dll", _configuration["GingerExAuditor:LogonAuditDllPath"]); }
+                        else { command = taskToBeExecuted.Command.Replace("[~EXECUTINGDIR]/AdAuditor.dll", _configuration["GingerExAuditor:AdAuditDllPath"]); }
+                        var powerShellExecutor = new GingerExAuditEngine.PowerShellExecutor(command, Schedule.Input, "");
                         result = powerShellExecutor.DoExecute();
                     }
 
