@@ -19,9 +19,9 @@ namespace Common.Security.Authentication.Token
         {
             List<Claim> claims = new List<Claim>();
             string resultRole = string.Empty;
-            var database = DBManager.GetAllDataFromUserTableDB(tableName);
-            if (database != null && database.Count>0 && !isAddscopeAction) {
-                User user = database.Find(x => x.UserId == userId);
+            var users = DBManager.GetAllDataFromUserTableDB(tableName);
+            if (users != null && users.Count>0 && !isAddscopeAction) {
+                User user = users.Find(x => x.UserId == userId);
                 if (user != null)
                 {
                     resultRole = user.UserRole;
