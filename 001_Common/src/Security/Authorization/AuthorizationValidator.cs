@@ -73,23 +73,23 @@ namespace Common.Security.Authorization
         static Dictionary<string,string > ReadPrincipalData(ClaimsPrincipal principal, List<string> argumentsNameList)
         {
             var principaldata = new Dictionary<string, string>();
-            var UserPrincipal = principal.FindFirstValue(string.Join("_", argumentsNameList));
-            if (!string.IsNullOrEmpty(UserPrincipal) && UserPrincipal != "*")
+            var claimValue = principal.FindFirstValue(string.Join("_", argumentsNameList));
+            if (!string.IsNullOrEmpty(claimValue) && claimValue != "*")
             {
-                principaldata = SplitArgValues(argumentsNameList, UserPrincipal);
+                principaldata = SplitArgValues(argumentsNameList, claimValue);
             }
 
             return principaldata;
         }
 
-        static Dictionary<string, string> SplitArgValues(List<string> argumentsNameList, string UserPrincipal)
+        static Dictionary<string, string> SplitArgValues(List<string> argumentsNameList, string claimValue)
         {
             
-            var UserPrincipalData = UserPrincipal.Split('_');
+            var argValues = claimValue.Split('_');
             var argsDic = new Dictionary<string, string>();
             for (int i = 0; i < argumentsNameList.Count; i++)
             {
-                argsDic.Add(argumentsNameList[i], UserPrincipalData[i]);
+                argsDic.Add(argumentsNameList[i], argValues[i]);
             }
             return argsDic;
         }
