@@ -43,7 +43,7 @@ namespace Common.Modals
 
         public static string plannerSyncLib = "PlannerSync";
 
-        public static string yammerSyncthLib = "YammerMigration";
+        public static string yammerSyncLib = "YammerMigration";
 
         #region 设置界面
         //设置界面节点Title值

@@ -82,7 +82,7 @@ namespace PowerBiCoreSvc.Controllers
                 await new NodeService("configureInsights", _nodeServices, libraryPath, JsonConvert.SerializeObject(hostValue)).DoExecute();
                 dynamic powerbiExecutionResult = await new NodeService("GetTenantDetails", _nodeServices, libraryPath).DoExecute();
 
-                string yammerLibraryPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.yammerSyncthLib, "index.js"));
+                string yammerLibraryPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, Constant.yammerSyncLib, "index.js"));
                 dynamic yammerExecutionResult = await new NodeService("getNetworksIdAndTokens", _nodeServices, yammerLibraryPath, JsonConvert.SerializeObject(new { relevantNetworks = JObject.Parse(plannerExecutionResult)["WUNDER_SYNC"]["YAMMER"], currentNetwork = JObject.Parse(powerbiExecutionResult)["@iot.id"] })).DoExecute();
                 return yammerExecutionResult;
             }
