@@ -574,10 +574,10 @@ namespace SharepointMigration
             {
                 List<CommandParameter> parameters = new List<CommandParameter>();
                 parameters.Add(new CommandParameter("ServerRelativePageUrl", ServerRelativePageUrl));
-                Collection<PSObject> getwpPnPWebpart = ExecuteCommandParameters("Get-PnPWebPart", parameters);
-                if (getwpPnPWebpart != null && getwpPnPWebpart.Count > 0)
+                Collection<PSObject> webParts = ExecuteCommandParameters("Get-PnPWebPart", parameters);
+                if (webParts != null && webParts.Count > 0)
                 {
-                    return getwpPnPWebpart;
+                    return webParts;
                 }
                 return null;
             }
