@@ -92,8 +92,7 @@ namespace SharepointMigration
         {
             try
             {
-                PSCredential psCredential = new PSCredential(userName, password);
-                return psCredential;
+                return new PSCredential(userName, password);
             }
             catch (Exception ex)
             {
@@ -212,9 +211,7 @@ namespace SharepointMigration
         /// </summary>
         public Collection<PSObject> getPnPProperty(ListItem listItem)
         {
-            ListItem listItem1 = listItem;
-            string AttachmentFiles = "AttachmentFiles";
-            return ExecuteCommand("Get-PnPProperty", new CommandParameter("ClientObject", listItem1), new CommandParameter("Property", AttachmentFiles));
+            return ExecuteCommand("Get-PnPProperty", new CommandParameter("ClientObject", listItem), new CommandParameter("Property", "AttachmentFiles"));
         }
 
         /// <summary>
@@ -229,7 +226,7 @@ namespace SharepointMigration
             AttachmentCreationInformation attachment = new AttachmentCreationInformation();
             attachment.FileName = originalFileName;
             attachment.ContentStream = fileStream;
-            ((dynamic)listitem).AttachmentFiles.Add(attachment);
+            listitem.AttachmentFiles.Add(attachment);
             ExecuteCommand("Invoke-PnPQuery");
         }
 
@@ -357,8 +354,7 @@ namespace SharepointMigration
                     }
                 }
                 pipeline.Commands.Add(command);                    
-                Collection<PSObject> returnValue = pipeline.Invoke();
-                return returnValue;
+                return pipeline.Invoke();
             }
             catch (Exception)
             {
@@ -386,8 +382,7 @@ namespace SharepointMigration
                     }
                 }
                 pipeline.Commands.Add(command);
-                var returnValue = pipeline.Invoke();
-                return returnValue;
+                return pipeline.Invoke();
             }
             catch (Exception)
             {
@@ -430,8 +425,7 @@ namespace SharepointMigration
             try
             {
                 PowerShell power = PowerShell.Create();
-                var powerShellScript = power.AddScript(script).Invoke();
-                return powerShellScript;
+                return power.AddScript(script).Invoke();
                 
                 
             }
@@ -872,8 +866,7 @@ namespace SharepointMigration
         {
             try
             {
-                Collection<PSObject> result = new Collection<PSObject>();
-                result = ExecuteCommand("Set-PnPListItem", new CommandParameter("List", list), new CommandParameter("Identity", itemId), new CommandParameter("Value", value));
+                ExecuteCommand("Set-PnPListItem", new CommandParameter("List", list), new CommandParameter("Identity", itemId), new CommandParameter("Value", value));
             }
             catch (Exception ex)
             {
@@ -883,8 +876,7 @@ namespace SharepointMigration
         }
         public dynamic InvokePnPQuery()
         {
-            var script = string.Format("Invoke-PnPQuery");
-            return ExecuteScript(script);
+            return ExecuteScript("Invoke-PnPQuery");
         }
 
         /// <summary>
@@ -969,7 +961,7 @@ namespace SharepointMigration
         {
             try
             {
-                var powerShellScript = ExecuteCommand("Invoke-PnPBatch", new CommandParameter("Batch", Batch));
+                ExecuteCommand("Invoke-PnPBatch", new CommandParameter("Batch", Batch));
             }
             catch(Exception ex)
             {
@@ -982,7 +974,7 @@ namespace SharepointMigration
         {
             try
             {
-                var value = ExecuteCommand("Register-PnPAppCatalogSite", new CommandParameter("Url", AppCatalogUrl), new CommandParameter("Owner", Owner), new CommandParameter("TimeZoneId", TimeZoneId));
+                ExecuteCommand("Register-PnPAppCatalogSite", new CommandParameter("Url", AppCatalogUrl), new CommandParameter("Owner", Owner), new CommandParameter("TimeZoneId", TimeZoneId));
             }
             catch (Exception ex)
             {
@@ -994,7 +986,7 @@ namespace SharepointMigration
         {
             try
             {
-                var value = ExecuteCommand("Add-PnPSiteCollectionAppCatalog", new CommandParameter("Site", SiteUrl));
+                ExecuteCommand("Add-PnPSiteCollectionAppCatalog", new CommandParameter("Site", SiteUrl));
             }
             catch (Exception ex)
             {
@@ -1020,7 +1012,7 @@ namespace SharepointMigration
         {
             try
             {
-                var value = ExecuteCommand("Register-PnPHubSite", new CommandParameter("Site", SiteUrl));
+                ExecuteCommand("Register-PnPHubSite", new CommandParameter("Site", SiteUrl));
             }
             catch (Exception ex)
             {
@@ -1033,7 +1025,7 @@ namespace SharepointMigration
         {
             try
             {
-                var value = ExecuteCommand("Unregister-PnPHubSite", new CommandParameter("Site", SiteUrl));
+                ExecuteCommand("Unregister-PnPHubSite", new CommandParameter("Site", SiteUrl));
             }
             catch (Exception ex)
             {
@@ -1046,7 +1038,7 @@ namespace SharepointMigration
         {
             try
             {
-                var value = ExecuteCommand("Add-PnPHubSiteAssociation", new CommandParameter("Site", SiteUrl), new CommandParameter("HubSite", HubSiteUrl));
+                ExecuteCommand("Add-PnPHubSiteAssociation", new CommandParameter("Site", SiteUrl), new CommandParameter("HubSite", HubSiteUrl));
             }
             catch (Exception ex)
             {
@@ -1059,7 +1051,7 @@ namespace SharepointMigration
         {
             try
             {
-                var value = ExecuteCommand("Remove-PnPHubSiteAssociation", new CommandParameter("Site", SiteUrl));
+                ExecuteCommand("Remove-PnPHubSiteAssociation", new CommandParameter("Site", SiteUrl));
             }
             catch (Exception ex)
             {
