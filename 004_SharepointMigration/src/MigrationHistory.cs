@@ -41,7 +41,7 @@ namespace SharepointMigration
                 item.TargetSiteurl = MigrateInfo.TargetSiteUrl;
                 item.ID = Guid.NewGuid();
                 inputData.sites.Add(item);
-                WriteDataToStatus("migration.json", inputData);
+                WriteDataToStatus(Constant.StatusFileName, inputData);
             }
             else
             {
@@ -83,8 +83,7 @@ namespace SharepointMigration
         public static StatusInfo GetMigrationInfo(string fileName)
         {
             dynamic documentStatusMainObject = GetFileDataAsDynamic(Path.Combine(StatusFolderPath, fileName));
-            StatusInfo inputData = documentStatusMainObject.ToObject<StatusInfo>();
-            return inputData;
+            return documentStatusMainObject.ToObject<StatusInfo>();
         }
 
         public static object GetFileDataAsDynamic(string path)
