@@ -33,9 +33,9 @@ namespace SharepointMigration
             CreateMigrationStatusJsonIfNotExists();
             dynamic mainObject = GetFileDataAsDynamic(StatusFilePath);
             input inputData = mainObject.ToObject<input>();
-            var site = inputData.sites.FindIndex(a => a.TargetSiteurl == MigrateInfo.TargetSiteUrl && a.SourceSiteurl == MigrateInfo.SourceSiteUrl);
+            var siteIndex = inputData.sites.FindIndex(a => a.TargetSiteurl == MigrateInfo.TargetSiteUrl && a.SourceSiteurl == MigrateInfo.SourceSiteUrl);
             var item = new Site();
-            if (site == -1)
+            if (siteIndex == -1)
             {
                 item.SourceSiteurl = MigrateInfo.SourceSiteUrl;
                 item.TargetSiteurl = MigrateInfo.TargetSiteUrl;
@@ -45,7 +45,7 @@ namespace SharepointMigration
             }
             else
             {
-                item = inputData.sites[site];
+                item = inputData.sites[siteIndex];
             }
             return item;
         }
@@ -146,17 +146,17 @@ namespace SharepointMigration
                 var filePath = Path.Combine(Constant.SharepointPath, Constant.fileFolder, Constant.fileJson);
                 dynamic mainObject = GetFileDataAsDynamic(filePath);
                 fileJson fileData = mainObject.ToObject<fileJson>();
-                var site = fileData.sites.FindIndex(a => a.TargetSiteurl == targetSiteUrl && a.SourceSiteurl == sourceSiteUrl);
-                if (site == -1)
+                var siteIndex = fileData.sites.FindIndex(a => a.TargetSiteurl == targetSiteUrl && a.SourceSiteurl == sourceSiteUrl);
+                if (siteIndex == -1)
                 {
-                    var documentLibrary = new Site { SourceSiteurl = sourceSiteUrl, TargetSiteurl = targetSiteUrl, ID = Guid.NewGuid(), files = new List<fileInformation>() };
-                    fileData.sites.Add(documentLibrary);
+                    var newSite = new Site { SourceSiteurl = sourceSiteUrl, TargetSiteurl = targetSiteUrl, ID = Guid.NewGuid(), files = new List<fileInformation>() };
+                    fileData.sites.Add(newSite);
                     WriteDataToFileJson(fileData, filePath);
-                    return documentLibrary;
+                    return newSite;
                 }
                 else
                 {
-                    return fileData.sites[site];
+                    return fileData.sites[siteIndex];
                 }
             }
             catch (Exception ex)
