@@ -112,9 +112,9 @@ namespace SharepointMigration.Multithreading
 			{
 				if (ActionInfo.ActionName == Constant.CreateServerRelativeUrlAction)
 				{
-					var ClientContextResult1 = Migration.ClientContextCheck(SourceURL, TargetURL, ActionInfo.IsSourceContext, ActionInfo.IsTargetContext, SourceToken, TargetToken);
-					ClientContext SourceCtx = ClientContextResult1.SourceCtx;
-					ClientContext TargetCtx = ClientContextResult1.TargetCtx;
+					var contexts = Migration.ClientContextCheck(SourceURL, TargetURL, ActionInfo.IsSourceContext, ActionInfo.IsTargetContext, SourceToken, TargetToken);
+					ClientContext SourceCtx = contexts.SourceCtx;
+					ClientContext TargetCtx = contexts.TargetCtx;
 
 					CreateServerRelativeUrlAction UpdateVersionObject = JsonConvert.DeserializeObject<CreateServerRelativeUrlAction>(ActionInfo.Message);
 					if (string.IsNullOrEmpty(UpdateVersionObject.TargetDecodedUrl))
@@ -138,9 +138,9 @@ namespace SharepointMigration.Multithreading
 				}
 				else if (ActionInfo.ActionName == Constant.migrateFilePermissionAction)
 				{
-					var ClientContextResult2 = Migration.ClientContextCheck(SourceURL, TargetURL, ActionInfo.IsSourceContext, ActionInfo.IsTargetContext, SourceToken, TargetToken);
-					ClientContext SourceCtx = ClientContextResult2.SourceCtx;
-					ClientContext TargetCtx = ClientContextResult2.TargetCtx;
+					var contexts = Migration.ClientContextCheck(SourceURL, TargetURL, ActionInfo.IsSourceContext, ActionInfo.IsTargetContext, SourceToken, TargetToken);
+					ClientContext SourceCtx = contexts.SourceCtx;
+					ClientContext TargetCtx = contexts.TargetCtx;
 
 					MigrateFilePermissionAction UpdateFileInheritanceObject = JsonConvert.DeserializeObject<MigrateFilePermissionAction>(ActionInfo.Message);
 					await Migration.migrateFilePermissionCSOM(ActionInfo.VersionLabel, SourceCtx, UpdateFileInheritanceObject, TargetCtx, SourceSiteTitle, TargetSiteTitle);
@@ -158,9 +158,9 @@ namespace SharepointMigration.Multithreading
 				{
 					if (SiteActionResult.SiteFolder == false)
 					{
-						var ClientContextResult3 = Migration.ClientContextCheck(SourceURL, TargetURL, ActionInfo.IsSourceContext, ActionInfo.IsTargetContext, SourceToken, TargetToken);
-						ClientContext SourceCtx = ClientContextResult3.SourceCtx;
-						ClientContext TargetCtx = ClientContextResult3.TargetCtx;
+						var contexts = Migration.ClientContextCheck(SourceURL, TargetURL, ActionInfo.IsSourceContext, ActionInfo.IsTargetContext, SourceToken, TargetToken);
+						ClientContext SourceCtx = contexts.SourceCtx;
+						ClientContext TargetCtx = contexts.TargetCtx;
 
 						var File = await Migration.GetFileWithVersion(ActionInfo.SourceServerRelativeUrl, ActionInfo.SourceDecodedUrl, MigrateInfo.MigrateVersionNumberStart, MigrateInfo.MigrateVersionNumberEnd, MigrateInfo.NoOfVersions, MigrateInfo.MigrateFileAction, FileCount, ActionInfo.SourceListId, ListItemCommonInfo, SourceCtx);
 						if (File.Name is object)
@@ -170,8 +170,8 @@ namespace SharepointMigration.Multithreading
 					}
 					else
 					{
-						var ClientContextResult5 = Migration.ClientContextCheck(SourceURL, TargetURL, ActionInfo.IsSourceContext, ActionInfo.IsTargetContext, SourceToken, TargetToken);
-						ClientContext TargetCtx = ClientContextResult5.TargetCtx;
+						var contexts = Migration.ClientContextCheck(SourceURL, TargetURL, ActionInfo.IsSourceContext, ActionInfo.IsTargetContext, SourceToken, TargetToken);
+						ClientContext TargetCtx = contexts.TargetCtx;
 
 						CreateServerRelativeUrlAction UpdateVersionObject = JsonConvert.DeserializeObject<CreateServerRelativeUrlAction>(ActionInfo.Message);
 						await Migration.migrateFolderCSOM("V1.0", TargetCtx, UpdateVersionObject, TargetCtx, SourceSiteTitle, TargetSiteTitle, false);
@@ -181,9 +181,9 @@ namespace SharepointMigration.Multithreading
 				{
 					if (SiteActionResult.SiteFolder == false)
 					{
-						var ClientContextResult4 = Migration.ClientContextCheck(SourceURL, TargetURL, ActionInfo.IsSourceContext, ActionInfo.IsTargetContext, SourceToken, TargetToken);
-						ClientContext SourceCtx = ClientContextResult4.SourceCtx;
-						ClientContext TargetCtx = ClientContextResult4.TargetCtx;
+						var contexts = Migration.ClientContextCheck(SourceURL, TargetURL, ActionInfo.IsSourceContext, ActionInfo.IsTargetContext, SourceToken, TargetToken);
+						ClientContext SourceCtx = contexts.SourceCtx;
+						ClientContext TargetCtx = contexts.TargetCtx;
 
 						await WaitForBeforeFileVersion(ActionInfo.FileUniqueId, ActionInfo.BeforeVersion);
 						if (FileActionDetails.Any(x => (x.Id == ActionInfo.FileUniqueId && x.Version == ActionInfo.BeforeVersion)))
@@ -196,8 +196,8 @@ namespace SharepointMigration.Multithreading
 					}
 					else
 					{
-						var ClientContextResult6 = Migration.ClientContextCheck(SourceURL, TargetURL, ActionInfo.IsSourceContext, ActionInfo.IsTargetContext, SourceToken, TargetToken);
-						ClientContext TargetCtx = ClientContextResult6.TargetCtx;
+						var contexts = Migration.ClientContextCheck(SourceURL, TargetURL, ActionInfo.IsSourceContext, ActionInfo.IsTargetContext, SourceToken, TargetToken);
+						ClientContext TargetCtx = contexts.TargetCtx;
 
 						var UpdateVersionObject = JsonConvert.DeserializeObject<CreateServerRelativeUrlAction>(ActionInfo.Message);
 						await Migration.migrateFolderCSOM("V1.0", TargetCtx, UpdateVersionObject, TargetCtx, SourceSiteTitle, TargetSiteTitle, false);
@@ -240,8 +240,7 @@ namespace SharepointMigration.Multithreading
 			if (!_cancelTokenSource.IsCancellationRequested)
 			{
 				_cancelTokenSource.Cancel();
-				var tt = new MultithreadingActionInfo();
-				MultithreadingActions.Add(tt);
+				MultithreadingActions.Add(new MultithreadingActionInfo());
 				try { _mainTask.Wait(); } catch (AggregateException) { }
 				_cancelTokenSource.Dispose();
 				_mainTask = null;
