@@ -171,7 +171,7 @@ namespace SharepointMigration.common
     public class ListAttachment
     {
         /// <summary>
-        /// X Item Id
+        /// List Item Id
         /// </summary>
         private int itemId;
 
