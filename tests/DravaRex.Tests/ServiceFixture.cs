@@ -10,7 +10,7 @@ using Newtonsoft.Json.Linq;
 namespace DravaRex.Tests;
 
 /// <summary>
-/// Starts the built service with its start command (from the 002_DravaRex folder) for one
+/// Starts the built service with its start command (from the DravaRex folder) for one
 /// AppName, on a free loopback port and a fresh database folder, and stops it at the end.
 /// A setting "env:NAME=value" is set in the service's environment instead.
 /// </summary>
@@ -105,10 +105,10 @@ public class ServiceFixture : IDisposable
     private static string FindProjectDir()
     {
         var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!Directory.Exists(Path.Combine(dir.FullName, "002_DravaRex")))
+        while (!Directory.Exists(Path.Combine(dir.FullName, "DravaRex")))
         {
             dir = dir.Parent!;
         }
-        return Path.Combine(dir.FullName, "002_DravaRex");
+        return Path.Combine(dir.FullName, "DravaRex");
     }
 }

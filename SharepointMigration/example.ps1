@@ -1,5 +1,5 @@
 # Example: load SharepointMigration.dll and call it against the PnP PowerShell stand-in in stubs/.
-# Build first: dotnet build 004_SharepointMigration/SharepointMigration.csproj ; then: pwsh 004_SharepointMigration/example.ps1
+# Build first: dotnet build SharepointMigration/SharepointMigration.csproj ; then: pwsh SharepointMigration/example.ps1
 $env:PSModulePath = (Join-Path (Split-Path $PSScriptRoot) 'stubs') + [IO.Path]::PathSeparator + $env:PSModulePath
 Add-Type -Path (Join-Path $PSScriptRoot 'bin/Debug/net10.0/SharepointMigration.dll')
 $tenant = 'https://contoso.sharepoint.example'
