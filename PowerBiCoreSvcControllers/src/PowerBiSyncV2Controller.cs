@@ -433,31 +433,7 @@ namespace PowerBiCoreSvc.Controllers
                 {
                     DeviceCodeResTokenWrapper tokenDetails = new DeviceCodeResTokenWrapper();
                     UserTokenInfo userInfoFromAccessToken = (UserTokenInfo)TokenParser(result.access_token, false);
-                    string tableName = string.Empty;
-                    if (appName.Equals("Velsato", StringComparison.OrdinalIgnoreCase))
-                    {
-                        tableName = _JalviMexAutomateDBSettings.VelsatoAccountTableName;
-                    }
-                    else if (appName.Equals("OneDrive", StringComparison.OrdinalIgnoreCase))
-                    {
-                        tableName = _JalviMexAutomateDBSettings.OneDriveAccountTableName;
-                    }
-                    else if (appName.Equals("PowerBi", StringComparison.OrdinalIgnoreCase))
-                    {
-                        tableName = _JalviMexAutomateDBSettings.PowerBiAccountTableName;
-                    }
-                    else if (appName.Equals("Planner", StringComparison.OrdinalIgnoreCase))
-                    {
-                        tableName = _JalviMexAutomateDBSettings.PlannerAccountTableName;
-                    }
-                    else if (appName.Equals("ToDo", StringComparison.OrdinalIgnoreCase))
-                    {
-                        tableName = _JalviMexAutomateDBSettings.ToDoAccountTableName;
-                    }
-                    else if (appName.Equals("yammer", StringComparison.OrdinalIgnoreCase))
-                    {
-                        tableName = _JalviMexAutomateDBSettings.YammerAccountTableName;
-                    }
+                    string tableName = GetAccountTableName(appName);
                     if (appName.Equals("Planner", StringComparison.OrdinalIgnoreCase) || appName.Equals("Velsato", StringComparison.OrdinalIgnoreCase))
                     {
                         await LicenseCheck(tableName, userInfoFromAccessToken.UPN);
@@ -515,31 +491,7 @@ namespace PowerBiCoreSvc.Controllers
             try
             {
                 log.Info("Get tokens from refresh token function initiated " + userId);
-                string tableName = string.Empty;
-                if (appName.Equals("Velsato", StringComparison.OrdinalIgnoreCase))
-                {
-                    tableName = _JalviMexAutomateDBSettings.VelsatoAccountTableName;
-                }
-                else if (appName.Equals("Planner", StringComparison.OrdinalIgnoreCase))
-                {
-                    tableName = _JalviMexAutomateDBSettings.PlannerAccountTableName;
-                }
-                else if (appName.Equals("OneDrive", StringComparison.OrdinalIgnoreCase))
-                {
-                    tableName = _JalviMexAutomateDBSettings.OneDriveAccountTableName;
-                }
-                else if (appName.Equals("PowerBi", StringComparison.OrdinalIgnoreCase))
-                {
-                    tableName = _JalviMexAutomateDBSettings.PowerBiAccountTableName;
-                }
-                else if (appName.Equals("ToDo", StringComparison.OrdinalIgnoreCase))
-                {
-                    tableName = _JalviMexAutomateDBSettings.ToDoAccountTableName;
-                }
-                else if (appName.Equals("yammer", StringComparison.OrdinalIgnoreCase))
-                {
-                    tableName = _JalviMexAutomateDBSettings.YammerAccountTableName;
-                }
+                string tableName = GetAccountTableName(appName);
                 var response = DBManagerV2.GetTokenValue(userId, tableName);
                 if (response == null)
                 {
@@ -562,6 +514,39 @@ namespace PowerBiCoreSvc.Controllers
                 log.Error("Error in GetRefreshTokenForUser " + userId + " " + ex);
                 throw ex;
             }
+        }
+
+        /// <summary>
+        /// The table of an app's linked accounts; empty for an app without one.
+        /// </summary>
+        private string GetAccountTableName(string appName)
+        {
+            string tableName = string.Empty;
+            if (appName.Equals("Velsato", StringComparison.OrdinalIgnoreCase))
+            {
+                tableName = _JalviMexAutomateDBSettings.VelsatoAccountTableName;
+            }
+            else if (appName.Equals("OneDrive", StringComparison.OrdinalIgnoreCase))
+            {
+                tableName = _JalviMexAutomateDBSettings.OneDriveAccountTableName;
+            }
+            else if (appName.Equals("PowerBi", StringComparison.OrdinalIgnoreCase))
+            {
+                tableName = _JalviMexAutomateDBSettings.PowerBiAccountTableName;
+            }
+            else if (appName.Equals("Planner", StringComparison.OrdinalIgnoreCase))
+            {
+                tableName = _JalviMexAutomateDBSettings.PlannerAccountTableName;
+            }
+            else if (appName.Equals("ToDo", StringComparison.OrdinalIgnoreCase))
+            {
+                tableName = _JalviMexAutomateDBSettings.ToDoAccountTableName;
+            }
+            else if (appName.Equals("yammer", StringComparison.OrdinalIgnoreCase))
+            {
+                tableName = _JalviMexAutomateDBSettings.YammerAccountTableName;
+            }
+            return tableName;
         }
 
         #endregion
