@@ -273,16 +273,8 @@ namespace PowerBiCoreSvc.Controllers
 
         private string GetLibraryPathWithinRoot(string libKey, string indexFileName)
         {
-            string libraryPath = _nodeConfig.LibraryPath;
-            int placeholderIndex = libraryPath.IndexOf('{');
-            string prefix = placeholderIndex >= 0 ? libraryPath.Substring(0, placeholderIndex) : libraryPath;
-            string baseDir = Path.GetDirectoryName(Path.GetFullPath(prefix + "_")) ?? Path.GetFullPath(".");
-            if (!baseDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
-            {
-                baseDir += Path.DirectorySeparatorChar;
-            }
-            string libPath = Path.GetFullPath(string.Format(libraryPath, libKey, indexFileName));
-            if (!libPath.StartsWith(baseDir, StringComparison.Ordinal))
+            string libPath = Path.GetFullPath(string.Format(_nodeConfig.LibraryPath, libKey, indexFileName));
+            if (!_nodeConfig.IsInsideLibraryFolder(libPath))
             {
                 throw new UnauthorizedAccessException("The requested library is outside the library folder.");
             }
