@@ -186,12 +186,9 @@ namespace SharepointMigration.Multithreading
 						ClientContext TargetCtx = contexts.TargetCtx;
 
 						await WaitForBeforeFileVersion(ActionInfo.FileUniqueId, ActionInfo.BeforeVersion);
-						if (FileActionDetails.Any(x => (x.Id == ActionInfo.FileUniqueId && x.Version == ActionInfo.BeforeVersion)))
+						foreach (MultithreadingActionInfo nextAction in Migration.FileMigration(MigrateInfo, SourceCtx, ActionInfo.SourceServerRelativeUrl, ActionInfo.SourceDecodedUrl, ActionInfo.Message, ActionInfo.TargetServerRelativeUrl, ActionInfo.IncludeItemsInSite, ActionInfo.ChildItemCount, ActionInfo.SourceFileExtension, ActionInfo.Checkoutuser, ActionInfo.Author, ActionInfo.Editor, ActionInfo.TargetListId, ActionInfo.FileCreatedDateTime, ActionInfo.FileModifiedDateTime, ActionInfo.FileMigrationResult, Message: ActionInfo.Message, SourceListItemUniqueId: ActionInfo.SourceListItemUniqueId, TargetCtx: TargetCtx, IsVersionList: ActionInfo.IsVersionList, ActionInfo: ActionInfo, TargetListId: ActionInfo.TargetListId, VersionLabel: ActionInfo.VersionLabel, SourceSiteTitle: SourceSiteTitle, TargetSiteTitle: TargetSiteTitle, TargetItemUniqueID: ActionInfo.TargetItemUniqueID))
 						{
-							foreach (MultithreadingActionInfo nextAction in Migration.FileMigration(MigrateInfo, SourceCtx, ActionInfo.SourceServerRelativeUrl, ActionInfo.SourceDecodedUrl, ActionInfo.Message, ActionInfo.TargetServerRelativeUrl, ActionInfo.IncludeItemsInSite, ActionInfo.ChildItemCount, ActionInfo.SourceFileExtension, ActionInfo.Checkoutuser, ActionInfo.Author, ActionInfo.Editor, ActionInfo.TargetListId, ActionInfo.FileCreatedDateTime, ActionInfo.FileModifiedDateTime, ActionInfo.FileMigrationResult, Message: ActionInfo.Message, SourceListItemUniqueId: ActionInfo.SourceListItemUniqueId, TargetCtx: TargetCtx, IsVersionList: ActionInfo.IsVersionList, ActionInfo: ActionInfo, TargetListId: ActionInfo.TargetListId, VersionLabel: ActionInfo.VersionLabel, SourceSiteTitle: SourceSiteTitle, TargetSiteTitle: TargetSiteTitle, TargetItemUniqueID: ActionInfo.TargetItemUniqueID))
-							{
-								AddMultithreadingAction(nextAction);
-							}
+							AddMultithreadingAction(nextAction);
 						}
 					}
 					else
