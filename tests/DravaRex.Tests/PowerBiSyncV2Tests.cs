@@ -57,11 +57,13 @@ public class PowerBiSyncV2Tests : IClassFixture<AutomateFixture>
         var status = JArray.Parse(await service.Text(HttpMethod.Get, "/PowerBiSyncV2/GetScheduleStatus"));
         Assert.Contains(status, s => (string)s["scheduleId"] == "s2");
         Assert.True((bool)JObject.Parse(await service.Text(HttpMethod.Get, "/PowerBiSyncV2/GetProgressMessage?scheduleId=s2"))["running"]);
-        for (int i = 0; i < 50 && (string)(await service.Setting("s2"))["schedule"]["lastRunStatus"] != "Completed"; i++)
+        // The library marks its progress Completed only after the service has stored the run's status.
+        for (int i = 0; i < 50 && (string)JObject.Parse(await service.Text(HttpMethod.Get, "/PowerBiSyncV2/GetProgressMessage?scheduleId=s2"))["progressMsg"] != "Completed"; i++)
         {
             await Task.Delay(200);
         }
         Assert.Equal("Completed", (string)JObject.Parse(await service.Text(HttpMethod.Get, "/PowerBiSyncV2/GetProgressMessage?scheduleId=s2"))["progressMsg"]);
+        Assert.Equal("Completed", (string)(await service.Setting("s2"))["schedule"]["lastRunStatus"]);
         var history = JArray.Parse(await service.Text(HttpMethod.Get, "/PowerBiSyncV2/GetHistoryByLimit?ScheduleId=s2&limit=5&offset=0"));
         Assert.Equal("Completed", (string)Assert.Single(history)["status"]);
     }
